@@ -1,0 +1,15 @@
+using System.Runtime.CompilerServices;
+
+namespace Alnofen.DataModel
+{
+    /// <summary>
+    /// Numeric values may be persisted, so existing numbers should stay fixed.
+    /// </summary>
+    public enum DigitalTrackTypeEnum
+    {
+        Alles = 0,
+        Classics = 1,
+        BewaarTracks = 2,
+        Hits = 3
+    }
+}

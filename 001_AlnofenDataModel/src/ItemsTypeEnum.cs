@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Alnofen.DataModel
+{
+	/// <summary>
+	/// NotSet is 0, so default-initialised values read as unset.
+	/// </summary>
+	public enum ItemsTypeEnum
+    {
+        NotSet = 0,
+        Random = 1,
+        Dynamic = 2
+    }
+}

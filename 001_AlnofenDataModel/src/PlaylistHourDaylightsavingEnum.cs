@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+
+namespace Alnofen.DataModel
+{
+	/// <summary>
+	/// Not is 2, so a default 0 reads as a daylight-saving start hour.
+	/// </summary>
+	public enum PlaylistHourDaylightsavingEnum
+    {
+        HourIsStartDaylightSaving = 0,
+        HourIsEndDaylightSaving = 1,
+        Not = 2
+    }
+}

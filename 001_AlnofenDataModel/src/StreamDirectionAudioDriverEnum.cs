@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+
+namespace Alnofen.DataModel
+{
+	/// <summary>
+	/// Numeric values may be persisted, so existing numbers should stay fixed.
+	/// </summary>
+	public enum StreamDirectionAudioDriverEnum
+    {
+        Input = 0,
+        Output = 1,
+        InputOutput = 2
+    }
+}

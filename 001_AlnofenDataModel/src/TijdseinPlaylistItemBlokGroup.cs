@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+
+namespace Alnofen.DataModel
+{
+	/// <summary>
+	/// None is 2, so a default 0 reads as Before.
+	/// </summary>
+	public enum TijdseinPlaylistItemBlokGroup
+    {
+        Before = 0,
+        After = 1,
+        None = 2
+    }
+}

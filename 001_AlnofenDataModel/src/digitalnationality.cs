@@ -1,0 +1,34 @@
+namespace Alnofen.DataModel
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Track nationality lookup value.
+    /// </summary>
+    public class digitalnationality : Interfaces.IDataEntitie
+    {
+        public digitalnationality()
+        {
+            this.digitaltracks = new HashSet<digitaltracks>();
+        }
+
+        public System.Guid id { get; set; }
+        public string description { get; set; }
+
+        public virtual ICollection<digitaltracks> digitaltracks { get; set; }
+
+
+        #region IDataEntitie standaard
+        /// <summary>
+        /// True only when at least one track refers to this nationality; the track collection must
+        /// be loaded.
+        /// </summary>
+        public bool CheckOnRelation() { if (digitaltracks.Count > 0) return true; else return false; }
+
+        public override string ToString() { return description; }
+
+        public static string GetPropertyForDisplay { get { return "description"; } }
+        #endregion
+    }
+}
