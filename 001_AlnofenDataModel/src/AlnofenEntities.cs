@@ -1,5 +1,4 @@
 using Alnofen.DataModel;
-using JalleRio.Alnofen.DataModel;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 

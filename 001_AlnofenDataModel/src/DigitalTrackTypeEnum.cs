@@ -10,6 +10,11 @@ namespace Alnofen.DataModel
         Alles = 0,
         Classics = 1,
         BewaarTracks = 2,
-        Hits = 3
+        Hits = 3,
+        // The names the rest of the program uses.
+        BewaarIn = BewaarTracks,
+        BewaarStaging = 4,
+        Muziek = 5,
+        Track = Muziek
     }
 }

@@ -12,6 +12,15 @@ namespace Alnofen.DataModel
 		UseInLiveModes = 2,
 		UseAsOpener = 4,
 		UseAsPromoVolger = 8,
-		UseAsUitvulTune = 16
+		UseAsUitvulTune = 16,
+		// The names the rest of the program uses for the same flags.
+		Auto = UseInAutomation,
+		Automaat = UseInAutomation,
+		Live = UseInLiveModes,
+		Opener = UseAsOpener,
+		PromoVolger = UseAsPromoVolger,
+		Uitvul = UseAsUitvulTune,
+		Mix = 32,
+		Uitzonderingen = 64
 	}
 }

@@ -10,6 +10,10 @@ namespace Alnofen.DataModel
     {
         NotSet = 0,
         Random = 1,
-        Dynamic = 2
+        Dynamic = 2,
+        // The names the rest of the program uses.
+        Spots = Random,
+        File = 3,
+        soundfile = File
     }
 }

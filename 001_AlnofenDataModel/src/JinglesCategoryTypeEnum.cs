@@ -7,6 +7,7 @@ namespace Alnofen.DataModel
 	/// </summary>
 	public enum JinglesCategoryTypeEnum
     {
-        Alles = 0
+        Alles = 0,
+        Jingles = 1
     }
 }

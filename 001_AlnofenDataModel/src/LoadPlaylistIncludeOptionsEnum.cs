@@ -14,6 +14,11 @@ namespace Alnofen.DataModel
         PlaylistItemsComplete = 1,
         TijdseinItems = 2,
         CommercialAndInfoBlocks = 4,
-        PlaylistItemsOnly = 8
+        PlaylistItemsOnly = 8,
+        // The names the rest of the program uses for the same options.
+        SimpleLoad = PlaylistItemsOnly,
+        IncludeTijdsein = TijdseinItems,
+        IncludePlaylistBlocks = CommercialAndInfoBlocks,
+        ForVolgendePlaylist = 16
     }
 }

@@ -32,6 +32,9 @@ namespace Alnofen.DataModel
         public string strthursday { get; set; }
         public string strfriday { get; set; }
         public string strsaturday { get; set; }
+        // The fade row that the item's loaders include; no column of the fade itself is read here.
+        public Nullable<System.Guid> fade { get; set; }
+        public virtual digitalfade digitalfade { get; set; }
         public string peakfilename { get; set; }
         public string description { get; set; }
 

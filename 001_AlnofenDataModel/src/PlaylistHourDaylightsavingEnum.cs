@@ -9,6 +9,10 @@ namespace Alnofen.DataModel
     {
         HourIsStartDaylightSaving = 0,
         HourIsEndDaylightSaving = 1,
-        Not = 2
+        Not = 2,
+        // The names the rest of the program uses: the hour daylight saving starts in is short, the one it ends in long.
+        None = Not,
+        ToShortHour = HourIsStartDaylightSaving,
+        ToLongHour = HourIsEndDaylightSaving
     }
 }

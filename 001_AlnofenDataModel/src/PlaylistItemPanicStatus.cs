@@ -10,5 +10,12 @@ namespace Alnofen.DataModel
         NoPanicItem = 0,
         PanicDuringBuildingPlaylist = 1,
         PanicDuringPlaying = 2,
+        // The names the rest of the program uses for the same states.
+        None = NoPanicItem,
+        Undefined = NoPanicItem,
+        ItemFromPanicCategory = PanicDuringBuildingPlaylist,
+        PlaylistItemPanic = PanicDuringBuildingPlaylist,
+        Panic_now = PanicDuringPlaying,
+        Permanent = 3
     }
 }

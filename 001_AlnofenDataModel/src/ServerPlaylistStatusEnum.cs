@@ -12,6 +12,7 @@ namespace Alnofen.DataModel
         Playing = 7,
         PlayingAndFadeoutForStopping = 8,
         Removed = 10,
-        EventSet = 20
+        EventSet = 20,
+        Read_only = 30
     }
 }

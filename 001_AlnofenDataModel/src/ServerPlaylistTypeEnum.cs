@@ -17,6 +17,18 @@ namespace Alnofen.DataModel
         InfoplanPlaylistItem = 6,
         InfoplanPlaylistItemStart = 7,
         InfoplanPlaylistItemBetween = 8,
-        InfoplanPlaylistItemEnd = 9
+        InfoplanPlaylistItemEnd = 9,
+        // The names the server code uses for the same kinds.
+        Playlist = PlaylistItem,
+        Automaat = PlaylistItem,
+        Tijdsein = TijdseinPlaylistItem,
+        CommercialBlock = CommercialPlaylistItem,
+        CampagnePingle = CommercialPingelStart,
+        CampagnePingleOptional = CommercialPingelBetween,
+        CampagneAudioFile = CommercialPingelEnd,
+        InfoPlanSpot = InfoplanPlaylistItem,
+        InfoPlanPlaceholderPingle = InfoplanPlaylistItemStart,
+        InfoPlanPlaceholderPingleOptional = InfoplanPlaylistItemBetween,
+        InfoPlanPingle = InfoplanPlaylistItemEnd
     }
 }

@@ -9,6 +9,13 @@ namespace Alnofen.DataModel
     {
         GeenTijdsein = 0,
         TijdseinFixed = 1,
-        TijdseinVlottend = 2
+        TijdseinVlottend = 2,
+        // The names the server uses for the time-signal values.
+        None = GeenTijdsein,
+        Aucun = GeenTijdsein,
+        Full = TijdseinFixed,
+        TenOutro = TijdseinVlottend,
+        Live = 3,
+        TijdseinComing_within5Seconds = 4
     }
 }

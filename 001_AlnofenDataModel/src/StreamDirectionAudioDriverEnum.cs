@@ -9,6 +9,8 @@ namespace Alnofen.DataModel
     {
         Input = 0,
         Output = 1,
-        InputOutput = 2
+        InputOutput = 2,
+        // The name the rest of the program uses.
+        Both = InputOutput
     }
 }

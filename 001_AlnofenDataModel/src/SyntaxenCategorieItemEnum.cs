@@ -9,6 +9,11 @@ namespace Alnofen.DataModel
     {
         Unknown = 0,
         Tracks = 1,
-        Jingles = 2
+        Jingles = 2,
+        // The names the rest of the program uses.
+        Track = Tracks,
+        Jingle = Jingles,
+        Jinglescategorien = 3,
+        Spotify = 4
     }
 }

@@ -9,6 +9,9 @@ namespace Alnofen.DataModel
     {
         Before = 0,
         After = 1,
-        None = 2
+        None = 2,
+        // The names the rest of the program uses.
+        BeforePip = Before,
+        AfterPip = After
     }
 }

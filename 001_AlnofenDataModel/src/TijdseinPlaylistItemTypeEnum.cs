@@ -12,6 +12,13 @@ namespace Alnofen.DataModel
         TijdseinCPlanPingle = 2,
         TijdseinCPlanAudioFile = 3,
         TijdseinInfoPlanPingle = 4,
-        TijdseinInfoPlanSpotAudio = 5
+        TijdseinInfoPlanSpotAudio = 5,
+        // The names the rest of the program uses for the same kinds.
+        Tijdseinitem = TijdseinAudioItem,
+        TSNewsItem = TijdseinNewsItem,
+        CPlanCommercialPingle = TijdseinCPlanPingle,
+        CPlanCommercialItem = TijdseinCPlanAudioFile,
+        PlaylistInfoPlanPingle = TijdseinInfoPlanPingle,
+        PlaylistInfoPlanSpot = TijdseinInfoPlanSpotAudio
     }
 }

@@ -9,6 +9,9 @@ namespace Alnofen.DataModel
     {
         Wasapi = 0,
         DirectSound = 1,
-        ASIO = 2
+        ASIO = 2,
+        // The names the rest of the program uses.
+        WASAPI = Wasapi,
+        DS = DirectSound
     }
 }

@@ -21,6 +21,16 @@ namespace Alnofen.DataModel
         RandomTrackSelection = 12,
         Subgenre = 13,
         Nationality = 14,
-        UseInAutomaat = 15
+        UseInAutomaat = 15,
+        // The names the rest of the program uses for the same conditions.
+        Language = Taal,
+        Mood = Stemming,
+        Voice = Stem,
+        SubGenre = Subgenre,
+        Year = Jaartal,
+        Category = JingleCategory,
+        JingleCategorie = JingleCategory,
+        AutomatiekSchema = UseInAutomaat,
+        DigitaltrackCategorie = 16
     }
 }

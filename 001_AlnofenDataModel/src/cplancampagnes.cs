@@ -27,6 +27,15 @@ namespace Alnofen.DataModel
         /// <summary>
         /// Stored as a byte in the nullable type column.
         /// </summary>
+        /// <summary>
+        /// The type as the reports read it: a commercial campaign or programme information.
+        /// </summary>
+        public enum TYPE : byte
+        {
+            COMMERCIAL = 0,
+            PROGRAM = 1
+        }
+
         public enum TypeEnum : byte
         {
             [Description("Roterende blok")]

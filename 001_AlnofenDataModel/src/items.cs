@@ -22,6 +22,15 @@ namespace Alnofen.DataModel
             }
         }
 
+        /// <summary>
+        /// typeplay values: a random spot of the item, or a file chosen by the dynamic syntax (ItemsTypeEnum Random and Dynamic).
+        /// </summary>
+        public enum enumPlaymode
+        {
+            PlayItemMode = ItemsTypeEnum.Random,
+            SyntaxMode = ItemsTypeEnum.Dynamic
+        }
+
         public ItemsTypeEnum ItemsType
         {
             get
@@ -83,6 +92,9 @@ namespace Alnofen.DataModel
             get { return this.name; }
             set { }
         }
+        // The fade row that the item's loaders include; no column of the fade itself is read here.
+        public Nullable<System.Guid> fade { get; set; }
+        public virtual digitalfade digitalfade { get; set; }
         public string peakfilename {
             get { return null; }
             set { }

@@ -63,6 +63,7 @@ namespace Alnofen.DataModel
         public int timesonair { get; set; }
         public string comments { get; set; }
         public System.Guid fadeid { get; set; }
+        public System.Guid listid { get; set; }
         public virtual ICollection<streamsurls> streamsurls { get; set; }
         public virtual digitalfade digitalfade { get; set; }
         public virtual ICollection<formatslists> formatslists { get; set; }

@@ -25,6 +25,9 @@ namespace Alnofen.DataModel
 		public int voorlooptijd { get; set; }
 		public DateTime lastplayed { get; set; }
 		public int countplayed { get; set; }
+		// The fade row that the item's loaders include; no column of the fade itself is read here.
+		public Nullable<System.Guid> fade { get; set; }
+		public virtual digitalfade digitalfade { get; set; }
 		public string peakfilename { get; set; }
 		public int duration { get; set; }
 		public string sounddisk { get; set; }

@@ -36,7 +36,7 @@ namespace Alnofen.DataModel
 		/// <summary>
 		/// Type enum
 		/// </summary>
-		public enum TypeEnum { NewsItem = 0, CPlanCommercialBlock = 1, InfoPlanCommercialBlock = 2 }
+		public enum TypeEnum { NewsItem = 0, CPlanCommercialBlock = 1, InfoPlanCommercialBlock = 2, Newsitem = NewsItem, InfoPlanBlock = InfoPlanCommercialBlock }
 	}
 
 }

@@ -5,7 +5,6 @@ using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
 using JalleRio.Alnofen.CarmenSystem.Support;
-using JalleRio.Alnofen.CarmenSystem.Views.Controls;
 
 
 namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities

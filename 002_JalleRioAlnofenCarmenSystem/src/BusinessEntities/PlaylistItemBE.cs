@@ -191,7 +191,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                 }
                 else 
                 { 
-                return logcomBE.GetAudioItem(Alnofen.DataModel.FormatDataRepeat.FromJson(pPlaylistItem.formatslists?.formatdata), pWhenPlayingUtc);
+                return logcomBE.GetAudioItem(global::Alnofen.DataModel.FormatDataRepeat.FromJson(pPlaylistItem.formatslists?.formatdata), pWhenPlayingUtc);
                 }
             }
             else if (pPlaylistItem.type_item == (byte)PlaylistItemTypeEnum.CarmenStreams)
@@ -537,7 +537,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                 }
                 else
                 {                    
-                    item = logcomBE.GetAudioItem(Alnofen.DataModel.FormatDataRepeat.FromJson(pPlaylistItem.formatslists?.formatdata), pPlaylistItem.playlists.datehour);
+                    item = logcomBE.GetAudioItem(global::Alnofen.DataModel.FormatDataRepeat.FromJson(pPlaylistItem.formatslists?.formatdata), pPlaylistItem.playlists.datehour);
                 }
                 return item.title;
             }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Transactions;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
-using JalleRio.Alnofen.CarmenSystem.DesignPatterns;
 using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Alnofen.DataModel;
-using Alnofen.DataModel.Digital;
 
 namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 {

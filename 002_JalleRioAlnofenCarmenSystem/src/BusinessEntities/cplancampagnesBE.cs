@@ -4,7 +4,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 	using System.Collections.ObjectModel;
 	using System.ComponentModel;
 	using System.Linq;
-	using Alnofen.DataModel;
+	using global::Alnofen.DataModel;
 	using System;
 	using System.Collections.Generic;
 

@@ -1,7 +1,7 @@
 namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 {
 	using System;
-	using Alnofen.DataModel;
+	using global::Alnofen.DataModel;
 
 	/// <summary>
 	/// Business entity class for cplancustomers

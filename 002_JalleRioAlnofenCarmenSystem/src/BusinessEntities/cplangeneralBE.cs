@@ -3,7 +3,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 	using JalleRio.Alnofen.CarmenSystem.Support;
 	using System;
 	using System.Linq;
-	using Alnofen.DataModel;
+	using global::Alnofen.DataModel;
 	using System.Collections.Generic;
 
 	/// <summary>
@@ -168,7 +168,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 			/// Gets the applicable audio item, either <see cref="CPlanPingle"/> or <see cref="CPlanAudioFile"/>.
 			/// </summary>
 			/// <value>The audio item.</value>
-			public Alnofen.DataModel.Interfaces.IAudioItem AudioItem
+			public global::Alnofen.DataModel.Interfaces.IAudioItem AudioItem
 			{
 				get
 				{

@@ -1,7 +1,7 @@
 namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 {
 	using std = System.TimeSpan;
-	using Alnofen.DataModel;
+	using global::Alnofen.DataModel;
 	using System;
 
 	/// <summary>

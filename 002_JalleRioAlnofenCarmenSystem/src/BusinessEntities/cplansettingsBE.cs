@@ -4,7 +4,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 	using System;
 	using System.Collections.ObjectModel;
 	using System.Linq;
-	using Alnofen.DataModel;
+	using global::Alnofen.DataModel;
 
 	/// <summary>
 	/// Business Entity class for cplansettings.

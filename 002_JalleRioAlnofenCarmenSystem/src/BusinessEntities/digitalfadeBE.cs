@@ -2,7 +2,6 @@ using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
 
 using JalleRio.Alnofen.CarmenSystem.Configuration;
-using JalleRio.Alnofen.CarmenSystem.IO;
 
 using System;
 using System.Linq;

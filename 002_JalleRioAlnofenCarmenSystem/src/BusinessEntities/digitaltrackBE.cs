@@ -1,9 +1,8 @@
 namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 {
-    using Alnofen.DataModel;
-    using Alnofen.DataModel.Interfaces;
+    using global::Alnofen.DataModel;
+    using global::Alnofen.DataModel.Interfaces;
     using JalleRio.Alnofen.CarmenSystem.Configuration;
-    using JalleRio.Alnofen.CarmenSystem.Modules.Audio;
     using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
     using System;
     using System.Collections.Generic;

@@ -1,6 +1,6 @@
 namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 {
-    using Alnofen.DataModel;
+    using global::Alnofen.DataModel;
     using System;
     using System.Linq;
 

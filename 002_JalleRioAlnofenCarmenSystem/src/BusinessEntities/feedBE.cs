@@ -2,8 +2,8 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 {
 	using System;
 	using System.Linq;
-	using Alnofen.DataModel;
-	using Alnofen.DataModel.Interfaces;
+	using global::Alnofen.DataModel;
+	using global::Alnofen.DataModel.Interfaces;
 	using std = System.TimeSpan;
 	using log4net;
 	using System.Reflection;

@@ -6,7 +6,6 @@ using JalleRio.Alnofen.CarmenSystem.Configuration;
 using JalleRio.Alnofen.CarmenSystem.DateTimeType;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
 using JalleRio.Alnofen.CarmenSystem.Support;
-using JalleRio.Alnofen.DataModel;
 using System;
 using System.Collections.Generic;
 using System.IO;

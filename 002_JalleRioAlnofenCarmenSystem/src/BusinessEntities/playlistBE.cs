@@ -388,7 +388,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                 pPlItemToCreateMix.playlistitems_mixdata = pm;
             }
 
-            Alnofen.DataModel.Interfaces.IAudioItem audioitem = PlaylistItemBE.GetAudioItemOfPlaylistItem(pPlItemToCreateMix);
+            global::Alnofen.DataModel.Interfaces.IAudioItem audioitem = PlaylistItemBE.GetAudioItemOfPlaylistItem(pPlItemToCreateMix);
 
             pm.mix = (double)audioitem.mix;
             // Fade-in is always reset to zero, while the fade-out values are copied from the audio
@@ -423,7 +423,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 
             // Each wrapper gets the nominal hour, while the calculation itself starts from
             // HourTimeBegin.
-            List<Alnofen.DataModel.Interfaces.IPlayTime> pitems = pPlaylist.playlistitems.Select(pl => new VTPlaylistItem(pl, pPlaylist.datehour)).Cast<Alnofen.DataModel.Interfaces.IPlayTime>().ToList();
+            List<global::Alnofen.DataModel.Interfaces.IPlayTime> pitems = pPlaylist.playlistitems.Select(pl => new VTPlaylistItem(pl, pPlaylist.datehour)).Cast<global::Alnofen.DataModel.Interfaces.IPlayTime>().ToList();
             PlaylistHelpers.CalculatePlayTimes(pitems, null, HourTimeBegin);
 
             Dictionary<playlistitems, DateTime> output = new Dictionary<playlistitems, DateTime>();

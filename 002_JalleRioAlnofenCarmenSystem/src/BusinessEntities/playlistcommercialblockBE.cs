@@ -1,5 +1,4 @@
 using Alnofen.DataModel;
-using JalleRio.Alnofen.DataModel;
 using System;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 using Alnofen.DataModel;
-using JalleRio.Alnofen.DataModel;
 using System.Linq;
 
 namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities

@@ -1,6 +1,5 @@
 using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
-using JalleRio.Alnofen.DataModel;
 using System.Linq;
 
 namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities

@@ -2,7 +2,6 @@ using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
 
 using JalleRio.Alnofen.CarmenSystem.Mixeditor3.Data;
-using JalleRio.Alnofen.CarmenSystem.PlaylistCreator;
 
 
 using System;

@@ -1,10 +1,6 @@
 using Alnofen.DataModel;
 
-using JalleRio.Alnofen.CarmenSystem.BusinessEntities.Utils;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
-using JalleRio.Alnofen.CarmenSystem.IO;
-using JalleRio.Alnofen.CarmenSystem.PlaylistCreator;
-using JalleRio.GEN.Diagnostics.Loggings;
 
 using System.Data.Common;
 using System.Data.Entity;

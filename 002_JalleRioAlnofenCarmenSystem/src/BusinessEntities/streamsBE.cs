@@ -1,7 +1,6 @@
 using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
 
-using JalleRio.Alnofen.CarmenSystem.IO;
 
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using Alnofen.DataModel;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
 using JalleRio.Alnofen.CarmenSystem.Copyminder;
 using JalleRio.Alnofen.CarmenSystem.Support;
-using MessageDialogs;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,7 +15,6 @@ using System.Configuration;
 using System.Reflection;
 using System.IO;
 using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
-using JalleRio.Alnofen.CarmenSystem.Common;
 
 namespace JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit
 {

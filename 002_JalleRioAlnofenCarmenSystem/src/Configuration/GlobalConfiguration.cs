@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using JalleRio.Alnofen.CarmenSystem.Copyminder;
-using JalleRio.Alnofen.CarmenSystem.Server.Jingles;
 
 namespace JalleRio.Alnofen.CarmenSystem.Configuration
 {

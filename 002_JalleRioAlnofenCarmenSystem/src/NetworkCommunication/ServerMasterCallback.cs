@@ -81,7 +81,7 @@ namespace JalleRio.Alnofen.CarmenSystem.NetworkCommunication
         /// <param name="SetOnPositionWithId">Plaatst item na audio-item met deze Guid. Hierbij gaat deze parameter ten koste van de 2 andere.</param>
         public void InsertPlaylistItem(int TypeAudioItemsEnum, Guid AudioItemID, bool SetTop, bool SetBelow, Guid SetOnPositionWithId)
         {
-            Alnofen.DataModel.Interfaces.IAudioItem _NewAudioItem = AudioItemBE.GetAudioItemByTypeAndId(TypeAudioItemsEnum, AudioItemID);
+            global::Alnofen.DataModel.Interfaces.IAudioItem _NewAudioItem = AudioItemBE.GetAudioItemByTypeAndId(TypeAudioItemsEnum, AudioItemID);
             ServerControl.Default.InsertPlaylistItem(_NewAudioItem, SetTop, SetBelow, SetOnPositionWithId);
         }
         /// <summary>

@@ -12,15 +12,12 @@ using MigraDoc.DocumentObjectModel.Tables;
 using MigraDoc.DocumentObjectModel.Shapes;
 using JalleRio.Alnofen.CarmenSystem;
 using System.IO;
-using Alnofen.DataModel.DatabaseConverter;
 using JalleRio.Alnofen.CarmenSystem.Modules;
-using JalleRio.Alnofen.CarmenSystem.Common;
 
 using JalleRio.Alnofen.CarmenSystem.DateTimeType;
 using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
 using System.Data.Entity;
-using JalleRio.Alnofen.CarmenSystem.Modules.CPlan.Brand;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
 {

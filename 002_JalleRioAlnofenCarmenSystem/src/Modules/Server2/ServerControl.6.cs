@@ -6,7 +6,6 @@ using MongoDB.Driver;
 using MongoDB.Bson;
 
 using Alnofen.DataModel;
-using Alnofen.DataModel.ServerLog;
 
 using JalleRio.Alnofen.CarmenSystem.Library;
 using JalleRio.Alnofen.CarmenSystem.Library.Libraries;

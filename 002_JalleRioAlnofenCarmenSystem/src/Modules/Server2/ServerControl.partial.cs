@@ -10,8 +10,6 @@ using DevComponents.DotNetBar;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Report;
 using JalleRio.Alnofen.CarmenSystem.EXDataAccess;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.IO;
 using System.Net.Http.Headers;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;

@@ -4,7 +4,6 @@ using MongoDB.Driver;
 using MongoDB.Driver.Core.WireProtocol.Messages;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
 using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
-using JalleRio.Alnofen.CarmenSystem.Common;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
 using JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;

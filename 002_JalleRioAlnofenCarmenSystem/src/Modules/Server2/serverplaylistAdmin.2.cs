@@ -8,7 +8,6 @@ using JalleRio.Alnofen.CarmenSystem.MongoDBService;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
 using JalleRio.Alnofen.CarmenSystem.Support;
 using JalleRio.Alnofen.Common;
-using JalleRio.Alnofen.DataModel;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using JalleRio.Alnofen.CarmenSystem.UC.Models;
-using Alnofen.DataModel.ParameterObjects;
-using JalleRio.CarmenCapiMessaging.CapiMessages.ERB.Models;
 using System;
 using Alnofen.DataModel.Interfaces;
 

@@ -1,12 +1,8 @@
 using Alnofen.DataModel;
-using Alnofen.DataModel.CapiPlayerFromCarmen;
-using Alnofen.DataModel.Enums;
 using Alnofen.DataModel.Interfaces;
-using Alnofen.DataModel.ParameterObjects;
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using JalleRio.Alnofen.CarmenSystem.UC.Models;
-using JalleRio.CarmenCapiMessaging.CapiMessages.ERB.Models;
 using System;
 using System.ComponentModel;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 
-namespace JalleRio.Alnofen.DataModel
+namespace Alnofen.DataModel
 {
     /// <summary>
     /// Holds one repeat setting for a scheduled item, either a weekday and hour or a date and hour.
@@ -15,7 +15,8 @@ namespace JalleRio.Alnofen.DataModel
         public enum TypeRepeat
         {
             Weekday = 0,
-            Date
+            Date,
+            Weeklypattern = Weekday
         }
         public TypeRepeat Type { get; set; }
         public int Weekday_DayofWeek { get; set; }

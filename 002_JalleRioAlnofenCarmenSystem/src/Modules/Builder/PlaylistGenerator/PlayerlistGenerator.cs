@@ -4,7 +4,6 @@ using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
 using JalleRio.Alnofen.CarmenSystem.Caching;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
 using JalleRio.Alnofen.CarmenSystem.DateTimeType;
-using JalleRio.Alnofen.DataModel;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

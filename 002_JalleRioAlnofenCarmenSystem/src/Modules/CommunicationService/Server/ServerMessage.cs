@@ -1,6 +1,4 @@
 using System.Net.Sockets;
-using JalleRio.Common.Global;
-using JalleRio.Helper;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.CommunicationService.Server
 {
