@@ -57,13 +57,14 @@ namespace Alnofen.DataModel
         infoplanpingles = IplanPingle,
         opname = Voicetrack,
         voicetracks = Voicetrack,
-        ItemSpotListItem = ItemSpot,
         items = Item,
         LogcomAudioFile = Logcom,
         carmenstream = Stream,
         Intro = 15,
         RubriekItem = 16,
         jingleslist = 17,
-        infoitems = 18
+        infoitems = 18,
+        // An itemspots row (one file of an item); the loaders read ItemSpot as an items row.
+        ItemSpotListItem = 19
     }
 }

@@ -29,8 +29,9 @@ namespace Alnofen.DataModel
         SubGenre = Subgenre,
         Year = Jaartal,
         Category = JingleCategory,
-        JingleCategorie = JingleCategory,
         AutomatiekSchema = UseInAutomaat,
-        DigitaltrackCategorie = 16
+        // Conditions on the settings bits of tracks and of jingles.
+        DigitaltrackCategorie = 16,
+        JingleCategorie = 17
     }
 }

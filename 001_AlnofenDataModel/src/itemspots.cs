@@ -38,7 +38,7 @@ namespace Alnofen.DataModel
 
         public TypeAudioItemsEnum TypeAudioItem
         {
-            get { return TypeAudioItemsEnum.ItemSpot; }
+            get { return TypeAudioItemsEnum.ItemSpotListItem; }
             set { }
         }
 

@@ -126,8 +126,8 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
             }
         }
 
-        public static playlists GetPlaylist(DateTime pHour, AlnofenEntities pDc, Boolean pCreateWhenNotExists,
-            formats pCreateFormat, LoadPlaylistIncludeOptionsEnum Include)
+        public static playlists GetPlaylist(DateTime pHour, AlnofenEntities pDc, Boolean pCreateWhenNotExists = false,
+            formats pCreateFormat = null, LoadPlaylistIncludeOptionsEnum Include = LoadPlaylistIncludeOptionsEnum.None)
         {
             systemeditions edition = systemeditionsBE.GetDefault(pDc);
 

@@ -53,6 +53,20 @@ namespace JalleRio.Alnofen.CarmenSystem.Configuration
             return null;
         }
 
+        /// <summary>
+        /// The section as the file holds it, or a new one with its defaults that Save then writes.
+        /// </summary>
+        protected T GetOrAddSection<T>(string sectionName) where T : ConfigurationSection, new()
+        {
+            T section = (T)GetSection(sectionName);
+            if (section == null)
+            {
+                section = new T();
+                SetSection(sectionName, section);
+            }
+            return section;
+        }
+
         protected void SetSection(string sectionName, ConfigurationSection section)
         {
             // Dictionary.Add throws if the name is already present.

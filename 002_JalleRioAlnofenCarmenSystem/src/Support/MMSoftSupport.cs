@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using AudioDjStudioApi;
-using AudioSoundEditorApi;
 using AudioSoundRecorderApi;
 using log4net;
 using JalleRio.Alnofen.CarmenSystem.Configuration;

@@ -6,6 +6,8 @@ using JalleRio.Alnofen.CarmenSystem.Themes.Server;
 
 namespace JalleRio.Alnofen.CarmenSystem.Themes
 {
+    using Configuration = System.Configuration.Configuration;
+
     public class ThemesAdmin
     {
 
