@@ -1,10 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using JalleRio.Alnofen.CarmenSystem;
+using JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit;
 using JalleRio.Alnofen.CarmenSystem.Modules;
 
 namespace Carmen;
 
 /// <summary>
-/// The start of Carmen: <c>Carmen.exe [Module]</c>, with a <see cref="ModulesEnum"/> name (default Server).
+/// The start of Carmen: <c>Carmen.exe [Module] [arguments of the module]</c>, with a
+/// <see cref="ModulesEnum"/> name (default Server). The startup checks run first, the licence
+/// check among them; the module opens only when they pass.
 /// </summary>
 public static class Program
 {
@@ -16,8 +23,21 @@ public static class Program
             Console.Error.WriteLine($"Onbekende module '{args[0]}'. Kies uit: {string.Join(", ", Enum.GetNames(typeof(ModulesEnum)))}");
             return 2;
         }
-        Console.WriteLine($"Carmen {module}");
-        return 0;
+        CarmenKernel.Module = module;
+        log4net.Config.XmlConfigurator.Configure();
+        Application.EnableVisualStyles();
+
+        var initData = CreateInitData(module);
+        using (var form = new FormStartUp(initData))
+        {
+            Application.Run(form);
+            if (!form.Succeeded)
+            {
+                Console.Error.WriteLine(initData.Error);
+                return 1;
+            }
+        }
+        return OpenModule(module, args.Skip(1).ToArray());
     }
 
     /// <summary>
@@ -27,5 +47,36 @@ public static class Program
     {
         module = ModulesEnum.Server;
         return args.Length == 0 || (Enum.TryParse(args[0], true, out module) && module != ModulesEnum.Unknown && Enum.IsDefined(typeof(ModulesEnum), module));
+    }
+
+    /// <summary>
+    /// Every start runs the licence, audio, database and folder checks.
+    /// </summary>
+    public static StartUpAndInit.InitCarmenData CreateInitData(ModulesEnum module)
+    {
+        return new StartUpAndInit.InitCarmenData
+        {
+            Actions = new List<StartUpAndInit.StartupActions>
+            {
+                StartUpAndInit.StartupActions.CheckLicense,
+                StartUpAndInit.StartupActions.CheckAudioDevices,
+                StartUpAndInit.StartupActions.CheckDatabase,
+                StartUpAndInit.StartupActions.CheckFilesystem
+            },
+            DoCheckCarmenIsInit = true
+        };
+    }
+
+    /// <summary>
+    /// Opens the module once the startup checks have passed; its exit code is the program's.
+    /// </summary>
+    public static int OpenModule(ModulesEnum module, string[] moduleArgs)
+    {
+        switch (module)
+        {
+            default:
+                Console.Error.WriteLine($"De module {module} heeft hier geen venster.");
+                return 1;
+        }
     }
 }

@@ -2,7 +2,7 @@
 # Builds Carmen and runs its xunit tests under Mono and Xvfb; prints "N passed, N failed".
 set -euo pipefail
 cd "$(dirname "$0")/.."
-dotnet build Carmen.sln -c Release
+dotnet build Carmen.sln -c Release -nologo -v q
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 args=()
 if [ "$(uname -m)" != "x86_64" ]; then
@@ -11,7 +11,7 @@ if [ "$(uname -m)" != "x86_64" ]; then
 fi
 result="$(mktemp -d)/results.xml"
 set +e
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/Carmen.Tests/bin/Release/net48/Carmen.Tests.dll -xml "$result" "${args[@]}"
+MONO_IOMAP=all xvfb-run -a mono "$runner" tests/Carmen.Tests/bin/Release/net48/Carmen.Tests.dll -noshadow -xml "$result" "${args[@]}"
 rc=$?
 set -e
 if [ ! -s "$result" ]; then echo "0 passed, 1 failed"; exit 1; fi

@@ -32,7 +32,7 @@ namespace Alnofen.DataModel
         public string strthursday { get; set; }
         public string strfriday { get; set; }
         public string strsaturday { get; set; }
-        // The fade row that the item's loaders include; no column of the fade itself is read here.
+        // The item's fade row, which the audio item loaders include.
         public Nullable<System.Guid> fade { get; set; }
         public virtual digitalfade digitalfade { get; set; }
         public string peakfilename { get; set; }

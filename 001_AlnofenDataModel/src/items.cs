@@ -92,9 +92,6 @@ namespace Alnofen.DataModel
             get { return this.name; }
             set { }
         }
-        // The fade row that the item's loaders include; no column of the fade itself is read here.
-        public Nullable<System.Guid> fade { get; set; }
-        public virtual digitalfade digitalfade { get; set; }
         public string peakfilename {
             get { return null; }
             set { }
@@ -168,6 +165,9 @@ namespace Alnofen.DataModel
         public string dynamic_fileeextension { get; set; }
         public Nullable<int> dynamic_mix { get; set; }
         public string name { get; set; }
+        // The item's fade row, which the audio item loaders include.
+        public Nullable<System.Guid> fade { get; set; }
+        public virtual digitalfade digitalfade { get; set; }
         public virtual ICollection<itemspots> itemspots { get; set; }
         public virtual ICollection<formatslists> formatslists { get; set; }
         public virtual ICollection<playlistitems> playlistitems { get; set; }

@@ -25,7 +25,7 @@ namespace Alnofen.DataModel
 		public int voorlooptijd { get; set; }
 		public DateTime lastplayed { get; set; }
 		public int countplayed { get; set; }
-		// The fade row that the item's loaders include; no column of the fade itself is read here.
+		// The item's fade row, which the audio item loaders include.
 		public Nullable<System.Guid> fade { get; set; }
 		public virtual digitalfade digitalfade { get; set; }
 		public string peakfilename { get; set; }

@@ -198,7 +198,7 @@ namespace JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit
                             dbconnectionstring = dbconnectionstring.Replace("MultipleActiveResultSets=True", "");
                             var upgrader =
                                 DbUp.DeployChanges.To
-                                    .SqlDatabase(dbconnectionstring)
+                                    .SqliteDatabase(dbconnectionstring)
                                     .WithScriptsEmbeddedInAssembly(Assembly.GetExecutingAssembly())
                                     .Build();
 
@@ -246,8 +246,7 @@ namespace JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit
 
                 #region FilesystemCheck
 
-                // This block is gated on CheckDatabase, not on CheckFilesystem.
-                if (pInitData.Actions.Contains(StartupActions.CheckDatabase))
+                if (pInitData.Actions.Contains(StartupActions.CheckFilesystem))
                 {
                     if (NextActionIsStartingEvent != null)
                         NextActionIsStartingEvent();

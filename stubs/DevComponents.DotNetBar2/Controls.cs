@@ -1,0 +1,287 @@
+// Stand-in for the DevComponents DotNetBar control library: its labels, buttons, panels, forms and
+// input controls, each on the WinForms control it acts like.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    public class LabelX : Label
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public eBorderType BorderType { get; set; }
+
+        /// <summary>
+        /// Horizontal alignment of the text.
+        /// </summary>
+        public StringAlignment TextAlignment
+        {
+            get { return TextAlign == ContentAlignment.MiddleCenter ? StringAlignment.Center : TextAlign == ContentAlignment.MiddleRight ? StringAlignment.Far : StringAlignment.Near; }
+            set { TextAlign = value == StringAlignment.Center ? ContentAlignment.MiddleCenter : value == StringAlignment.Far ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft; }
+        }
+    }
+
+    /// <summary>
+    /// A button; with sub items it opens them as a drop-down menu when clicked.
+    /// </summary>
+    public class ButtonX : Button
+    {
+        public ButtonX()
+        {
+            SubItems = new SubItemsCollection();
+        }
+
+        public eButtonColor ColorTable { get; set; }
+        public eDotNetBarStyle Style { get; set; }
+        public SubItemsCollection SubItems { get; }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            if (SubItems.Count > 0)
+                BaseItem.CreateMenu(SubItems).Show(this, new Point(0, Height));
+        }
+    }
+
+    /// <summary>
+    /// A panel that paints its style's background colour and border.
+    /// </summary>
+    public class PanelEx : Panel
+    {
+        public Color CanvasColor { get; set; }
+        public Color DisabledBackColor { get; set; }
+        public ItemStyle Style { get; } = new ItemStyle();
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            if (!Style.BackColor1.Color.IsEmpty)
+            {
+                using (var brush = new SolidBrush(Style.BackColor1.Color))
+                    e.Graphics.FillRectangle(brush, ClientRectangle);
+            }
+            else
+            {
+                base.OnPaintBackground(e);
+            }
+            if (Style.Border != eBorderType.None)
+                ControlPaint.DrawBorder(e.Graphics, ClientRectangle, Style.BorderColor.Color.IsEmpty ? SystemColors.ControlDark : Style.BorderColor.Color, ButtonBorderStyle.Solid);
+        }
+    }
+
+    public class OfficeForm : Form
+    {
+        public bool EnableGlass { get; set; }
+    }
+
+    public class Office2007Form : OfficeForm
+    {
+    }
+
+    /// <summary>
+    /// Shows a message box.
+    /// </summary>
+    public static class MessageBoxEx
+    {
+        public static DialogResult Show(string pText)
+        {
+            return MessageBox.Show(pText);
+        }
+
+        public static DialogResult Show(IWin32Window pOwner, string pText, string pCaption, MessageBoxButtons pButtons, MessageBoxIcon pIcon)
+        {
+            return MessageBox.Show(pOwner, pText, pCaption, pButtons, pIcon);
+        }
+    }
+
+    /// <summary>
+    /// Tooltips with a header and a body.
+    /// </summary>
+    public class SuperTooltip : Component
+    {
+        private readonly ToolTip _toolTip = new ToolTip();
+
+        public SuperTooltipInfo DefaultTooltipSettings { get; set; } = new SuperTooltipInfo();
+        public string LicenseKey { get; set; }
+
+        public void SetSuperTooltip(Control pControl, SuperTooltipInfo pInfo)
+        {
+            _toolTip.SetToolTip(pControl, pInfo == null ? null : string.IsNullOrEmpty(pInfo.HeaderText) ? pInfo.BodyText : pInfo.HeaderText + Environment.NewLine + pInfo.BodyText);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) _toolTip.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
+    public class SuperTooltipInfo
+    {
+        public SuperTooltipInfo()
+        {
+        }
+
+        public SuperTooltipInfo(string pHeader, string pFooter, string pBody, Image pBodyImage, Image pFooterImage, eTooltipColor pColor)
+        {
+            HeaderText = pHeader;
+            FooterText = pFooter;
+            BodyText = pBody;
+            Color = pColor;
+        }
+
+        public SuperTooltipInfo(string pHeader, string pFooter, string pBody, Image pBodyImage, Image pFooterImage, eTooltipColor pColor, bool pHeaderVisible, bool pFooterVisible, Size pCustomSize)
+            : this(pHeader, pFooter, pBody, pBodyImage, pFooterImage, pColor)
+        {
+        }
+
+        public string HeaderText { get; set; }
+        public string FooterText { get; set; }
+        public string BodyText { get; set; }
+        public eTooltipColor Color { get; set; }
+    }
+}
+
+namespace DevComponents.DotNetBar.Controls
+{
+    public class CheckBoxX : CheckBox
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public eDotNetBarStyle Style { get; set; }
+
+        /// <summary>
+        /// The value the check box stands for; "Y" or true checks it.
+        /// </summary>
+        public object CheckValue
+        {
+            get { return Checked ? "Y" : "N"; }
+            set { Checked = value is bool b ? b : string.Equals(value as string, "Y", StringComparison.OrdinalIgnoreCase); }
+        }
+    }
+
+    /// <summary>
+    /// A busy indicator: a dot circling while IsRunning is set.
+    /// </summary>
+    public class CircularProgress : Control
+    {
+        private readonly Timer _timer = new Timer { Interval = 100 };
+        private int _step;
+
+        public CircularProgress()
+        {
+            DoubleBuffered = true;
+            _timer.Tick += (s, e) => { _step = (_step + 1) % 12; Invalidate(); };
+        }
+
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public eDotNetBarStyle Style { get; set; }
+
+        public bool IsRunning
+        {
+            get { return _timer.Enabled; }
+            set { _timer.Enabled = value; Invalidate(); }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (!IsRunning) return;
+            int size = Math.Min(Width, Height) - 4;
+            double angle = _step * Math.PI / 6;
+            var centre = new PointF(Width / 2f, Height / 2f);
+            float radius = size / 2f - 2;
+            using (var brush = new SolidBrush(ForeColor))
+                e.Graphics.FillEllipse(brush, centre.X + (float)(Math.Cos(angle) * radius) - 2, centre.Y + (float)(Math.Sin(angle) * radius) - 2, 4, 4);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) _timer.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
+    public class ComboBoxEx : ComboBox
+    {
+        public eDotNetBarStyle Style { get; set; }
+    }
+
+    public class DataGridViewX : DataGridView
+    {
+    }
+
+    public class ProgressBarX : ProgressBar
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+    }
+
+    /// <summary>
+    /// A text box that shows its watermark text while it is empty.
+    /// </summary>
+    public class TextBoxX : TextBox
+    {
+        public ElementStyle Border { get; } = new ElementStyle();
+        public string WatermarkText { get; set; }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            // Paint the watermark over an empty, unfocused box.
+            if (m.Msg == 0xF && string.IsNullOrEmpty(Text) && !Focused && !string.IsNullOrEmpty(WatermarkText))
+            {
+                using (Graphics g = CreateGraphics())
+                    TextRenderer.DrawText(g, WatermarkText, Font, ClientRectangle, SystemColors.GrayText, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            }
+        }
+    }
+}
+
+namespace DevComponents.DotNetBar.ScrollBar
+{
+    public class HScrollBarAdv : HScrollBar
+    {
+    }
+}
+
+namespace DevComponents.Editors
+{
+    public class InputButtonSettings
+    {
+        public DevComponents.DotNetBar.eShortcut Shortcut { get; set; }
+    }
+
+    /// <summary>
+    /// A whole-number input between MinValue and MaxValue.
+    /// </summary>
+    public class IntegerInput : NumericUpDown
+    {
+        public IntegerInput()
+        {
+            Minimum = int.MinValue;
+            Maximum = int.MaxValue;
+        }
+
+        public DevComponents.DotNetBar.ElementStyle BackgroundStyle { get; } = new DevComponents.DotNetBar.ElementStyle();
+        public InputButtonSettings ButtonFreeText { get; } = new InputButtonSettings();
+
+        public int MinValue
+        {
+            get { return (int)Minimum; }
+            set { Minimum = value; }
+        }
+
+        public int MaxValue
+        {
+            get { return (int)Maximum; }
+            set { Maximum = value; }
+        }
+
+        public new int Value
+        {
+            get { return (int)base.Value; }
+            set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
+        }
+
+        public bool ShowUpDown { get; set; } = true;
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Linq;
+using Alnofen.DataModel;
+using JalleRio.Alnofen.CarmenSystem;
+using JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit;
+using JalleRio.Alnofen.CarmenSystem.Configuration;
+using JalleRio.Alnofen.CarmenSystem.Modules;
+using Xunit;
+
+namespace Carmen.Tests;
+
+/// <summary>
+/// The startup of the program (job J1): the licence check refuses on this machine, and behind it
+/// the audio, database and folder checks bring a new station up.
+/// </summary>
+[Collection("Station")]
+public class StartupTests
+{
+    [Fact]
+    public void The_licence_step_refuses_on_this_machine()
+    {
+        var initData = Program.CreateInitData(ModulesEnum.Server);
+        initData.Actions.RemoveAll(a => a != StartUpAndInit.StartupActions.CheckLicense);
+
+        Assert.False(StartUpAndInit.InitCarmenSystem(initData));
+        Assert.StartsWith("De licentie kan niet worden gecontroleerd.", initData.Error);
+        Assert.False(CarmenKernel.IsInit);
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void Behind_the_licence_the_checks_create_the_database_and_pass_once_the_station_is_installed()
+    {
+        using (var station = new TestStation())
+        {
+            var initData = Program.CreateInitData(ModulesEnum.Server);
+            initData.Actions.Remove(StartUpAndInit.StartupActions.CheckLicense);
+            using (var form = new FormStartUp(initData))
+            {
+                Assert.NotEqual(IntPtr.Zero, form.Handle);
+
+                Assert.False(StartUpAndInit.InitCarmenSystem(initData));
+                Assert.True(initData.Error == "Carmen is niet geinitialiseerd. Start eerst de 'Configuratie'.", initData.Error);
+                using (var dc = new AlnofenEntities())
+                    Assert.Equal("1.3", dc.systemstatus.Single(a => a.name == "dbversion").value);
+
+                StartUpAndInit.InstallCarmen("Radio Test");
+                Assert.True(StartUpAndInit.InitCarmenSystem(initData), initData.Error);
+            }
+            Assert.True(CarmenKernel.IsInit);
+            Assert.Equal("Radio Test", CarmenKernel.EditionName);
+            Assert.True(Directory.Exists(GeneralConfiguration.Default.GeneralSection.AudioTracksFolder));
+            Assert.True(Directory.Exists(GeneralConfiguration.Default.GeneralSection.DirectoryPeakFiles));
+        }
+    }
+}

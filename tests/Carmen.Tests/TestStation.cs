@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using JalleRio.Alnofen.CarmenSystem;
+using Xunit;
+
+namespace Carmen.Tests;
+
+/// <summary>
+/// A station of its own for one test: a new database file, the program's configuration and theme
+/// files and the Carmen folders, all in a temporary folder; the kernel starts uninitialised.
+/// </summary>
+public sealed class TestStation : IDisposable
+{
+    public TestStation()
+    {
+        Folder = Path.Combine(Path.GetTempPath(), "carmen-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Folder);
+        string programFolder = AppDomain.CurrentDomain.BaseDirectory;
+        foreach (string sub in new[] { "config", "themes" })
+        {
+            Directory.CreateDirectory(Path.Combine(Folder, sub));
+            foreach (string file in Directory.GetFiles(Path.Combine(programFolder, sub)))
+                File.Copy(file, Path.Combine(Folder, sub, Path.GetFileName(file)));
+        }
+        File.WriteAllText(Path.Combine(Folder, "config", "general.config"), File.ReadAllText(Path.Combine(Folder, "config", "general.config"))
+            .Replace("DirectoryCarmenData=\"\"", $"DirectoryCarmenData=\"{Folder}\""));
+        AppDomain.CurrentDomain.SetData("DataDirectory", Folder + Path.DirectorySeparatorChar);
+        CarmenKernel.ConfigurationFiles = Path.Combine(Folder, "config");
+        CarmenKernel.ThemesFiles = Path.Combine(Folder, "themes");
+        CarmenKernel.IsInit = false;
+        ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.GeneralConfiguration));
+        ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfiguration));
+        ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.BuilderConfiguration));
+        ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.DigitalConfiguration));
+    }
+
+    public string Folder { get; }
+
+    private static void ResetSingleton(Type pType)
+    {
+        pType.GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+    }
+
+    public void Dispose()
+    {
+        CarmenKernel.IsInit = false;
+        System.Data.SQLite.SQLiteConnection.ClearAllPools();
+        try { Directory.Delete(Folder, true); } catch (IOException) { }
+    }
+}
+
+[CollectionDefinition("Station", DisableParallelization = true)]
+public class StationCollection
+{
+}
