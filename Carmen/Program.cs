@@ -15,6 +15,11 @@ namespace Carmen;
 /// </summary>
 public static class Program
 {
+    /// <summary>
+    /// Removes old log files while the program runs.
+    /// </summary>
+    private static System.Threading.Timer _logCleanUp;
+
     [STAThread]
     public static int Main(string[] args)
     {
@@ -25,6 +30,7 @@ public static class Program
         }
         CarmenKernel.Module = module;
         log4net.Config.XmlConfigurator.Configure();
+        _logCleanUp = new System.Threading.Timer(_ => JalleRio.Alnofen.CarmenSystem.Log4Net.CarmenRollingFileAppender.CleanUpFiles(), null, TimeSpan.Zero, TimeSpan.FromMinutes(10));
         Application.EnableVisualStyles();
 
         var initData = CreateInitData(module);

@@ -36,6 +36,20 @@ public sealed class TestStation : IDisposable
 
     public string Folder { get; }
 
+    /// <summary>
+    /// Creates the database through the startup's database step and installs the station.
+    /// </summary>
+    public void Install(string pStationName = "Radio Test")
+    {
+        var initData = new JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.InitCarmenData
+        {
+            Actions = new System.Collections.Generic.List<JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.StartupActions> { JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.StartupActions.CheckDatabase }
+        };
+        Assert.True(JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.InitCarmenSystem(initData), initData.Error);
+        CarmenKernel.IsInit = false;
+        JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.InstallCarmen(pStationName);
+    }
+
     private static void ResetSingleton(Type pType)
     {
         pType.GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
@@ -45,6 +59,7 @@ public sealed class TestStation : IDisposable
     {
         CarmenKernel.IsInit = false;
         System.Data.SQLite.SQLiteConnection.ClearAllPools();
+        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
         try { Directory.Delete(Folder, true); } catch (IOException) { }
     }
 }
