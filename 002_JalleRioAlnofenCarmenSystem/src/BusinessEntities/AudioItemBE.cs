@@ -130,9 +130,9 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                 }
             }
 
-            // One leading separator is dropped so the text does not carry a doubled separator
-            // after the disk. With an empty disk, a path of "\x" becomes the relative "x".
-            path = path + (pPath.StartsWith(Path.DirectorySeparatorChar.ToString()) ? pPath.Substring(1) : pPath);
+            // One leading separator is dropped after a disk, so the text does not carry a doubled
+            // separator; without a disk the path stays rooted.
+            path = path + (path.Length > 0 && pPath.StartsWith(Path.DirectorySeparatorChar.ToString()) ? pPath.Substring(1) : pPath);
             return Path.Combine(path, pFile);
         }
 
