@@ -5,6 +5,13 @@ using System.Windows.Forms;
 using JalleRio.Alnofen.CarmenSystem;
 using JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit;
 using JalleRio.Alnofen.CarmenSystem.Modules;
+using JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Artist;
+using JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Mood;
+using JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tempo;
+using JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tracktype;
+using JalleRio.Alnofen.CarmenSystem.UC.Models;
+using Alnofen.DataModel;
+using System.ComponentModel;
 
 namespace Carmen;
 
@@ -80,9 +87,51 @@ public static class Program
     {
         switch (module)
         {
+            case ModulesEnum.Digital:
+                return OpenTrackList(moduleArgs.FirstOrDefault());
             default:
                 Console.Error.WriteLine($"De module {module} heeft hier geen venster.");
                 return 1;
+        }
+    }
+
+    /// <summary>
+    /// <c>Carmen.exe Digital Artist|Mood|Tempo|Tracktype</c>: the list window of that track list;
+    /// what it changed is saved when it closes.
+    /// </summary>
+    public static int OpenTrackList(string list)
+    {
+        using (var dc = new AlnofenEntities())
+        using (Form form = CreateTrackListForm(list, dc))
+        {
+            if (form == null)
+            {
+                Console.Error.WriteLine("Kies een lijst: Artist, Mood, Tempo of Tracktype.");
+                return 2;
+            }
+            Application.Run(form);
+            dc.SaveChanges();
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// The list window of a track list, holding its rows; null for an unknown list.
+    /// </summary>
+    public static Form CreateTrackListForm(string list, AlnofenEntities dc)
+    {
+        switch (list?.ToLowerInvariant())
+        {
+            case "artist":
+                return new FormListArtist(new BindingList<ListEntity>(dc.digitalartist.OrderBy(a => a.artist).Select(a => new ListEntity { id = a.id, artist = a.artist }).ToList()), dc);
+            case "mood":
+                return new FormListMood(new BindingList<ListEntity>(dc.digitalmood.OrderBy(a => a.description).Select(a => new ListEntity { id = a.id, description = a.description }).ToList()), dc);
+            case "tempo":
+                return new FormListTempo(new BindingList<ListEntity>(dc.digitaltempo.OrderBy(a => a.description).Select(a => new ListEntity { id = a.id, description = a.description }).ToList()), dc);
+            case "tracktype":
+                return new FormListTracktype(new BindingList<ListEntity>(dc.digitaltracktypes.OrderBy(a => a.description).Select(a => new ListEntity { id = a.id, description = a.description }).ToList()), dc);
+            default:
+                return null;
         }
     }
 }

@@ -18,8 +18,25 @@ namespace DevComponents.DotNetBar
             SubItems = new SubItemsCollection();
         }
 
-        public string Name { get; set; }
-        public virtual string Text { get; set; }
+        private string _name;
+        private string _text;
+
+        /// <summary>
+        /// The buttons and menu entries that show this item; they follow its name and text.
+        /// </summary>
+        internal readonly System.Collections.Generic.List<ToolStripItem> Views = new System.Collections.Generic.List<ToolStripItem>();
+
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; foreach (ToolStripItem view in Views) view.Name = value; }
+        }
+
+        public virtual string Text
+        {
+            get { return _text; }
+            set { _text = value; foreach (ToolStripItem view in Views) view.Text = value; }
+        }
         public bool GlobalItem { get; set; }
         public bool BeginGroup { get; set; }
         public bool Visible { get; set; } = true;
@@ -42,6 +59,7 @@ namespace DevComponents.DotNetBar
         internal virtual ToolStripItem CreateToolStripItem()
         {
             var item = new ToolStripMenuItem(Text, (this as ButtonItem)?.Image) { Name = Name, Visible = Visible };
+            Views.Add(item);
             item.Click += (s, e) => RaiseClick();
             foreach (BaseItem sub in SubItems)
             {
@@ -75,8 +93,15 @@ namespace DevComponents.DotNetBar
             Text = pText;
         }
 
+        private Image _image;
+
         public bool AutoExpandOnClick { get; set; }
-        public Image Image { get; set; }
+
+        public Image Image
+        {
+            get { return _image; }
+            set { _image = value; foreach (ToolStripItem view in Views) view.Image = value; }
+        }
         public int ImagePaddingHorizontal { get; set; }
     }
 
@@ -160,6 +185,7 @@ namespace DevComponents.DotNetBar
             {
                 var item = (BaseItem)value;
                 var button = new ToolStripButton(item.Text, (item as ButtonItem)?.Image) { Name = item.Name };
+                item.Views.Add(button);
                 button.Click += (s, e) => item.RaiseClick();
                 ((ToolStrip)_bar).Items.Insert(index, button);
             }
