@@ -12,6 +12,8 @@ using JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tracktype;
 using JalleRio.Alnofen.CarmenSystem.UC.Models;
 using Alnofen.DataModel;
 using System.ComponentModel;
+using System.Globalization;
+using JalleRio.Alnofen.CarmenSystem.Modules.CPlan;
 
 namespace Carmen;
 
@@ -89,6 +91,8 @@ public static class Program
         {
             case ModulesEnum.Digital:
                 return OpenTrackList(moduleArgs.FirstOrDefault());
+            case ModulesEnum.CPlan:
+                return WriteCommercialReport(moduleArgs);
             default:
                 Console.Error.WriteLine($"De module {module} heeft hier geen venster.");
                 return 1;
@@ -133,5 +137,38 @@ public static class Program
             default:
                 return null;
         }
+    }
+
+    /// <summary>
+    /// <c>Carmen.exe CPlan Planned|Broadcasted|CampagnesEnding yyyy-MM-dd yyyy-MM-dd</c>: writes that
+    /// report of the commercial planning as a PDF in the reports folder and prints its path.
+    /// </summary>
+    public static int WriteCommercialReport(string[] args)
+    {
+        if (args.Length != 3
+            || !DateTime.TryParseExact(args[1], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime from)
+            || !DateTime.TryParseExact(args[2], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime to))
+        {
+            Console.Error.WriteLine("Gebruik: Carmen.exe CPlan Planned|Broadcasted|CampagnesEnding <van yyyy-MM-dd> <tot yyyy-MM-dd>");
+            return 2;
+        }
+        string file;
+        switch (args[0].ToLowerInvariant())
+        {
+            case "planned":
+                file = Rapport.GenerateRapportPlanned(from, to, null);
+                break;
+            case "broadcasted":
+                file = Rapport.GenerateRapportBroadcasted(from, to, null);
+                break;
+            case "campagnesending":
+                file = Rapport.GenerateRapportCampagnesEnding(from, to);
+                break;
+            default:
+                Console.Error.WriteLine("Kies een rapport: Planned, Broadcasted of CampagnesEnding.");
+                return 2;
+        }
+        Console.WriteLine(file);
+        return 0;
     }
 }

@@ -37,13 +37,13 @@ public sealed class TestStation : IDisposable
     public string Folder { get; }
 
     /// <summary>
-    /// Creates the database through the startup's database step and installs the station.
+    /// Creates the database and the folders through the startup's steps and installs the station.
     /// </summary>
     public void Install(string pStationName = "Radio Test")
     {
         var initData = new JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.InitCarmenData
         {
-            Actions = new System.Collections.Generic.List<JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.StartupActions> { JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.StartupActions.CheckDatabase }
+            Actions = new System.Collections.Generic.List<JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.StartupActions> { JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.StartupActions.CheckDatabase, JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.StartupActions.CheckFilesystem }
         };
         Assert.True(JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.InitCarmenSystem(initData), initData.Error);
         CarmenKernel.IsInit = false;

@@ -5,11 +5,10 @@ using System.Data;
 
 using Alnofen.DataModel;
 
-using MigraDoc;
-using MigraDoc.Rendering;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.DocumentObjectModel.Shapes;
+using MigraDocCore.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Shapes;
 using JalleRio.Alnofen.CarmenSystem;
 using System.IO;
 using JalleRio.Alnofen.CarmenSystem.Modules;
@@ -451,12 +450,12 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
                     .Include("playlistitems.playlists")
                     .Where(x => x.playtime >= beginday && x.playtime <= endday && x.tijdsein_playlistitem != null && x.tijdsein_playlistitem.cplanaudiofiles != null);
                 
-                // The first projection runs in the database. ToList then brings it into memory,
-                // where the hour is truncated and the groups are formed.
-                foreach (var hourts in serverplaylists.Select(x => new {
+                // The rows come with their includes into memory (SQLite has no APPLY join), where
+                // both projections run, the hour is truncated and the groups are formed.
+                foreach (var hourts in serverplaylists.ToList().Select(x => new {
                     id = x.id,
                     playtime = x.playtime,
-                    commercialblock = x.tijdsein_playlistitem.cplanaudiofiles.playlistcommercialblockitems.Where(z => z.cplanaudiofiles.id == x.tijdsein_playlistitem.cplanaudiofiles.id).FirstOrDefault().playlistcommercialblock.cplancommercialblock,
+                    commercialblock = x.tijdsein_playlistitem.cplanaudiofiles.playlistcommercialblockitems.Where(z => z.cplanaudiofiles.id == x.tijdsein_playlistitem.cplanaudiofiles.id).FirstOrDefault()?.playlistcommercialblock.cplancommercialblock,
                     cplancampagnefromremindermain = x.tijdsein_playlistitem.cplanaudiofiles.cplancampagnes.FirstOrDefault(),
                     cplancampagnefromreminderspot1 = x.tijdsein_playlistitem.cplanaudiofiles.cplancampagnes1.FirstOrDefault(),
                     cplancampagnefromreminderspot2 = x.tijdsein_playlistitem.cplanaudiofiles.cplancampagnes2.FirstOrDefault(),
@@ -646,7 +645,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
         {
             // The first argument is false, so the document is rendered without Unicode text
             // encoding.
-            PdfDocumentRenderer renderer = new PdfDocumentRenderer(false, PdfSharp.Pdf.PdfFontEmbedding.Default);
+            PdfDocumentRenderer renderer = new PdfDocumentRenderer(false);
 
             renderer.Document = pDocument;
             renderer.RenderDocument();

@@ -62,7 +62,9 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
         public enum TypePlan
         {
             PlanPeriod,
-            PlanSpecificTimesAndBlocks
+            PlanSpecificTimesAndBlocks,
+            // The name the reports use for a plan over a period.
+            Fnet = PlanPeriod
         };
 
         #endregion
