@@ -14,6 +14,9 @@ using Alnofen.DataModel;
 using System.ComponentModel;
 using System.Globalization;
 using JalleRio.Alnofen.CarmenSystem.Modules.CPlan;
+using JalleRio.Alnofen.CarmenSystem.Audio;
+using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
+using System.IO;
 
 namespace Carmen;
 
@@ -78,7 +81,8 @@ public static class Program
                 StartUpAndInit.StartupActions.CheckDatabase,
                 StartUpAndInit.StartupActions.CheckFilesystem
             },
-            DoCheckCarmenIsInit = true
+            // The configuration installs a station, so it starts on one that is not yet initialised.
+            DoCheckCarmenIsInit = module != ModulesEnum.Configuration
         };
     }
 
@@ -93,6 +97,12 @@ public static class Program
                 return OpenTrackList(moduleArgs.FirstOrDefault());
             case ModulesEnum.CPlan:
                 return WriteCommercialReport(moduleArgs);
+            case ModulesEnum.FileImport:
+                return ImportAudioFiles(moduleArgs);
+            case ModulesEnum.Maintenance:
+                return RunMaintenance(moduleArgs);
+            case ModulesEnum.Configuration:
+                return RunConfiguration(moduleArgs);
             default:
                 Console.Error.WriteLine($"De module {module} heeft hier geen venster.");
                 return 1;
@@ -170,5 +180,114 @@ public static class Program
         }
         Console.WriteLine(file);
         return 0;
+    }
+
+    /// <summary>
+    /// <c>Carmen.exe FileImport Tracks|Jingles folder</c>: imports the audio files of the folder
+    /// as tracks or jingles with the importer's default options, reporting each file.
+    /// </summary>
+    public static int ImportAudioFiles(string[] args)
+    {
+        if (args.Length != 2 || !Directory.Exists(args[1]))
+        {
+            Console.Error.WriteLine("Gebruik: Carmen.exe FileImport Tracks|Jingles <map>");
+            return 2;
+        }
+        List<FileInfo> files = new DirectoryInfo(args[1]).GetFiles()
+            .Where(f => AudioFiles.AudioFileExtensions.Contains(f.Extension.ToLowerInvariant())).OrderBy(f => f.Name).ToList();
+        bool result;
+        string logfile, error;
+        using (var dc = new AlnofenEntities())
+        {
+            switch (args[0].ToLowerInvariant())
+            {
+                case "tracks":
+                    var tracks = new AudioFileImportTrack { FilesToImport = files, DefaultDigitalFade = digitalfadeBE.GetDefaultFade(dc, TypeAudioItemsEnum.Music) };
+                    tracks.MessageDuringAudioImportEvent += (s, message) => Console.WriteLine(message);
+                    tracks.CurrentAudioFileImportEvent += (s, file, n, total, percentage) => Console.WriteLine($"{n}/{total} {file.Name}");
+                    tracks.Init(null);
+                    result = tracks.StartImport(System.Threading.CancellationToken.None);
+                    logfile = tracks.Logfile;
+                    error = tracks.LatestErrorMessage;
+                    break;
+                case "jingles":
+                    var jingles = new AudioFileImportJingles { FilesToImport = files, DefaultDigitalFade = digitalfadeBE.GetDefaultFade(dc, TypeAudioItemsEnum.Jingle), DefaultJingleCategory = jinglescategoriesBE.GetSystemItem(dc, JinglesCategoryTypeEnum.Jingles) };
+                    jingles.MessageDuringAudioImportEvent += (s, message) => Console.WriteLine(message);
+                    jingles.CurrentAudioFileImportEvent += (s, file, n, total, percentage) => Console.WriteLine($"{n}/{total} {file.Name}");
+                    jingles.Init(null);
+                    result = jingles.StartImport(System.Threading.CancellationToken.None);
+                    logfile = jingles.Logfile;
+                    error = jingles.LatestErrorMessage;
+                    break;
+                default:
+                    Console.Error.WriteLine("Kies Tracks of Jingles.");
+                    return 2;
+            }
+        }
+        if (!string.IsNullOrEmpty(error)) Console.Error.WriteLine(error);
+        Console.WriteLine($"Logbestand: {logfile}");
+        return result ? 0 : 1;
+    }
+
+    /// <summary>
+    /// <c>Carmen.exe Maintenance Playlists from [to]</c> (yyyy-MM-dd HH:mm, local time): removes the
+    /// playlists of that range, reporting its progress.
+    /// </summary>
+    public static int RunMaintenance(string[] args)
+    {
+        if (args.Length >= 2 && args[0].Equals("playlists", StringComparison.OrdinalIgnoreCase)
+            && TryParseHour(args[1], out DateTime from))
+        {
+            DateTime? to = null;
+            if (args.Length > 2)
+            {
+                if (!TryParseHour(args[2], out DateTime end)) return Usage();
+                to = end;
+            }
+            var done = new System.Threading.ManualResetEvent(false);
+            var maintenance = new JalleRio.Alnofen.CarmenSystem.Maintenance.PlaylistMaintenance();
+            maintenance.ProcessMessageEvent += (s, message, percentage) =>
+            {
+                Console.WriteLine($"{percentage}% {message}");
+                if (message == "Gereed") done.Set();
+            };
+            maintenance.Start(from.ToUniversalTime(), to?.ToUniversalTime());
+            done.WaitOne();
+            return 0;
+        }
+        return Usage();
+
+        int Usage()
+        {
+            Console.Error.WriteLine("Gebruik: Carmen.exe Maintenance Playlists <van yyyy-MM-dd HH:mm> [<tot yyyy-MM-dd HH:mm>]");
+            return 2;
+        }
+    }
+
+    private static bool TryParseHour(string text, out DateTime hour)
+    {
+        return DateTime.TryParseExact(text, new[] { "yyyy-MM-dd HH:mm", "yyyy-MM-dd" }, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out hour);
+    }
+
+    /// <summary>
+    /// <c>Carmen.exe Configuration Install station</c> installs the station;
+    /// <c>Carmen.exe Configuration Reset</c> resets its tracks and jingles.
+    /// </summary>
+    public static int RunConfiguration(string[] args)
+    {
+        switch (args.FirstOrDefault()?.ToLowerInvariant())
+        {
+            case "install":
+                StartUpAndInit.InstallCarmen(args.Length > 1 ? string.Join(" ", args.Skip(1)) : "Carmen");
+                Console.WriteLine("Carmen is geinitialiseerd.");
+                return 0;
+            case "reset":
+                new JalleRio.Alnofen.CarmenSystem.Reset.ResetCarmen { Actions = JalleRio.Alnofen.CarmenSystem.Reset.ResetCarmen.ActionsToDoEnum.ResetDigitalTracks }.ResetNow();
+                Console.WriteLine("Tracks en jingles zijn gereset.");
+                return 0;
+            default:
+                Console.Error.WriteLine("Gebruik: Carmen.exe Configuration Install <station> | Reset");
+                return 2;
+        }
     }
 }

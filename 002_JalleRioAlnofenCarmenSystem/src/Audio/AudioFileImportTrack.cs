@@ -568,7 +568,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio
                             neutraltrack.digitalfade = df.First(); //Al gecontroleerd
 
                             //Controle
-                            if (!neutraltrack.Validate(ref errMsg))
+                            if (!neutraltrack.Validate(out errMsg))
                             {
                                 //Sluit dan af
                                 SendWarningEvent(string.Format("Audiobestand niet geimporteerd. {0} {1}",errMsg,fi));
