@@ -24,6 +24,31 @@ namespace Alnofen.DataModel
             SetProviderServices("System.Data.SQLite", services);
             SetProviderServices("System.Data.SQLite.EF6", services);
             SetProviderFactoryResolver(new ProviderFactoryResolver());
+            AddInterceptor(new DateTimeKindInterceptor());
+        }
+
+        /// <summary>
+        /// SQLite keeps a date as text, and System.Data.SQLite writes a UTC date with a "Z" that a
+        /// date read back from the database (kind Unspecified) lacks, so equal dates would not
+        /// compare equal. Every date parameter is therefore sent without its kind.
+        /// </summary>
+        private sealed class DateTimeKindInterceptor : System.Data.Entity.Infrastructure.Interception.IDbCommandInterceptor
+        {
+            private static void Normalise(DbCommand command)
+            {
+                foreach (DbParameter parameter in command.Parameters)
+                {
+                    if (parameter.Value is DateTime value && value.Kind != DateTimeKind.Unspecified)
+                        parameter.Value = DateTime.SpecifyKind(value, DateTimeKind.Unspecified);
+                }
+            }
+
+            public void NonQueryExecuting(DbCommand command, System.Data.Entity.Infrastructure.Interception.DbCommandInterceptionContext<int> interceptionContext) { Normalise(command); }
+            public void NonQueryExecuted(DbCommand command, System.Data.Entity.Infrastructure.Interception.DbCommandInterceptionContext<int> interceptionContext) { }
+            public void ReaderExecuting(DbCommand command, System.Data.Entity.Infrastructure.Interception.DbCommandInterceptionContext<DbDataReader> interceptionContext) { Normalise(command); }
+            public void ReaderExecuted(DbCommand command, System.Data.Entity.Infrastructure.Interception.DbCommandInterceptionContext<DbDataReader> interceptionContext) { }
+            public void ScalarExecuting(DbCommand command, System.Data.Entity.Infrastructure.Interception.DbCommandInterceptionContext<object> interceptionContext) { Normalise(command); }
+            public void ScalarExecuted(DbCommand command, System.Data.Entity.Infrastructure.Interception.DbCommandInterceptionContext<object> interceptionContext) { }
         }
 
         private sealed class ProviderFactoryResolver : IDbProviderFactoryResolver
