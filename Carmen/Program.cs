@@ -14,6 +14,7 @@ using Alnofen.DataModel;
 using System.ComponentModel;
 using System.Globalization;
 using JalleRio.Alnofen.CarmenSystem.Modules.CPlan;
+using JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator;
 using JalleRio.Alnofen.CarmenSystem.Audio;
 using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
 using System.IO;
@@ -103,6 +104,10 @@ public static class Program
                 return RunMaintenance(moduleArgs);
             case ModulesEnum.Configuration:
                 return RunConfiguration(moduleArgs);
+            case ModulesEnum.Builder:
+                return BuildPlaylists(moduleArgs);
+            case ModulesEnum.PlaylistGenerator:
+                return ImportPowergold(moduleArgs);
             default:
                 Console.Error.WriteLine($"De module {module} heeft hier geen venster.");
                 return 1;
@@ -289,5 +294,60 @@ public static class Program
                 Console.Error.WriteLine("Gebruik: Carmen.exe Configuration Install <station> | Reset");
                 return 2;
         }
+    }
+
+    /// <summary>
+    /// <c>Carmen.exe Builder "yyyy-MM-dd HH:mm" hours</c>: builds the playlists of those hours from
+    /// the week schedule's formats, reporting progress and the end status.
+    /// </summary>
+    public static int BuildPlaylists(string[] args)
+    {
+        if (args.Length != 2 || !TryParseHour(args[0], out DateTime first) || !int.TryParse(args[1], out int hours) || hours < 1)
+        {
+            Console.Error.WriteLine("Gebruik: Carmen.exe Builder <eerste uur yyyy-MM-dd HH:mm> <aantal uren>");
+            return 2;
+        }
+        using (var generator = new PlayerlistGenerator { StartTimeLocal = first, EndTimeLocal = first.AddHours(hours - 1) })
+        {
+            generator.LogMessageEvent += (s, message) => Console.WriteLine(message);
+            generator.BusyTimeEvent += (s, hour, position, edition, item, percentage) => Console.WriteLine($"{percentage}% {hour.ToLocalTime():yyyy-MM-dd HH:mm} {edition?.stationname}");
+            generator.EndTimeEvent += (s, end) => Console.WriteLine($"Einde: {end.ToLocalTime():yyyy-MM-dd HH:mm}");
+            try
+            {
+                generator.StartGenerator();
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine($"Fout: {ex.Message}");
+                return 1;
+            }
+            Console.WriteLine($"{generator.StatusBuilder} {generator.ErrorMessage}");
+            return generator.StatusBuilder == StatusBuilding.Done ? 0 : 1;
+        }
+    }
+
+    /// <summary>
+    /// <c>Carmen.exe PlaylistGenerator folder</c>: builds the playlists of the Powergold export
+    /// files (ddMMyyyy.pwg) in the folder.
+    /// </summary>
+    public static int ImportPowergold(string[] args)
+    {
+        if (args.Length != 1)
+        {
+            Console.Error.WriteLine("Gebruik: Carmen.exe PlaylistGenerator <map>");
+            return 2;
+        }
+        var hours = PlayerlistGeneratorPowergold.GetListHoursByFiles(args[0], out string error);
+        if (hours == null)
+        {
+            Console.Error.WriteLine(error);
+            return 1;
+        }
+        var generator = new PlayerlistGeneratorPowergold { PwgFiles = hours, OverrideAllowed = true };
+        generator.LogMessageEvent += (s, message) => Console.WriteLine(message);
+        generator.BusyTimeEvent += (s, hour, position, edition, item, percentage) => Console.WriteLine($"{percentage}% {hour.ToLocalTime():yyyy-MM-dd HH:mm}");
+        bool done = generator.StartGenerator(out StatusBuilding status, out error);
+        Console.WriteLine($"{status} {error}");
+        return done ? 0 : 1;
     }
 }

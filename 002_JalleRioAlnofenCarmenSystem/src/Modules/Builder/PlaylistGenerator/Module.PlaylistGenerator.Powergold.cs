@@ -9,7 +9,6 @@ using Alnofen.DataModel;
 
 using System.Data.Entity;
 using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
-using JalleRio.Alnofen.CarmenSystem.Helpers;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
 {
@@ -68,6 +67,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
                         _currentTimeUtc = _currentHourUtc.ToUniversalTime();
                         HandlePwgHour(pwg, dc);
                     }
+                    ReturnStatus = StatusBuilding.Done;
                 }
                 catch(Exception ex)
                 {
@@ -220,7 +220,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
                     // Only single audio items move the running start time forward, by their
                     // play-to-mix duration. Blocks and events leave it unchanged.
                     if (!newItem.IsBlockOfPlaylistItems && !newItem.IsEvent)
-                        _currentTimeUtc += newItem.GetAudioItemOfPlaylistItem(newPlaylist.datehour,false).GetDurationOfPlayToMix();
+                        _currentTimeUtc += AudioItemBE.GetDurationOfPlayToMix(PlaylistItemBE.GetAudioItemOfPlaylistItem(newItem, newPlaylist.datehour, false));
                 }
 
 
