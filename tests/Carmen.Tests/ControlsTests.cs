@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using JalleRio.Alnofen.CarmenSystem;
@@ -30,6 +31,34 @@ public class ControlsTests
             Assert.True(okButton.Visible && okButton.Width > 0);
             okButton.PerformClick();
             Assert.Equal(1, clicks);
+        }
+    }
+
+    [Fact]
+    public void The_file_browser_lists_a_folders_audio_files()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "carmen-browse-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(folder, "sub"));
+        File.WriteAllText(Path.Combine(folder, "b.MP3"), "");
+        File.WriteAllText(Path.Combine(folder, "a.wav"), "");
+        File.WriteAllText(Path.Combine(folder, "notes.txt"), "");
+        try
+        {
+            using (var view = new GongSolutions.Shell.ShellView())
+            using (var tree = new GongSolutions.Shell.ShellTreeView { ShellView = view })
+            {
+                // The toolbox's filter: only files with an audio extension are listed.
+                view.FilterItem += (s, e) => e.Include = !e.Item.IsFileSystem || JalleRio.Alnofen.CarmenSystem.Audio.AudioFiles.AudioFileExtensions.Any(b => e.Item.FileSystemPath.EndsWith(b, StringComparison.InvariantCultureIgnoreCase));
+                tree.RootFolder = new GongSolutions.Shell.ShellItem(Path.GetTempPath());
+                tree.SelectedFolder = new GongSolutions.Shell.ShellItem(folder);
+
+                Assert.Equal(folder, tree.SelectedFolder.FileSystemPath);
+                Assert.Equal(new[] { "a.wav", "b.MP3" }, view.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            }
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
         }
     }
 }
