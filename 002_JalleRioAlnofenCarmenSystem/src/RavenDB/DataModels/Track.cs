@@ -2,6 +2,7 @@ using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
+using MongoDB.Driver;
 using JalleRio.Alnofen.CarmenSystem.UC.Models;
 using System;
 using System.Collections.Generic;
@@ -420,6 +421,42 @@ namespace JalleRio.Alnofen.CarmenSystem.RavenDB.DataModels
                 }
             }
 
+        }
+
+        /// <summary>
+        /// The tracks of the content database (collection Tracks of database carmen) that match the
+        /// filter and the search text, sorted. The text is looked for, ignoring case, in Artist,
+        /// Title and Year (Title only with pTitleOnly), as a whole word with pExactText; with
+        /// pMinimumTextLength a text under three characters is ignored when there is no filter.
+        /// A given index key replaces the collection's indexes. Tracks of the keep type (BewaarIn)
+        /// are left out unless pIncludeBewaarTracks.
+        /// </summary>
+        public static RavenDB.DataRepositories.DataSetTracks GetTracks(bool pExactText, bool pTitleOnly, string pText, SortDefinition<Track> pSort, FilterDefinition<Track> pFilter, IndexKeysDefinition<Track> pIndexKey, bool pMinimumTextLength, bool pIncludeBewaarTracks)
+        {
+            IMongoCollection<Track> collection = new MongoClient().GetDatabase("carmen").GetCollection<Track>("Tracks");
+            if (pIndexKey != null)
+            {
+                collection.Indexes.DropAll();
+                collection.Indexes.CreateOne(new CreateIndexModel<Track>(pIndexKey));
+            }
+            var builder = Builders<Track>.Filter;
+            FilterDefinition<Track> filter = pFilter ?? builder.Empty;
+            string text = (pText ?? string.Empty).Trim();
+            if (text.Length > 0 && !(pMinimumTextLength && text.Length < 3 && pFilter == null))
+            {
+                var regex = new BsonRegularExpression(pExactText ? "^" + System.Text.RegularExpressions.Regex.Escape(text) + "$" : System.Text.RegularExpressions.Regex.Escape(text), "i");
+                filter &= pTitleOnly ? builder.Regex(a => a.Title, regex) : builder.Regex(a => a.Artist, regex) | builder.Regex(a => a.Title, regex) | builder.Regex("Year", regex);
+            }
+            if (!pIncludeBewaarTracks)
+            {
+                using (var dc = new AlnofenEntities())
+                {
+                    byte bewaarIn = (byte)DigitalTrackTypeEnum.BewaarIn;
+                    Guid?[] bewaar = dc.digitaltracktypes.Where(a => a.type == bewaarIn).Select(a => (Guid?)a.id).ToArray();
+                    if (bewaar.Length > 0) filter &= builder.Nin(a => a.TrackTypeId, bewaar);
+                }
+            }
+            return new RavenDB.DataRepositories.DataSetTracks(collection.Find(filter).Sort(pSort).ToList());
         }
     }
 }

@@ -10,7 +10,7 @@ using MongoDB.Driver;
 using JalleRio.Alnofen.CarmenSystem.RavenDB.DataModels;
 using JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter;
 using FilterDefinition = MongoDB.Driver.FilterDefinition<JalleRio.Alnofen.CarmenSystem.RavenDB.DataModels.Track>;
-using static JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter.FilterData;
+using static JalleRio.Alnofen.CarmenSystem.UC.DataControls.FilterData;
 
 namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter
 {

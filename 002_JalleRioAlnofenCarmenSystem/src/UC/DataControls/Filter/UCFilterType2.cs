@@ -4,9 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using MongoDB.Driver;
 using Alnofen.DataModel;
-using JalleRio.Alnofen.CarmenSystem.BusinessEntities.conditionBE;
+using static JalleRio.Alnofen.CarmenSystem.BusinessEntities.conditionBE;
 using JalleRio.Alnofen.CarmenSystem.RavenDB.DataModels;
-using FilterData = JalleRio.Alnofen.CarmenSystem.BusinessEntities.ContentDatabaseBE.FilterData;
+using FilterData = JalleRio.Alnofen.CarmenSystem.UC.DataControls.FilterData;
 
 namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter
 {

@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using System.Windows.Forms;
 using MongoDB.Driver;
 using JalleRio.Alnofen.CarmenSystem.RavenDB.DataModels;
-using FilterData = JalleRio.Alnofen.CarmenSystem.BusinessEntities.ContentDatabaseBE.FilterData;
+using FilterData = JalleRio.Alnofen.CarmenSystem.UC.DataControls.FilterData;
 
 namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter
 {
