@@ -21,6 +21,7 @@ namespace MongoStandIn
         private const int OpReply = 1, OpQuery = 2004, OpMsg = 2013;
         private readonly TcpListener _listener;
         private readonly Dictionary<string, List<BsonDocument>> _collections = new Dictionary<string, List<BsonDocument>>();
+        private readonly List<TcpClient> _clients = new List<TcpClient>();
         private int _requestId;
         private volatile bool _running;
 
@@ -51,6 +52,8 @@ namespace MongoStandIn
         {
             _running = false;
             _listener.Stop();
+            lock (_clients)
+                foreach (TcpClient client in _clients) client.Close();
         }
 
         private void Accept()
@@ -61,6 +64,7 @@ namespace MongoStandIn
                 try { client = _listener.AcceptTcpClient(); }
                 catch (SocketException) { return; }
                 catch (ObjectDisposedException) { return; }
+                lock (_clients) _clients.Add(client);
                 new Thread(() => Serve(client)) { IsBackground = true, Name = "mongod connection" }.Start();
             }
         }
@@ -85,6 +89,7 @@ namespace MongoStandIn
                     }
                 }
                 catch (IOException) { }
+                catch (ObjectDisposedException) { }
             }
         }
 

@@ -1,0 +1,88 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using Alnofen.DataModel;
+using JalleRio.Alnofen.CarmenSystem.RavenDB.DataModels;
+using JalleRio.Alnofen.CarmenSystem.UC.DataControls;
+using MongoDB.Driver;
+using Xunit;
+
+namespace Carmen.Tests;
+
+/// <summary>
+/// The content browser (job J16): the grids list tracks and jingles of the content database and
+/// narrow them by the search text.
+/// </summary>
+[Collection("Station")]
+public class ContentBrowserTests
+{
+    private static void WaitFor(Func<bool> pCondition, [System.Runtime.CompilerServices.CallerLineNumber] int pLine = 0)
+    {
+        DateTime end = DateTime.Now.AddSeconds(20);
+        while (!pCondition() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+        Assert.True(pCondition(), "line " + pLine);
+    }
+
+    private static string[] Column(DataGridListItems pGrid, string pProperty)
+    {
+        return pGrid.GetBindingSource().Cast<object>().Select(o => o.GetType().GetProperty(pProperty).GetValue(o)?.ToString()).OrderBy(a => a).ToArray();
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void The_grids_list_the_content_database_and_narrow_it_by_the_search_text()
+    {
+        using (var station = new TestStation())
+        using (var server = new MongoStandIn.MongoServer(IPAddress.Loopback, 27017))
+        using (var form = new Form())
+        {
+            station.Install();
+            server.Start();
+            var database = new MongoClient().GetDatabase("carmen");
+            database.GetCollection<Track>("Tracks").InsertMany(new[]
+            {
+                new Track { id = Guid.NewGuid(), Artist = "Queen", Title = "Radio Ga Ga", Year = 1984, PlaydurationInMs = 343000 },
+                new Track { id = Guid.NewGuid(), Artist = "Abba", Title = "Waterloo", Year = 1974, PlaydurationInMs = 168000 },
+                new Track { id = Guid.NewGuid(), Artist = "Doe Maar", Title = "De Bom", Year = 1983, PlaydurationInMs = 201000 },
+            });
+            database.GetCollection<Jingle>("Jingles").InsertMany(new[]
+            {
+                new Jingle { id = Guid.NewGuid(), Title = "Station ID", Category = "Ident" },
+                new Jingle { id = Guid.NewGuid(), Title = "Nieuws intro", Category = "Nieuws" },
+            });
+
+            var tracks = new DataGridListItems { Type = TypeAudioItemsEnum.Track, Dock = DockStyle.Left };
+            var jingles = new DataGridListItems { Type = TypeAudioItemsEnum.Jingle, Dock = DockStyle.Right };
+            form.Controls.Add(tracks);
+            form.Controls.Add(jingles);
+            form.Show();
+            tracks.LoadData();
+            jingles.LoadData();
+            WaitFor(() => tracks.GetBindingSource().Count == 3 && jingles.GetBindingSource().Count == 2);
+            Assert.Equal(new[] { "Abba", "Doe Maar", "Queen" }, Column(tracks, "Artist"));
+
+            var search = tracks.Controls.OfType<JalleRio.Alnofen.CarmenSystem.CustomControls.TextBoxXDelay>().Single();
+            search.Text = "19";
+            WaitFor(() => tracks.GetBindingSource().Count == 3);
+            search.Text = "198";
+            WaitFor(() => tracks.GetBindingSource().Count == 2);
+            search.Text = "waTER";
+            WaitFor(() => tracks.GetBindingSource().Count == 1);
+            Assert.Equal(new[] { "Waterloo" }, Column(tracks, "Title"));
+
+            jingles.Controls.OfType<JalleRio.Alnofen.CarmenSystem.CustomControls.TextBoxXDelay>().Single().Text = "nieuws";
+            WaitFor(() => jingles.GetBindingSource().Count == 1);
+
+            server.Dispose();
+            var offline = new DataGridListItems { Type = TypeAudioItemsEnum.Track };
+            form.Controls.Add(offline);
+            offline.LoadData();
+            WaitFor(() => offline.Controls.OfType<DevComponents.DotNetBar.LabelX>().Any(l => l.Text == "MongoDB niet gevonden."));
+        }
+    }
+}
