@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Windows.Forms;
@@ -83,6 +84,55 @@ public class ContentBrowserTests
             form.Controls.Add(offline);
             offline.LoadData();
             WaitFor(() => offline.Controls.OfType<DevComponents.DotNetBar.LabelX>().Any(l => l.Text == "MongoDB niet gevonden."));
+        }
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void Each_kind_of_filter_row_narrows_the_tracks()
+    {
+        using (var station = new TestStation())
+        using (var server = new MongoStandIn.MongoServer(IPAddress.Loopback, 27017))
+        {
+            station.Install();
+            server.Start();
+            // The year filter's range starts at the station's earliest track.
+            string inbox = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(station.Folder, "inbox")).FullName;
+            TestAudio.MakeMp3(System.IO.Path.Combine(inbox, "old.mp3"), 1000, "Oud", "Nummer", 1950);
+            TextWriter saved = Console.Out;
+            Console.SetOut(new System.IO.StringWriter());
+            try { Assert.Equal(0, Program.ImportAudioFiles(new[] { "Tracks", inbox })); }
+            finally { Console.SetOut(saved); }
+            string hits;
+            using (var dc = new AlnofenEntities())
+                hits = dc.digitaltracktypes.OrderBy(t => t.description).First().description;
+            new MongoClient().GetDatabase("carmen").GetCollection<Track>("Tracks").InsertMany(new[]
+            {
+                new Track { id = Guid.NewGuid(), Artist = "Queen", Year = 1984, PlaydurationInMs = 343000, Settings = 0x05, TrackType = hits },
+                new Track { id = Guid.NewGuid(), Artist = "Abba", Year = 1974, PlaydurationInMs = 168000, Settings = 0x01, TrackType = hits },
+                new Track { id = Guid.NewGuid(), Artist = "Doe Maar", Year = 1983, PlaydurationInMs = 201000, Settings = 0x02, TrackType = "Anders" },
+            });
+
+            string[] Filtered(FilterData.FilterNamesEnum pName, string pValue)
+            {
+                using (var form = new JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter.FormFilterOptions(TypeAudioItemsEnum.Track, null, true))
+                {
+                    SortDefinition<Track> sort = "{ Artist: 1 }";
+                    FilterDefinition<Track> filter = null;
+                    form.ExecuteFilterTracksEvent += (sender, filters, total) => filter = filters;
+                    typeof(JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter.FormFilterOptions).GetMethod("AddFilterControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { pName, pValue });
+                    form.Show();
+                    for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                    typeof(JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter.FormFilterOptions).GetMethod("ExecuteFilter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, null);
+                    Assert.NotNull(filter);
+                    return Track.GetTracks(false, false, "", sort, filter, null, true, true).Select(t => t.Artist).ToArray();
+                }
+            }
+
+            Assert.Equal(new[] { "Doe Maar", "Queen" }, Filtered(FilterData.FilterNamesEnum.Jaartal, "$gt|1980"));
+            Assert.Equal(new[] { "Doe Maar" }, Filtered(FilterData.FilterNamesEnum.AfspeelTijd, "180000|300000"));
+            Assert.Equal(new[] { "Queen" }, Filtered(FilterData.FilterNamesEnum.TrackOpties, DigitaltrackSettingsEnum.Opener.ToString()));
+            Assert.Equal(new[] { "Abba", "Queen" }, Filtered(FilterData.FilterNamesEnum.TrackType, hits));
         }
     }
 }

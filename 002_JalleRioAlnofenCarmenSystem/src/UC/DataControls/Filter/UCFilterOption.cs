@@ -36,19 +36,31 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter
                 option.InputControl.DataChangedEvent += (s, e) => DataChangedEvent?.Invoke(this, EventArgs.Empty);
                 _comboOption.Items.Add(option);
             }
-            _comboOption.SelectedItem = _comboOption.Items.Cast<FilterData.FilterOption>().FirstOrDefault(a => a.Name == pName) ?? _comboOption.Items[0];
+            _option = _comboOption.Items.Cast<FilterData.FilterOption>().FirstOrDefault(a => a.Name == pName) ?? (FilterData.FilterOption)_comboOption.Items[0];
+            _comboOption.SelectedItem = _option;
             ShowInput();
-            if (pValue != null && SelectedOption?.InputControl != null) SelectedOption.InputControl.SetValue(pValue);
-            _comboOption.SelectedIndexChanged += (s, e) => { ShowInput(); DataChangedEvent?.Invoke(this, EventArgs.Empty); };
+            if (pValue != null && _option.InputControl != null) _option.InputControl.SetValue(pValue);
+            _comboOption.SelectionChangeCommitted += (s, e) =>
+            {
+                _option = (FilterData.FilterOption)_comboOption.SelectedItem;
+                ShowInput();
+                DataChangedEvent?.Invoke(this, EventArgs.Empty);
+            };
             _buttonRemove.Click += (s, e) => RemoveUserControlEvent?.Invoke(this, EventArgs.Empty);
         }
 
-        private FilterData.FilterOption SelectedOption => _comboOption.SelectedItem as FilterData.FilterOption;
+        private FilterData.FilterOption _option;
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            _comboOption.SelectedItem = _option;
+        }
 
         private void ShowInput()
         {
             _panelInput.Controls.Clear();
-            if (SelectedOption?.InputControl is Control input)
+            if (_option?.InputControl is Control input)
             {
                 input.Dock = DockStyle.Fill;
                 _panelInput.Controls.Add(input);
@@ -65,17 +77,17 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter
         /// </summary>
         public bool FilterSelected()
         {
-            return SelectedOption?.InputControl != null && SelectedOption.InputControl.FilterSelected();
+            return _option?.InputControl != null && _option.InputControl.FilterSelected();
         }
 
         public FilterDefinition<Track> GetValueTrack()
         {
-            return SelectedOption.InputControl.GetValueForTrack();
+            return _option.InputControl.GetValueForTrack();
         }
 
         public FilterDefinition<Jingle> GetValueJingle()
         {
-            return SelectedOption.InputControl.GetValueForJingle();
+            return _option.InputControl.GetValueForJingle();
         }
     }
 }
