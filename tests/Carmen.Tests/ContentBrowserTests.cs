@@ -29,6 +29,14 @@ public class ContentBrowserTests
         Assert.True(pCondition(), "line " + pLine);
     }
 
+    /// <summary>
+    /// Forgets the driver's connections to a stand-in server that a test stopped.
+    /// </summary>
+    private static void ForgetServer()
+    {
+        ClusterRegistry.Instance.UnregisterAndDisposeCluster(new MongoClient().Cluster);
+    }
+
     private static string[] Column(DataGridListItems pGrid, string pProperty)
     {
         return pGrid.GetBindingSource().Cast<object>().Select(o => o.GetType().GetProperty(pProperty).GetValue(o)?.ToString()).OrderBy(a => a).ToArray();
@@ -42,6 +50,7 @@ public class ContentBrowserTests
         using (var server = new MongoStandIn.MongoServer(IPAddress.Loopback, 27017))
         using (var form = new Form())
         {
+            ForgetServer();
             station.Install();
             server.Start();
             var database = new MongoClient().GetDatabase("carmen");
@@ -94,6 +103,7 @@ public class ContentBrowserTests
         using (var station = new TestStation())
         using (var server = new MongoStandIn.MongoServer(IPAddress.Loopback, 27017))
         {
+            ForgetServer();
             station.Install();
             server.Start();
             // The year filter's range starts at the station's earliest track.

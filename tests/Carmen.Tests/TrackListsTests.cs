@@ -80,11 +80,59 @@ public class TrackListsTests
                     Assert.False(duplicate.Accept());
                 }
 
+                // An artist that a track uses is not deleted.
+                var track = JalleRio.Alnofen.CarmenSystem.BusinessEntities.digitaltrackBE.NewTrack(dc);
+                track.artist1 = dc.digitalartist.Single().id;
+                track.title = "Bohemian Rhapsody";
+                track.digitalfade = dc.digitalfade.First();
+                dc.digitaltracks.Add(track);
+                dc.SaveChanges();
+                grid.Rows[0].Selected = true;
+                AnswerNextDialog(null, DialogResult.OK);
+                Click(form, "ButtonitemRemove");
+                dc.SaveChanges();
+                Assert.Single(dc.digitalartist);
+
+                dc.digitaltracks.Remove(track);
+                dc.SaveChanges();
                 grid.Rows[0].Selected = true;
                 AnswerNextDialog(null, DialogResult.Yes);
                 Click(form, "ButtonitemRemove");
                 dc.SaveChanges();
                 Assert.Empty(dc.digitalartist);
+            }
+        }
+    }
+
+    [Theory]
+    [Trait("Category", "Database")]
+    [InlineData("Mood")]
+    [InlineData("Tempo")]
+    [InlineData("Tracktype")]
+    public void The_other_lists_add_rename_and_delete_entries(string pList)
+    {
+        using (var station = new TestStation())
+        {
+            station.Install();
+            using (var dc = new AlnofenEntities())
+            using (Form form = Program.CreateTrackListForm(pList, dc))
+            {
+                Func<string[]> rows = () => form.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Select(r => ((ListEntity)r.DataBoundItem).description).ToArray();
+                form.Show();
+                int before = rows().Length;
+                AnswerNextDialog("Nieuw " + pList);
+                Click(form, form.Controls.OfType<ToolStrip>().Single().Items[0].Name);
+                dc.SaveChanges();
+                Assert.Contains("Nieuw " + pList, rows());
+
+                var grid = form.Controls.OfType<DataGridView>().Single();
+                grid.ClearSelection();
+                grid.Rows.Cast<DataGridViewRow>().Single(r => ((ListEntity)r.DataBoundItem).description == "Nieuw " + pList).Selected = true;
+                AnswerNextDialog(null, DialogResult.Yes);
+                Click(form, form.Controls.OfType<ToolStrip>().Single().Items[1].Name);
+                dc.SaveChanges();
+                Assert.Equal(before, rows().Length);
+                Assert.DoesNotContain("Nieuw " + pList, rows());
             }
         }
     }
