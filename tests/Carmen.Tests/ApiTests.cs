@@ -73,8 +73,25 @@ public class ApiTests
                 using (var dc = new AlnofenEntities())
                     Assert.Equal(1500, dc.playlistitems.Include("playlistitems_mixdata").Single(i => i.id == songItemId).playlistitems_mixdata.mix);
 
+                // A recorded voice track is stored as a file of the voice-track folder.
+                byte[] recording = File.ReadAllBytes(song);
+                items[1].ChangeStatus = VTRecPlaylistItemDataResponse.ChangeStatusType.NewAudioFile;
+                items[1].ConnectionType = VTRecPlaylistItemDataResponse.DataConnectionType.Extern;
+                items[1].AudioFileExtension = ".mp3";
+                items[1].AudioFileExternExport = recording;
+                items[1].Duration = TimeSpan.FromMilliseconds(2000);
+                vt.SavePlaylistItem(new System.Collections.Generic.List<VTRecPlaylistItemDataResponse> { items[1] });
+                using (var dc = new AlnofenEntities())
+                {
+                    var voice = dc.playlistitems.Include("voicetracks").Single(i => i.id == voiceItemId).voicetracks;
+                    Assert.True(voice.isrecorded);
+                    Assert.Equal(2000, voice.duration);
+                    Assert.Equal(recording, File.ReadAllBytes(voicetrackBE.GetFullAudioFile(voice)));
+                }
+                Assert.Empty(vt.GetAvailablePlaylistHours(false, user));
+
                 vt.UnlockPlaylist(playlistId);
-                Assert.False(vt.GetAvailablePlaylistHours(false, user).Single().LockedByAnotherUser);
+                Assert.False(vt.GetAvailablePlaylistHours(true, user).Single().LockedByAnotherUser);
             }
         }
     }

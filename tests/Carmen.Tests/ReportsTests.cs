@@ -12,6 +12,51 @@ namespace Carmen.Tests;
 [Collection("Station")]
 public class ReportsTests
 {
+    /// <summary>
+    /// The text that the pages of a PDF show, read back with PdfSharpCore.
+    /// </summary>
+    private static string PdfText(string pFile)
+    {
+        var text = new System.Text.StringBuilder();
+        using (var document = PdfSharpCore.Pdf.IO.PdfReader.Open(pFile, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.ReadOnly))
+        {
+            foreach (PdfSharpCore.Pdf.PdfPage page in document.Pages)
+            {
+                for (int i = 0; i < page.Contents.Elements.Count; i++)
+                {
+                    string content = System.Text.Encoding.GetEncoding(1252).GetString(page.Contents.Elements.GetDictionary(i).Stream.UnfilteredValue);
+                    foreach (System.Text.RegularExpressions.Match match in System.Text.RegularExpressions.Regex.Matches(content, @"\((.*?)(?<!\\)\)\s*Tj"))
+                        text.Append(match.Groups[1].Value);
+                }
+            }
+        }
+        // Each word is its own text run, so the spaces between words are not in the text.
+        return text.ToString();
+    }
+
+    private static void AssertShows(string pExpected, string pPdfText)
+    {
+        Assert.Contains(pExpected.Replace(" ", ""), pPdfText);
+    }
+
+    private static string Report(string pReport, DateTime pFrom, DateTime pTo)
+    {
+        var output = new StringWriter();
+        TextWriter saved = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            Assert.Equal(0, Program.WriteCommercialReport(new[] { pReport, pFrom.ToString("yyyy-MM-dd"), pTo.ToString("yyyy-MM-dd") }));
+        }
+        finally
+        {
+            Console.SetOut(saved);
+        }
+        string file = output.ToString().Trim();
+        Assert.StartsWith("%PDF", File.ReadAllText(file).Substring(0, 4));
+        return PdfText(file);
+    }
+
     [Fact]
     [Trait("Category", "Database")]
     public void The_reports_are_written_as_pdf_files_from_the_planning()
@@ -32,24 +77,13 @@ public class ReportsTests
                 dc.SaveChanges();
             }
 
-            string from = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"), to = DateTime.Today.AddDays(3).ToString("yyyy-MM-dd");
-            foreach (string report in new[] { "Planned", "Broadcasted", "CampagnesEnding" })
-            {
-                var output = new StringWriter();
-                Console.SetOut(output);
-                try
-                {
-                    Assert.Equal(0, Program.WriteCommercialReport(new[] { report, from, to }));
-                }
-                finally
-                {
-                    Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-                }
-                string file = output.ToString().Trim();
-                Assert.StartsWith(Path.Combine(station.Folder, "Rapporten"), file);
-                Assert.StartsWith("%PDF", File.ReadAllText(file).Substring(0, 4));
-            }
-            Assert.Equal(2, Program.WriteCommercialReport(new[] { "Planned", from }));
+            DateTime from = DateTime.Today.AddDays(-1), to = DateTime.Today.AddDays(3);
+            string planned = Report("Planned", from, to);
+            AssertShows("Bakkerij voorjaar, spot: Bakkerij spot", planned);
+            AssertShows("Bakkerij voorjaar", Report("Broadcasted", from, to));
+            AssertShows("Bakkerij voorjaar", Report("CampagnesEnding", from, to));
+            AssertShows("geen reclamespots gepland", Report("Planned", from.AddYears(-1), from.AddYears(-1)));
+            Assert.Equal(2, Program.WriteCommercialReport(new[] { "Planned", from.ToString("yyyy-MM-dd") }));
         }
     }
 }

@@ -52,6 +52,11 @@ public class StartupTests
             Assert.Equal("Radio Test", CarmenKernel.EditionName);
             Assert.True(Directory.Exists(GeneralConfiguration.Default.GeneralSection.AudioTracksFolder));
             Assert.True(Directory.Exists(GeneralConfiguration.Default.GeneralSection.DirectoryPeakFiles));
+            // Behind the checks the program opens the module asked for.
+            TextWriter saved = Console.Out;
+            Console.SetOut(new StringWriter());
+            try { Assert.Equal(0, Program.OpenModule(ModulesEnum.Configuration, new[] { "Reset" })); }
+            finally { Console.SetOut(saved); }
         }
     }
 }
