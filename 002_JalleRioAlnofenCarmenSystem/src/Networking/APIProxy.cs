@@ -19,13 +19,13 @@ namespace Alnofen.DataModel.Networking.WebApi.Proxy
         public class TracksProxy
         {
             /// <summary>
-            /// True when the content database's server (the driver's default, this machine) answers a ping within two seconds.
+            /// True when the content database's server (the driver's default, this machine) answers a ping within ten seconds.
             /// </summary>
             public async Task<bool> IsMongoRunning()
             {
                 try
                 {
-                    var client = new MongoClient(new MongoClientSettings { ServerSelectionTimeout = TimeSpan.FromSeconds(2), ConnectTimeout = TimeSpan.FromSeconds(2) });
+                    var client = new MongoClient(new MongoClientSettings { ServerSelectionTimeout = TimeSpan.FromSeconds(10), ConnectTimeout = TimeSpan.FromSeconds(10) });
                     await client.GetDatabase("carmen").RunCommandAsync<BsonDocument>(new BsonDocument("ping", 1));
                     return true;
                 }

@@ -2,7 +2,7 @@ using Alnofen.DataModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using JalleRio.Alnofen.CarmenSystem.Support;
-using JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport;
+using static JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,7 +1,7 @@
 using Alnofen.DataModel;
 using DevComponents.DotNetBar;
 using JalleRio.Alnofen.CarmenSystem.Modules;
-using JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport;
+using static JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport;
 using JalleRio.Alnofen.CarmenSystem.UC.PlayControls;
 using System.Collections.Generic;
 using System.Windows.Forms;

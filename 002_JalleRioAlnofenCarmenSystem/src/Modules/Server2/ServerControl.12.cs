@@ -4,7 +4,7 @@ using JalleRio.Alnofen.CarmenSystem.Configuration;
 using JalleRio.Alnofen.CarmenSystem.Hardware;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events;
-using JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport;
+using static JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
 using System.Threading;
 using System.Collections.Generic;
