@@ -1,5 +1,7 @@
 // Stand-in for the playback engine AudioDjStudioApi: the values of its enumerations that Carmen uses.
 // Names that mean one thing share a number.
+using System;
+
 namespace AudioDjStudioApi
 {
     public enum enumDriverTypes
@@ -99,4 +101,9 @@ namespace AudioDjStudioApi
         EV_RANGE_DONE = 6,
         EV_POSITION_REACHED = 7
     }
+
+    /// <summary>
+    /// The player callback: the event, the deck, and event data (the trigger id for EV_POSITION_REACHED).
+    /// </summary>
+    public delegate void CallbackForPlayersEvents(enumPlayerEvents nEvent, short nPlayer, int nData1, int nData2, float fData3, IntPtr pBufferUnicode, int nBufferLength);
 }

@@ -3,6 +3,9 @@ using System.IO;
 using JalleRio.Alnofen.CarmenSystem;
 using Xunit;
 
+// The tests open windows, and Mono's WinForms runs one message loop reliably at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Carmen.Tests;
 
 /// <summary>
