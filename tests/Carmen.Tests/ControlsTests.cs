@@ -35,6 +35,22 @@ public class ControlsTests
     }
 
     [Fact]
+    public void The_wave_building_window_shows_the_progress()
+    {
+        using (var form = new JalleRio.Alnofen.CarmenSystem.Mixeditor3.Forms.FormBuildingWave())
+        {
+            form.Show();
+            var labels = form.Controls.OfType<DevComponents.DotNetBar.LabelX>().ToList();
+            form.SetStatus(new JalleRio.Alnofen.CarmenSystem.Core.BuildingWaveBusyData { Item = "Waterloo", PercentageCountPeak = 40, TotalPercentage = 25 });
+            Assert.Contains(labels, l => l.Text == "Waterloo...40%");
+            Assert.Contains(labels, l => l.Text == "25%");
+            Assert.Equal(25, form.Controls.OfType<DevComponents.DotNetBar.Controls.ProgressBarX>().Single().Value);
+            form.SetStatus(new JalleRio.Alnofen.CarmenSystem.Core.BuildingWaveBusyData { Item = "Waterloo", PercentageCountPeak = 100, TotalPercentage = 100 });
+            Assert.Contains(labels, l => l.Text == "Waterloo");
+        }
+    }
+
+    [Fact]
     public void The_file_browser_lists_a_folders_audio_files()
     {
         string folder = Path.Combine(Path.GetTempPath(), "carmen-browse-" + Guid.NewGuid().ToString("N"));
