@@ -15,16 +15,6 @@ namespace Carmen.Tests;
 [Collection("Station")]
 public class BuilderTests
 {
-    private static int Run(Func<string[], int> pModule, out string pOutput, params string[] pArgs)
-    {
-        TextWriter saved = Console.Out, savedError = Console.Error;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        Console.SetError(output);
-        try { return pModule(pArgs); }
-        finally { Console.SetOut(saved); Console.SetError(savedError); pOutput = output.ToString(); }
-    }
-
     [Fact]
     [Trait("Category", "Database")]
     public void Powergold_export_files_become_the_playlists_of_their_hours()
@@ -47,7 +37,7 @@ public class BuilderTests
             File.WriteAllLines(Path.Combine(folder, day.ToString("ddMMyyyy") + ".pwg"), new[] { "\"10\",A1", "\"10\",C1", "\"10\",A2", "not,a line", "" });
             File.WriteAllLines(Path.Combine(folder, day.AddDays(1).ToString("ddMMyyyy") + ".pwg"), new[] { "11,A2", "11,X9" });
 
-            Assert.Equal(0, Run(Program.ImportPowergold, out string output, folder));
+            Assert.Equal(0, TestProgram.Run(Program.ImportPowergold, out string output, folder));
 
             using (var dc = new AlnofenEntities())
             {
@@ -60,7 +50,7 @@ public class BuilderTests
             }
 
             File.WriteAllText(Path.Combine(folder, "32132026.pwg"), "10,A1");
-            Assert.Equal(1, Run(Program.ImportPowergold, out output, folder));
+            Assert.Equal(1, TestProgram.Run(Program.ImportPowergold, out output, folder));
             Assert.Contains("32132026.pwg", output);
         }
     }
@@ -74,7 +64,7 @@ public class BuilderTests
             station.Install();
             systemstatusBE.SetValue(systemstatusBE.NamesEnum.BusyBuildingPlaylist, "1");
 
-            Assert.Equal(1, Run(Program.BuildPlaylists, out string output, DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + " 10:00", "2"));
+            Assert.Equal(1, TestProgram.Run(Program.BuildPlaylists, out string output, DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + " 10:00", "2"));
             Assert.Contains("Een andere applicatie of proces is momenteel bezig met bouwen van playlisten.", output);
 
             var powergold = new PlayerlistGeneratorPowergold { PwgFiles = new System.Collections.Generic.List<PlayerlistGeneratorPowergold.PwgHourItem>() };

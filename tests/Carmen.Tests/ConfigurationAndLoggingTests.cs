@@ -28,7 +28,7 @@ public class ConfigurationAndLoggingTests
             BuilderConfiguration.Default.Save();
 
             Assert.Contains("ArtistInterval=\"25\"", File.ReadAllText(Path.Combine(station.Folder, "config", "builder.config")));
-            typeof(BuilderConfiguration).GetField("_default", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            TestStation.ResetSingleton(typeof(BuilderConfiguration));
             Assert.Equal(25, BuilderConfiguration.Default.BuilderSection.ArtistInterval);
         }
     }

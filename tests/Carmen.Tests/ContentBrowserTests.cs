@@ -109,10 +109,7 @@ public class ContentBrowserTests
             // The year filter's range starts at the station's earliest track.
             string inbox = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(station.Folder, "inbox")).FullName;
             TestAudio.MakeMp3(System.IO.Path.Combine(inbox, "old.mp3"), 1000, "Oud", "Nummer", 1950);
-            TextWriter saved = Console.Out;
-            Console.SetOut(new System.IO.StringWriter());
-            try { Assert.Equal(0, Program.ImportAudioFiles(new[] { "Tracks", inbox })); }
-            finally { Console.SetOut(saved); }
+            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Tracks", inbox));
             string hits;
             using (var dc = new AlnofenEntities())
                 hits = dc.digitaltracktypes.OrderBy(t => t.description).First().description;

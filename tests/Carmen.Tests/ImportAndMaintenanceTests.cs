@@ -13,14 +13,6 @@ namespace Carmen.Tests;
 [Collection("Station")]
 public class ImportAndMaintenanceTests
 {
-    private static int Run(Func<string[], int> pModule, params string[] pArgs)
-    {
-        TextWriter saved = Console.Out;
-        Console.SetOut(new StringWriter());
-        try { return pModule(pArgs); }
-        finally { Console.SetOut(saved); }
-    }
-
     [Fact]
     [Trait("Category", "Database")]
     public void Tracks_and_jingles_are_imported_with_their_tags_durations_and_copies()
@@ -34,7 +26,7 @@ public class ImportAndMaintenanceTests
             TestAudio.MakeMp3(Path.Combine(folder, "Doe Maar - De Bom.mp3"), 1000);
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "no audio");
 
-            Assert.Equal(0, Run(Program.ImportAudioFiles, "Tracks", folder));
+            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Tracks", folder));
             using (var dc = new AlnofenEntities())
             {
                 var tracks = dc.digitaltracks.Include("digitalartist").OrderBy(t => t.title).ToList();
@@ -44,11 +36,11 @@ public class ImportAndMaintenanceTests
                 Assert.All(tracks, t => Assert.True(File.Exists(JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetFullAudioFile(t))));
                 Assert.All(tracks, t => Assert.StartsWith(GeneralConfiguration.Default.GeneralSection.AudioTracksFolder, JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetFullAudioFile(t)));
             }
-            Assert.Equal(0, Run(Program.ImportAudioFiles, "Tracks", folder));
+            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Tracks", folder));
             using (var dc = new AlnofenEntities())
                 Assert.Equal(3, dc.digitaltracks.Count());
 
-            Assert.Equal(0, Run(Program.ImportAudioFiles, "Jingles", folder));
+            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Jingles", folder));
             using (var dc = new AlnofenEntities())
             {
                 var jingle = dc.jingles.Single(j => j.title == "Radio Ga Ga");
@@ -61,7 +53,7 @@ public class ImportAndMaintenanceTests
                 dc.SaveChanges();
             }
 
-            Assert.Equal(0, Run(Program.RunConfiguration, "Reset"));
+            Assert.Equal(0, TestProgram.Run(Program.RunConfiguration, "Reset"));
             using (var dc = new AlnofenEntities())
             {
                 Assert.All(dc.digitaltracks.ToList(), t => Assert.Equal(1, t.hourseperation));
@@ -86,7 +78,7 @@ public class ImportAndMaintenanceTests
                 dc.SaveChanges();
             }
 
-            Assert.Equal(0, Run(Program.RunMaintenance, "Playlists", day.ToString("yyyy-MM-dd HH:mm"), day.ToString("yyyy-MM-dd HH:mm")));
+            Assert.Equal(0, TestProgram.Run(Program.RunMaintenance, "Playlists", day.ToString("yyyy-MM-dd HH:mm"), day.ToString("yyyy-MM-dd HH:mm")));
 
             using (var dc = new AlnofenEntities())
                 Assert.Equal(new[] { day.AddHours(-1), day.AddHours(24) }, dc.playlists.OrderBy(p => p.datehour).ToList().Select(p => p.datehour.ToLocalTime()).ToArray());

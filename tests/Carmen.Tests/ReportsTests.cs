@@ -41,18 +41,8 @@ public class ReportsTests
 
     private static string Report(string pReport, DateTime pFrom, DateTime pTo)
     {
-        var output = new StringWriter();
-        TextWriter saved = Console.Out;
-        Console.SetOut(output);
-        try
-        {
-            Assert.Equal(0, Program.WriteCommercialReport(new[] { pReport, pFrom.ToString("yyyy-MM-dd"), pTo.ToString("yyyy-MM-dd") }));
-        }
-        finally
-        {
-            Console.SetOut(saved);
-        }
-        string file = output.ToString().Trim();
+        Assert.Equal(0, TestProgram.Run(Program.WriteCommercialReport, out string output, pReport, pFrom.ToString("yyyy-MM-dd"), pTo.ToString("yyyy-MM-dd")));
+        string file = output.Trim();
         Assert.StartsWith("%PDF", File.ReadAllText(file).Substring(0, 4));
         return PdfText(file);
     }

@@ -53,10 +53,7 @@ public class StartupTests
             Assert.True(Directory.Exists(GeneralConfiguration.Default.GeneralSection.AudioTracksFolder));
             Assert.True(Directory.Exists(GeneralConfiguration.Default.GeneralSection.DirectoryPeakFiles));
             // Behind the checks the program opens the module asked for.
-            TextWriter saved = Console.Out;
-            Console.SetOut(new StringWriter());
-            try { Assert.Equal(0, Program.OpenModule(ModulesEnum.Configuration, new[] { "Reset" })); }
-            finally { Console.SetOut(saved); }
+            Assert.Equal(0, TestProgram.Run(a => Program.OpenModule(ModulesEnum.Configuration, a), "Reset"));
         }
     }
 }

@@ -53,7 +53,10 @@ public sealed class TestStation : IDisposable
         JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit.StartUpAndInit.InstallCarmen(pStationName);
     }
 
-    private static void ResetSingleton(Type pType)
+    /// <summary>
+    /// Forgets a configuration class's loaded file, so that its next use reads the file again.
+    /// </summary>
+    public static void ResetSingleton(Type pType)
     {
         pType.GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
     }
@@ -64,6 +67,27 @@ public sealed class TestStation : IDisposable
         System.Data.SQLite.SQLiteConnection.ClearAllPools();
         Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
         try { Directory.Delete(Folder, true); } catch (IOException) { }
+    }
+}
+
+/// <summary>
+/// Runs a module of the program as its start does, with the console output captured.
+/// </summary>
+public static class TestProgram
+{
+    public static int Run(Func<string[], int> pModule, out string pOutput, params string[] pArgs)
+    {
+        TextWriter saved = Console.Out, savedError = Console.Error;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        Console.SetError(output);
+        try { return pModule(pArgs); }
+        finally { Console.SetOut(saved); Console.SetError(savedError); pOutput = output.ToString(); }
+    }
+
+    public static int Run(Func<string[], int> pModule, params string[] pArgs)
+    {
+        return Run(pModule, out _, pArgs);
     }
 }
 
