@@ -108,6 +108,11 @@ public static class Program
                 return BuildPlaylists(moduleArgs);
             case ModulesEnum.PlaylistGenerator:
                 return ImportPowergold(moduleArgs);
+            case ModulesEnum.Server:
+            case ModulesEnum.Automaat:
+            case ModulesEnum.Live:
+                Application.Run(new FormServer(module == ModulesEnum.Live));
+                return 0;
             default:
                 Console.Error.WriteLine($"De module {module} heeft hier geen venster.");
                 return 1;
@@ -260,11 +265,24 @@ public static class Program
             done.WaitOne();
             return 0;
         }
+        if (args.Length >= 1 && args[0].Equals("tracks", StringComparison.OrdinalIgnoreCase))
+        {
+            var maintenance = new JalleRio.Alnofen.CarmenSystem.Maintenance.DigitalTracksMaintenance(new JalleRio.Alnofen.CarmenSystem.UC.Players.UCPlayerWithoutUI().GetCarmenAudioPlayer)
+            {
+                ActionsToDo = (JalleRio.Alnofen.CarmenSystem.Maintenance.DigitalTracksMaintenance.ActionsToDoEnum)Enum.Parse(typeof(JalleRio.Alnofen.CarmenSystem.Maintenance.DigitalTracksMaintenance.ActionsToDoEnum), args.Length > 1 ? args[1] : "CheckFileExists", true),
+                TypeAudioToDo = new List<TypeAudioItemsEnum> { TypeAudioItemsEnum.DigitalTrack }
+            };
+            maintenance.StatusExportEvent += (s, track, total) => Console.WriteLine($"{track}/{total}");
+            bool result = maintenance.Start();
+            Console.WriteLine($"Log: {maintenance.Logfile}");
+            return result ? 0 : 1;
+        }
         return Usage();
 
         int Usage()
         {
             Console.Error.WriteLine("Gebruik: Carmen.exe Maintenance Playlists <van yyyy-MM-dd HH:mm> [<tot yyyy-MM-dd HH:mm>]");
+            Console.Error.WriteLine("       Carmen.exe Maintenance Tracks [CheckFileExists,CheckDuration,RebuildWaveData]");
             return 2;
         }
     }

@@ -17,6 +17,10 @@ namespace Alnofen.DataModel
         public string description { get; set; }
         public byte active { get; set; }
         public byte isdefault { get; set; }
+        /// <summary>
+        /// Hours that one playlist of this format lasts; the time signal comes after them.
+        /// </summary>
+        public int hours { get; set; } = 1;
 
         public virtual ICollection<formatslists> formatslists { get; set; }
 

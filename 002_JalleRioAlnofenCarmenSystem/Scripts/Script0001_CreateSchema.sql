@@ -385,7 +385,8 @@ CREATE TABLE "formats" (
     "id" uniqueidentifier NOT NULL PRIMARY KEY,
     "description" nvarchar,
     "active" tinyint NOT NULL,
-    "isdefault" tinyint NOT NULL
+    "isdefault" tinyint NOT NULL,
+    "hours" int NOT NULL DEFAULT 1
 );
 
 CREATE TABLE "formatslists" (

@@ -1,5 +1,5 @@
 using System;
-using JalleRio.Alnofen.CarmenSystem.Modules.Server2.serverplaylistAdmin;
+using static JalleRio.Alnofen.CarmenSystem.Modules.Server2.serverplaylistAdmin;
 
 namespace JalleRio.Alnofen.CarmenSystem;
 

@@ -2,7 +2,6 @@ using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
 using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
-using JalleRio.Alnofen.CarmenSystem.Helpers;
 using JalleRio.Alnofen.CarmenSystem.Modules;
 using JalleRio.Lib.Classes.Checksum;
 using System;
@@ -110,9 +109,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
                 {
                     List<digitaltracks> itemsToRemove = new List<digitaltracks>();
                     // When AudioDurationOnlyUnknown is set, only rows with a stored duration below
-                    // 1 are checked; rows with a null duration are skipped, and so are rows at 1
-                    // or more.
-                    List<digitaltracks> itemsToCheck = AudioDurationOnlyUnknown ? db.digitaltracks.Where(a => a.duration.HasValue && a.duration.Value < 1).ToList() : db.digitaltracks.ToList();
+                    // 1 are checked; rows at 1 or more are skipped.
+                    List<digitaltracks> itemsToCheck = AudioDurationOnlyUnknown ? db.digitaltracks.Where(a => a.duration < 1).ToList() : db.digitaltracks.ToList();
                     foreach (digitaltracks audioItem in itemsToCheck)
                     {
                         n++;
@@ -155,7 +153,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
                 if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Jingle))
                 {
                     List<jingles> itemsToRemove = new List<jingles>();
-                    List<jingles> itemsToCheck = AudioDurationOnlyUnknown ? db.jingles.Where(a => (a.duration.HasValue && a.duration.Value < 1)).ToList() : db.jingles.ToList();
+                    List<jingles> itemsToCheck = AudioDurationOnlyUnknown ? db.jingles.Where(a => a.duration < 1).ToList() : db.jingles.ToList();
                     foreach (jingles audioItem in itemsToCheck)
                     {
                         n++;
@@ -195,7 +193,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
                 if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Audiofile))
                 {
                     List<audiofiles> itemsToRemove = new List<audiofiles>();
-                    List<audiofiles> itemsToCheck = AudioDurationOnlyUnknown ? db.audiofiles.Where(a => (a.duration.HasValue && a.duration.Value < 1)).ToList() : db.audiofiles.ToList();
+                    List<audiofiles> itemsToCheck = AudioDurationOnlyUnknown ? db.audiofiles.Where(a => a.duration < 1).ToList() : db.audiofiles.ToList();
                     foreach (audiofiles audioItem in itemsToCheck)
                     {
                         n++;
@@ -231,7 +229,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
                 if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Newsitem))
                 {
                     List<newsitems> itemsToRemove = new List<newsitems>();
-                    List<newsitems> itemsToCheck = AudioDurationOnlyUnknown ? db.newsitems.Where(a => (a.duration.HasValue && a.duration.Value < 1)).ToList() : db.newsitems.ToList();
+                    List<newsitems> itemsToCheck = AudioDurationOnlyUnknown ? db.newsitems.Where(a => a.duration < 1).ToList() : db.newsitems.ToList();
                     foreach (newsitems audioItem in itemsToCheck)
                     {
                         n++;
@@ -267,7 +265,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
                 if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Flitser))
                 {
                     List<tijdsein_audioitem> itemsToRemove = new List<tijdsein_audioitem>();
-                    List<tijdsein_audioitem> itemsToCheck = AudioDurationOnlyUnknown ? db.tijdsein_audioitem.Where(a => (a.duration.HasValue && a.duration.Value < 1)).ToList() : db.tijdsein_audioitem.ToList();
+                    List<tijdsein_audioitem> itemsToCheck = AudioDurationOnlyUnknown ? db.tijdsein_audioitem.Where(a => a.duration < 1).ToList() : db.tijdsein_audioitem.ToList();
                     foreach (tijdsein_audioitem audioItem in itemsToCheck)
                     {
                         n++;

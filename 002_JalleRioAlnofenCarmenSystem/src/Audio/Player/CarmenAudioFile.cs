@@ -4,7 +4,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using DataModel = Alnofen.DataModel;
+using DataModel = global::Alnofen.DataModel;
 
 namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
 {
@@ -584,6 +584,10 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
         /// For the timer tick. 0 if not loaded. If loaded, 1 is when channel is 0, 2 for player/channel 1 etc.
         /// </summary>
         public short DeckNrLoaded { get;set; }
+        /// <summary>
+        /// Whether this item is inside its playing range; the player that holds it keeps this up to date.
+        /// </summary>
+        public CarmenAudioPlayer.PlayingRangeStatus GetThreadStatus { get; internal set; } = new CarmenAudioPlayer.PlayingRangeStatus(false);
         /// <summary>
         /// List of volumes on this item.
         /// </summary>

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
-using JalleRio.Alnofen.CarmenSystem.DataPlaylist;
 using static JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data.ServerData;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2

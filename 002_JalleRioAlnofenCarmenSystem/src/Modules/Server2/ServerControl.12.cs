@@ -23,14 +23,6 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
         /// Used to register log information.
         /// </summary>
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
-        /// <summary>
-        /// The serverplaylist.
-        /// </summary>
-        public static serverplaylistAdmin Serverplaylist = null;
-        /// <summary>
-        /// Serverplaylist cache data
-        /// </summary>
-        public static List<ServerplaylistCacheData> ServerplaylistCacheDb = null;
 
 
         /// <summary>
@@ -272,7 +264,6 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
             }
         }
 
-        private static ServerControl _srvcontrol = null;
 
         /// <summary>
         /// Holds a jingle together with its fade, tempo and number.
@@ -290,6 +281,56 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
         /// </summary>
         private class ServerplaylistTempObj
         {
+            /// <summary>
+            /// A snapshot of the entry for the loading rules.
+            /// </summary>
+            public ServerplaylistTempObj(serverplaylistData p)
+            {
+                id = p.ID;
+                Type = p.Type;
+                IsAvailable = p.IsAvailable;
+                IsPlaying = p.IsPlaying;
+                PositionServerPlaylist = p.PositionServerPlaylist;
+                DateHourPlaylist = p.DateHourPlaylist;
+                IsTijdseinItem = p.IsTijdseinItem;
+                LoadInAutomaat = p.LoadInAutomaat;
+                IsAvailableForLoadingAutomaatPlayer = p.IsAvailableForLoadingAutomaatPlayer;
+                IsAvailableToSelectForLoadingAndPlaying = p.IsAvailableToSelectForLoadingAndPlaying;
+                PlayTime = p.PlayTime;
+                IsCommercialBlockAudioItem = p.IsCommercialBlockAudioItem;
+                GetCarmenAudioPlayerRelated = p.GetCarmenAudioPlayerRelated;
+                PlaylistItemCommercial = p.PlaylistItemCommercial?.PlaylistCommerciaBlock;
+                IsInfoBlockAudioItem = p.IsInfoBlockAudioItem;
+                PlaylistInfoplanItem = p.PlaylistInfoplanItem?.PlaylistInfoPlanBlock;
+                IsPlaylistAudioItem = p.IsPlaylistAudioItem;
+                IsInfoOrCommercialAudioItem = p.IsInfoOrCommercialAudioItem;
+                IsEvent = p.IsEvent;
+                IsPlayed = p.IsPlayed;
+                IsFeed = p.IsFeed;
+                FeedId = p.IsFeed ? p.AudioItem.id : Guid.Empty;
+                GetCarmenAudioPlayerRelatedFeedId = p.GetCarmenAudioPlayerRelated?.GetPlayingCarmenAudioFile?.FeedPlay?.id ?? Guid.Empty;
+                Status = p.Status;
+                IsVoicetrack = p.IsVoicetrack;
+                _status = p._status;
+                ASItemType = p.IsFeed ? ClAudioSoundBase.ItemType.Feed : p.GetCarmenAudioPlayerRelated != null && p.GetCarmenAudioPlayerRelated.PlayerType == PlayerTypeEnum.LivePlayer ? ClAudioSoundBase.ItemType.Live : ClAudioSoundBase.ItemType.Audio;
+                TimeToPlay = p.PlayTime;
+                ToTime = p.PlayTime + p.PlayDurationStartToMix;
+                incomingofid = p.IsFeed && p.GetCarmenAudioPlayerRelated != null ? p.ID : Guid.Empty;
+            }
+
+            public serverplaylistData onobj { get; set; }
+            public bool IsAvailableToSelectForLoadingAndPlaying { get; set; }
+            public bool IsSignal => IsTijdseinItem;
+            public bool IsCommercial => IsCommercialBlockAudioItem;
+            public bool IsInfoblock => IsInfoBlockAudioItem;
+            public bool IsLive => IsPlaylistAudioItem && !IsEvent;
+            public bool IsVoicetrack { get; set; }
+            public ClAudioSoundBase.ItemType ASItemType { get; set; }
+            public ClAudioPlayerEvent_Tbl.Enum_PlaylistItemStatus _status { get; set; }
+            public DateTime TimeToPlay { get; set; }
+            public DateTime ToTime { get; set; }
+            public DateTime FromTime => TimeToPlay;
+            public Guid incomingofid { get; set; }
             public Guid id { get; set; }
             public ServerPlaylistTypeEnum Type { get; set; }
             public bool IsAvailable { get; set; }

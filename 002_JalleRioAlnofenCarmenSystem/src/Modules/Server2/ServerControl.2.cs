@@ -6,7 +6,6 @@ using JalleRio.Alnofen.CarmenSystem.Audio;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
 using JalleRio.Alnofen.CarmenSystem.UC.UI.FlashingLed;
-using JalleRio.Alnofen.CarmenSystem.Tools;
 
 #endregion
 
@@ -14,9 +13,6 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 {
     public partial class ServerControl
     {
-        public static serverplaylistAdmin Serverplaylist;
-        private static ServerControl _srvcontrol;
-        public static ServerControl Default => _srvcontrol;
 
         /// <summary>
         ///     Evenement bij bereiken eind playing item ofwel het einde van het Mix tijdstip

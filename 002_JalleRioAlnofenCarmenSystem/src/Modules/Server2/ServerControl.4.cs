@@ -3,12 +3,8 @@ using log4net;
 using MongoDB.Bson;
 using MongoDB.Driver;
 using Newtonsoft.Json;
-using JalleRio.Alnofen.AudioDjStudioApiF4.Player;
-using JalleRio.Alnofen.AudioDjStudioApiF4.Player.Event;
-using JalleRio.Alnofen.AudioSoundEditorApiF4;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
-using JalleRio.Alnofen.Datamodel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -342,7 +338,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                 // A linked item loads its link group players straight away.
                 if (srvplitemdata.IsLinked)
                 {
-                    LoadOrRemovePlayersForLinkToggle(new List<serverplaylistLinkData> { new serverplaylistLinkData { serverplaylistData = srvplitemdata, LinkGroup = (Int32)(srvplitemdata.LinkGroup) } }, new List<serverplaylistLinkData>());
+                    LoadOrRemovePlayersForLinkToggle(new List<serverplaylistLinkData> { new serverplaylistLinkData { serverplaylistData = srvplitemdata, LinkGroup = srvplitemdata.LinkGroup.Value } }, new List<serverplaylistLinkData>());
                 }
 
                 SetBarMessage(null, false, true);

@@ -4,15 +4,13 @@ using MongoDB.Bson;
 using Newtonsoft.Json;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
-using JalleRio.Alnofen.CarmenSystem.Modules.Server;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
-using JalleRio.Alnofen.CarmenSystem.OutputDevices;
-using JalleRio.CarmenSystem;
-using JalleRio.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using static JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data.ServerData;
+
+using ServerConfig = JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 {

@@ -7,12 +7,8 @@ using MongoDB.Bson;
 
 using Alnofen.DataModel;
 
-using JalleRio.Alnofen.CarmenSystem.Library;
-using JalleRio.Alnofen.CarmenSystem.Library.Libraries;
-using JalleRio.Alnofen.CarmenSystem.Library.Messages;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
-using JalleRio.Alnofen.CarmenSystem.Library.Models;
 using log4net;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2

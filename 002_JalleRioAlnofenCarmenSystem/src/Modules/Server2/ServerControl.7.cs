@@ -20,7 +20,7 @@ public partial class ServerControl
     /// <param name="pItemThatTriggerOnMix">The p item that trigger on mix.</param>
     /// <param name="ByTijdsein">if set to <c>true</c> [by tijdsein].</param>
     /// <returns></returns>
-    private bool PlayNextItemByAutomaat([CanBeNull] serverplaylistData pItemThatTriggerOnMix, bool ByTijdsein = false)
+    private bool PlayNextItemByAutomaat([CanBeNull] serverplaylistData pItemThatTriggerOnMix = null, bool ByTijdsein = false)
     {
         LogData(nameof(PlayNextItemByAutomaat), "pItemThatTriggerOnMix: " + pItemThatTriggerOnMix + ", ByTijdsein: " + ByTijdsein);
 

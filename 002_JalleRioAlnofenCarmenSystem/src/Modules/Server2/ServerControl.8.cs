@@ -2,27 +2,15 @@ using System;
 using Alnofen.DataModel;
 using System.Linq;
 using System.Windows.Forms;
-using JalleRio.Alnofen.FolderLib;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
 using System.Diagnostics;
 using System.Runtime.Remoting.Messaging;
-using JalleRio.Alnofen.Data;
 using System.Data.Entity;
 using Alnofen;
-using Alnofen.DataModel.Constants;
-using JalleRio.Alnofen.Job;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
-using JalleRio.Alnofen.CarmenSystem.Modules.Studio2.Data;
-using JalleRio.Alnofen.CarmenSystem.SoundEvents;
-using JalleRio.Alnofen.CarmenSystem.Exceptions;
 using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
-using JalleRio.Alnofen.DataModel.TempAbstractClasses;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
 using JalleRio.Alnofen.CarmenSystem.UC.UI;
-using Alnofen.DataModel.DTO;
-using JalleRio.Alnofen.CarmenSystem.BusinessEntities.Helpers;
-using JalleRio.Alnofen.CarmenSystem.Helpers;
-using JalleRio.Alnofen.Kernel;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 {
@@ -49,7 +37,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                 #region setdefaultvalues
                 LogData("TijdseinCheck", "TijdseinProcessDone", false, null);
                 Serverplaylist.TijdseinPlayDone();
-                ResetNextHourStatusEvent(this, FlashingLed.FlashingLightStatus.Off);
+                ResetNextHourStatusEvent(this, UC.UI.FlashingLed.FlashingLightStatus.Off);
                 SetBarMessage(null, false, true);
 
                 ServerData.Default.TijdseinTimeBuilding = null;

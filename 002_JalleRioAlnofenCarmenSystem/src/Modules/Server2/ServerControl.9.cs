@@ -72,7 +72,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                 if (AutomaatPlayerRunning.PlayerType == PlayerTypeEnum.AutomaatPlayer)
                 {
                     Serverplaylist.ItemPlayed(AutomaatPlayerRunning.GetPlayingCarmenAudioFile.ServerplaylistData!, serverplaylistAdmin.HowItemPlayedOptions.ByAutomaat);
-                    AutomaatPlayerRunning.StopSound(uitfadenOptie: ServerConfiguration.Default.AutomaatSection.UitfadenPlaylistVoorTijdsein);
+                    AutomaatPlayerRunning.StopSound(fadeOutMs: ServerConfiguration.Default.AutomaatSection.UitfadenPlaylistVoorTijdsein);
                 }
                 else
                 {
@@ -84,7 +84,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                     {
                         Serverplaylist.ItemPlayed(AutomaatPlayerRunning.GetPlayingCarmenAudioFile.ServerplaylistData, serverplaylistAdmin.HowItemPlayedOptions.ByLivePlayerWithoutLinkgroup);
                     }
-                    AutomaatPlayerRunning.StopSound(uitfadenOptie: ServerConfiguration.Default.AutomaatSection.UitfadenTijdSemiliveAutomaat);
+                    AutomaatPlayerRunning.StopSound(fadeOutMs: ServerConfiguration.Default.AutomaatSection.UitfadenTijdSemiliveAutomaat);
                 }
             }
             if (LiveplayersRunning != null)

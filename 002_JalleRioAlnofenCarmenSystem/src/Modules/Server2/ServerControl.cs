@@ -14,6 +14,8 @@ using JalleRio.Alnofen.CarmenSystem.NetworkCommunication;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
 using Alnofen.DataModel;
 
+using ServerConfig = JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig;
+
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 {
     /// <summary>
@@ -351,7 +353,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
             NetworkTcpCommunicationHost.Default.StartByServer(ServerConfiguration.Default.AutomaatSection.ServerModeListenerPort);
 
             // start the cycle
-            if (ServerConfiguration.Default.AutomaatSection.ServerMode == ServerConfig.AutomaatSection.ServerModeEnum.SlaveOrMaster
+            if (ServerConfiguration.Default.AutomaatSection.ServerMode == ServerConfig.AutomaatSection.ServerModeEnum.Off
                 || ServerConfiguration.Default.AutomaatSection.ServerMode == ServerConfig.AutomaatSection.ServerModeEnum.Master)
             {
                 ServerTimerAsMaster();

@@ -8,19 +8,17 @@ using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
 using DevComponents.DotNetBar;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
-using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Report;
-using JalleRio.Alnofen.CarmenSystem.EXDataAccess;
 using System.Net.Http.Headers;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using JalleRio.Alnofen.CarmenSystem.Modules.Server2.ElevenLabs;
 using Alnofen.DataModel;
 using System.ServiceModel.Configuration;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events;
-using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Rundownr;
 using System.Diagnostics;
 using System.Diagnostics.Eventing.Reader;
 using Newtonsoft.Json;
+
+using ServerConfig = JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 {
@@ -33,7 +31,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
         /// </summary>
         private CarmenAudioPlayer GetJinglePlayerForSemiliveBySettings(Guid pForGroup, CarmenAudioPlayer cap)
         {
-            if (ServerConfiguration.Default.LiveSection.SemiLiveJinglesPlay == ServerConfig.LiveSection.SemiLiveJinglesPlayEnum.StartFromFirst)
+            if (ServerConfiguration.Default.LiveSection.SemiLiveJinglesPlay == ServerConfig.LiveSection.SemiLiveJinglesPlayEnum.PlayInJinglePlayer)
             {
                 CarmenAudioPlayer JinglePlayerToUse = null;
                 int jingleplayerid = ServerConfiguration.Default.LiveSection.SemiLiveJinglesPlayJinglePlayer;
@@ -90,7 +88,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                     MessageBoxEx.Show("Er zijn geen vrije jingle pads beschikbaar voor de overige jingle playlist items.");
                     return null;
                 }
-                else if (ServerConfiguration.Default.LiveSection.SemiLiveJinglesPlayJinglePad == ServerConfig.LiveSection.SemiLiveJinglesPlayJinglePadEnum.StartFromLast)
+                else if (ServerConfiguration.Default.LiveSection.SemiLiveJinglesPlayJinglePad == ServerConfig.LiveSection.SemiLiveJinglesPlayJinglePadEnum.StartFromLatest)
                 {
                     // Same two passes as StartFromFirst, but choosing the highest PlayerId.
                     JinglePlayerToUse = ServerData.Default.CarmenAudioPlayerDataCollection.Where(x => x.PlayerType == PlayerTypeEnum.JinglePad && (x.GetTotalPlaylistItems == 0 || (x.GetTotalPlaylistItems > 0 && x.LoadWithLinkGroup.Equals(pForGroup)))).OrderBy(x => x.PlayerId).LastOrDefault();
@@ -142,7 +140,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
             ServerData.Default.ContainerControlOfDisplayServerplaylist.Invoke(new System.Windows.Forms.MethodInvoker(() =>
             {
                 StatusChangedEvent(this, pNewServerStatus);
-            }));
+            }), null);
         }
 
         public static void SystemMessage(string Message, EventLogEntryType Type = EventLogEntryType.Information)
@@ -152,7 +150,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
             if (SystemMessageEvent != null)
                 SystemMessageEvent(null, Message, Type);
         }
-        private void SetBarMessage(string pMessage, bool pAlert, bool AlsoForSlave)
+        private void SetBarMessage(string pMessage = null, bool pAlert = false, bool AlsoForSlave = true)
         {
             // A null message means the default bar text is recomputed from the current state.
             if (pMessage == null)
@@ -194,7 +192,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
             ServerData.Default.UserActionEvents.Enqueue(new UserActionEventBarMessageUserClick());
         }
 
-        public void Automaat(bool pEnabled, bool EnabledBecauseOfTijdsein = false)
+        public void Automaat(bool pEnabled = true, bool EnabledBecauseOfTijdsein = false)
         {
             LogData("Automaat", "Enabled: " + pEnabled + ", EnabledBecauseOfTijdsein: " + EnabledBecauseOfTijdsein);
             // Any pending timed automation start is cancelled by an explicit mode change, and the
@@ -206,7 +204,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
             }
             ServerData.Default.UserActionEvents.Enqueue(new UserActionEventAutomaatLive { Enable = pEnabled, Type = Events.UserActionEventAutomaatLive.TypeAction.Automaat, AutomaatBecauseOfTijdsein = EnabledBecauseOfTijdsein });
         }
-        public void Live(bool pEnabled)
+        public void Live(bool pEnabled = true)
         {
             LogData("Live", "Enabled: " + pEnabled);
             if (ServerData.Default.StartAutomaatTime != null)

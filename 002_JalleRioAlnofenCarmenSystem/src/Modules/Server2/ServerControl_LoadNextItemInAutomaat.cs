@@ -1,15 +1,12 @@
 using log4net;
-using JalleRio.Alnofen.CarmenLogic.SQLServerLogic;
-using JalleRio.Alnofen.CarmenLogic.SQLServerLogic.Tables;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
-using JalleRio.Alnofen.CarmenSystem.ExtensionMethods;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
-using JalleRio.Alnofen.DataModel.SQLServer.Tables;
-using JalleRio.Alnofen.CarmenLogic.SQLServerLogic.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+
+using ServerConfig = JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 {

@@ -2,12 +2,9 @@ using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
 using log4net;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
-using JalleRio.Alnofen.CarmenSystem.CarmenSocket;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
-using JalleRio.Alnofen.CarmenSystem.MongoDBService;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
 using JalleRio.Alnofen.CarmenSystem.Support;
-using JalleRio.Alnofen.Common;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -252,7 +249,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
         /// Only a fully played item is marked played. A linked item cut short resets the rest of
         /// its group, so the chain is not continued.
         /// </summary>
-        public void ItemPlayed(serverplaylistData pSrvPlaylist, HowItemPlayedOptions pHowItemPlayed, bool pPlayedWholeSong)
+        public void ItemPlayed(serverplaylistData pSrvPlaylist, HowItemPlayedOptions pHowItemPlayed, bool pPlayedWholeSong = true)
         {
             LogData("ItemPlayed", "pSRvPlayList: " + pSrvPlaylist.ToString() + ", HowItemPlayed: " + pHowItemPlayed.ToString() + ", PlayedWholeSong: " + pPlayedWholeSong.ToString());
             if (pPlayedWholeSong)

@@ -2,7 +2,6 @@ using MongoDB.Driver;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
 using JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
-using JalleRio.Alnofen.CarmenSystem.Modules.Server2.forms;
 using Alnofen.DataModel;
 
 using System;

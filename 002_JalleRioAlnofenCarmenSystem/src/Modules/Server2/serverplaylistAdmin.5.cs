@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 
+using ServerConfig = JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig;
+
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 {
     public partial class serverplaylistAdmin

@@ -1,6 +1,4 @@
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
-using JalleRio.Alnofen.CarmenSystem.UserControls.CarmenPlayer;
-using JalleRio.Alnofen.DataModel.CarmenDataContext.Entities;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -100,7 +100,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 
             // Only loaded or next items that carry a normal, commercial-block or infoplan item are
             // considered; ToList takes a snapshot so Reset can run while the list is walked.
-            foreach (serverplaylistData srvPlData in ServerPlaylistBindingList.Where(x => x.IsLoaded || x.IsNext).Where(x => x.PlaylistItem is global::Alnofen.DataModel.playlistitem || x.PlaylistItemCommercial is global::Alnofen.DataModel.playlistcommercialblockitem || x.PlaylistInfoplanItem is global::Alnofen.DataModel.playlistinfoplan_item).ToList())
+            foreach (serverplaylistData srvPlData in ServerPlaylistBindingList.Where(x => x.IsLoaded || x.IsNext).Where(x => x.PlaylistItem is global::Alnofen.DataModel.playlistitems || x.PlaylistItemCommercial is BusinessEntities.cplangeneralBE.PlaylistItemCommercial || x.PlaylistInfoplanItem is BusinessEntities.infoplangeneralBE.PlaylistItemInfoplan).ToList())
             {
                 // Items at or after the new start are reset so they can be loaded again; earlier
                 // items keep their state.

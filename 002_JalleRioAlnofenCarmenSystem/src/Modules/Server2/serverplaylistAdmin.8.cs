@@ -13,6 +13,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
             ByLivePlayerInLinkgroup = 1,
             ByLivePlayerWithoutLinkgroup = 2,
             FreeAudiofile = 3,
+            ByStudio = 4,
         }
 
         public enum PlaylistAction

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Logging;
 using System.Drawing;
 using System.ComponentModel;
 

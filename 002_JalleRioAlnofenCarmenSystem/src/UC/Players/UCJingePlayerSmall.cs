@@ -9,12 +9,10 @@ using DevComponents.DotNetBar;
 using Alnofen.DataModel;
 using Alnofen.DataModel.Interfaces;
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
-using JalleRio.Alnofen.CarmenSystem.Audio.Player.PlayerData;
-using JalleRio.Alnofen.CarmenSystem.Forms;
+using static JalleRio.Alnofen.CarmenSystem.Audio.Player.PlayerData;
 using JalleRio.Alnofen.CarmenSystem.Modules;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
 using JalleRio.Alnofen.CarmenSystem.RavenDB.DataModels;
-using JalleRio.Alnofen.CarmenSystem.RavenDB.RavenDBModal;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
 
 namespace JalleRio.Alnofen.CarmenSystem.UC.Players

@@ -158,7 +158,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.Players
 
             // Runs after all format checks, so nothing can be dropped until the playout server
             // reports ServerInit, even a file or Jingle.
-            if (!Server2.Data.ServerData.Default.ServerInit)
+            if (!Modules.Server2.Data.ServerData.Default.ServerInit)
             {
                 tokay = false;
             }

@@ -8,12 +8,9 @@ using System.Windows.Forms;
 
 using Alnofen.DataModel.Interfaces;
 
-using Alnofen.Settings;
-using Alnofen.ProgramBesturing;
 using JalleRio.Alnofen.CarmenSystem.Modules;
 
 
-using Logging;
 
 
 

@@ -18,5 +18,15 @@ public enum PlayerTypeEnum {
     [Description("Feed")]
     Feed,
     [Description("ModulePlayer")]
-    ModulePlayer
+    ModulePlayer,
+    [Description("Vaste feed")]
+    VasteFeed,
+    [Description("Vooropname")]
+    PreRecord,
+    [Description("Database speler")]
+    DbPlayer,
+    [Description("Reserve database speler")]
+    SafetyDbPlayer,
+    [Description("Jingle in jingle")]
+    JingleInJingle
 }

@@ -5,9 +5,6 @@ using JalleRio.Alnofen.CarmenSystem.Hardware.Velleman;
 using JalleRio.Alnofen.CarmenSystem.Hardware.XKeys;
 using JalleRio.Alnofen.CarmenSystem.Modules.CommunicationService.Server;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events;
-using JalleRio.Alnofen.CarmenSystem.Modules.Feed;
-using JalleRio.Alnofen.CarmenSystem.Modules.LiveItem;
-using JalleRio.Alnofen.CarmenSystem.Modules.Main;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -17,7 +14,6 @@ using System.Linq;
 using System.Timers;
 using Alnofen.DataModel;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
-using JalleRio.Alnofen.CarmenSystem.Modules.JinglePad;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data {
     /// <summary>
@@ -168,6 +164,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data {
 
         public enum TijdseinStatus {
             NotInit,
+            OnLoad,
             WaitOnTimeCountTijdseinTimes,
             WaitToBuildTijdseinPlaylistAndLoadNextPlaylist,
             BusyWaitToBuildTijdseinPlaylistAndLoadNextPlaylist,

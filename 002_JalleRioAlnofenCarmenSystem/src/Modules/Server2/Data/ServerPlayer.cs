@@ -1,6 +1,4 @@
 using JalleRio.Alnofen.CarmenSystem.Audio.Player;
-using JalleRio.Alnofen.CarmenSystem.Modules.Feed;
-using JalleRio.Alnofen.CarmenSystem.Modules.Feed.Interfaces;
 using System;
 using System.Collections.Concurrent;
 

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using JalleRio.Alnofen.CarmenSystem.Interfaces;
+using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
+using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
+using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Interfaces;
+using JalleRio.Alnofen.CarmenSystem.UC.DataControls;
+using JalleRio.Alnofen.CarmenSystem.UC.Players;
+
+namespace Carmen;
+
+/// <summary>
+/// The server window: the automaat, feed and jingle players, with live on the live players and
+/// the jingle pads, the server playlist and the toolbox. It starts the server once it is shown
+/// and takes it down when it closes.
+/// </summary>
+public class FormServer : Form, IServerForm, IFormAutomaat
+{
+    private readonly Timer _uiTimer = new Timer();
+    private readonly bool _live;
+    private readonly Dictionary<PlayerTypeEnum, UCPlayerAbstract[]> _players;
+    private readonly DataGridView _serverplaylistGrid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
+    private readonly Label _status = new Label { Dock = DockStyle.Top, Height = 24 };
+
+    public FormServer(bool pLive)
+    {
+        _live = pLive;
+        Text = "Carmen server";
+        Width = 1280;
+        Height = 900;
+        _players = new Dictionary<PlayerTypeEnum, UCPlayerAbstract[]>
+        {
+            [PlayerTypeEnum.AutomaatPlayer] = CreatePlayers<UCAutomaatPlayer>(4),
+            [PlayerTypeEnum.Feed] = CreatePlayers<UCFeed>(4),
+            [PlayerTypeEnum.JinglePlayer] = CreatePlayers<UCJinglePlayer>(4),
+            [PlayerTypeEnum.LivePlayer] = CreatePlayers<UCLivePlayer>(2),
+            [PlayerTypeEnum.JinglePad] = CreatePlayers<UCJingePlayerSmall>(12)
+        };
+        var players = new FlowLayoutPanel { Dock = DockStyle.Left, Width = 660, AutoScroll = true };
+        players.Controls.AddRange(_players.Values.SelectMany(p => p).ToArray<Control>());
+        Controls.Add(_serverplaylistGrid);
+        Controls.Add(new ItemToolBox { Dock = DockStyle.Right, Width = 300 });
+        Controls.Add(players);
+        Controls.Add(_status);
+        Shown += FormServer_Shown;
+        FormClosing += (sender, e) => ServerControl.Default.ServerDown();
+    }
+
+    private static UCPlayerAbstract[] CreatePlayers<T>(int pCount) where T : UCPlayerAbstract, new()
+    {
+        return Enumerable.Range(0, pCount).Select(id => (UCPlayerAbstract)new T { PlayerID = id }).ToArray();
+    }
+
+    public UserControl GetUserControlPlayer(PlayerTypeEnum pTypePlayer, short pId)
+    {
+        return _players[pTypePlayer][pId];
+    }
+
+    public Timer GetUiTimer => _uiTimer;
+
+    private void FormServer_Shown(object sender, EventArgs e)
+    {
+        foreach (UCPlayerAbstract player in _players.Values.SelectMany(p => p))
+            player.InitControl();
+        ServerControl server = ServerControl.Default;
+        server.StatusChangedEvent += (s, status) => _status.Text = "Status: " + status;
+        server.StatusFeedChangedEvent += s => _serverplaylistGrid.Refresh();
+        server.ResetNextHourStatusEvent += (s, light) => { };
+        server.AutomaatPauseEvent += (s, pause) => _status.Text = pause ? "Automaat gepauzeerd" : "Automaat";
+        server.ShowMixEditor += (s, args) => MessageBox.Show(this, "De mix-editor is niet beschikbaar.", Text);
+        server.ServerControlNewMessagesForUserEvent += (s, messages) => BeginInvoke((MethodInvoker)(() => _status.Text = string.Join(" | ", messages)));
+        ServerControl.MessageForUserEvent += (s, message, alert, alsoForSlave) => BeginInvoke((MethodInvoker)(() => _status.Text = message));
+        server.Init(this, _live ? this : null, this);
+        serverplaylistAdmin.ServerPlaylistBindingList.ServerplaylistChangedEvent += (data, type, property) => { };
+        _serverplaylistGrid.AutoGenerateColumns = false;
+        foreach (string column in new[] { nameof(serverplaylistData.PlayTime), nameof(serverplaylistData.AudioItem), nameof(serverplaylistData.Type), nameof(serverplaylistData.IsPlaying), nameof(serverplaylistData.IsPlayed) })
+            _serverplaylistGrid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = column, HeaderText = column, Width = 150 });
+        _serverplaylistGrid.DataSource = serverplaylistAdmin.ServerPlaylistBindingList;
+    }
+}
