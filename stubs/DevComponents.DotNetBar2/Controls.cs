@@ -212,6 +212,11 @@ namespace DevComponents.DotNetBar.Controls
 
     public class ProgressBarX : ProgressBar
     {
+        public ProgressBarX()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
     }
 

@@ -41,6 +41,7 @@ namespace PerpetuumSoft.Widgets
         {
             DoubleBuffered = true;
             SetStyle(ControlStyles.ResizeRedraw, true);
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
         }
 
         public Bevel Bevel { get; } = new Bevel();

@@ -175,7 +175,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
                 pCarmenAudioFile.DeckNrLoaded = (short)(deck + 1);
                 _loadOrder.Remove(deck);
                 _loadOrder.Add(deck);
-                var serverItem = pCarmenAudioFile.ServerplaylistData;
+                var serverItem = pCarmenAudioFile.ServerplaylistDataCollection == null ? null : pCarmenAudioFile.ServerplaylistData;
                 if (serverItem != null && serverItem.IsLinked && serverItem.LinkGroup.HasValue)
                     LoadWithLinkGroup = serverItem.LinkGroup.Value;
                 return deck;
@@ -228,7 +228,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
         /// <summary>
         /// The server playlist entry of the playing file.
         /// </summary>
-        public serverplaylistData GetPlayerPlaylistItemRelated => GetPlayingCarmenAudioFile?.ServerplaylistData;
+        public serverplaylistData GetPlayerPlaylistItemRelated => GetPlayingCarmenAudioFile?.ServerplaylistDataCollection == null ? null : GetPlayingCarmenAudioFile.ServerplaylistData;
 
         /// <summary>
         /// The next file to play.
