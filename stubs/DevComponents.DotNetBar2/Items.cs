@@ -222,6 +222,26 @@ namespace DevComponents.DotNetBar
             Tabs = new TabItems(this);
         }
 
+        protected override Control.ControlCollection CreateControlsInstance()
+        {
+            return new PanelsCollection(this);
+        }
+
+        /// <summary>
+        /// Tab panels join the tab page of their item, not the control itself.
+        /// </summary>
+        public class PanelsCollection : TabControl.ControlCollection
+        {
+            public PanelsCollection(TabControl pOwner) : base(pOwner)
+            {
+            }
+
+            public override void Add(Control value)
+            {
+                if (!(value is SuperTabControlPanel)) base.Add(value);
+            }
+        }
+
         public SuperTabControlBox ControlBox { get; } = new SuperTabControlBox();
         public bool ReorderTabsEnabled { get; set; }
         public Font SelectedTabFont { get; set; }
@@ -280,7 +300,19 @@ namespace DevComponents.DotNetBar
     {
         internal TabPage Page;
 
-        public Control AttachedControl { get; set; }
+        private Control _attachedControl;
+
+        public Control AttachedControl
+        {
+            get { return _attachedControl; }
+            set
+            {
+                _attachedControl = value;
+                if (Page == null || value == null) return;
+                value.Dock = DockStyle.Fill;
+                Page.Controls.Add(value);
+            }
+        }
         public Image Image { get; set; }
 
         public override string Text

@@ -84,7 +84,11 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
         private CancellationTokenSource _fadeOut;
 
         public Dictionary<short, DeckData> _deckdata = new Dictionary<short, DeckData>();
-        public bool _isForAutomaat;
+
+        /// <summary>
+        /// An automaat player that is free for the automaat to load its next item into.
+        /// </summary>
+        public bool _isForAutomaat => PlayerType == PlayerTypeEnum.AutomaatPlayer && IsEmpty;
 
         public CarmenAudioPlayer(UCPlayerAbstract pOwner)
         {
@@ -111,7 +115,6 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
         public void Init(ModulesEnum pModule)
         {
             PlayerData.Module = pModule;
-            _isForAutomaat = PlayerType == PlayerTypeEnum.AutomaatPlayer;
             if (_audioDj != null) return;
             _audioDj = new AudioDjStudioApiObj();
             MMSoftSupport.InitAudioDjSoundSystem(_audioDj, OutputDeviceSetting(), out Device device, out Device.Channel channel, out int volume, TOTAL_DECKS, PlayerType + " " + PlayerId);
@@ -287,7 +290,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
             deckData.IsPlaying = true;
             int from = caf.StartSetting == CarmenAudioFile.StartSettingsEnum.StartOnCue ? caf.Cue : caf.StartSetting == CarmenAudioFile.StartSettingsEnum.StartOnFadeIn ? caf.FadeIn : 0;
             PlayerData.StartPlayTimeUtc = TimeControl.CurrentTimeUtc;
-            if (_audioDj.PlaySoundRange(deck.Value, from, -1) == enumErrorCodes.erSuccess) return true;
+            int to = caf.PlayToEnd == CarmenAudioFile.EndPositionEnum.FadeOutEnd && caf.FadeOutLength > 0 ? MixPosition(caf, deckData.SoundDuration) + caf.FadeOutLength : -1;
+            if (_audioDj.PlaySoundRange(deck.Value, from, to) == enumErrorCodes.erSuccess) return true;
             deckData.IsPlaying = false;
             return false;
         }
@@ -440,6 +444,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
                     }
                     break;
                 case enumPlayerEvents.EV_SOUND_DONE:
+                case enumPlayerEvents.EV_RANGE_DONE:
                     deckData.IsPlaying = false;
                     caf.GetThreadStatus = new PlayingRangeStatus(false);
                     deckData.AudioDJSoundDoneEventRaised = true;
@@ -449,6 +454,10 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
                         CarmenAudioPlayer_MixReachged?.Invoke(this, pDeck, caf);
                     }
                     CarmenAudioPlayer_SoundDone?.Invoke(this, pDeck, caf);
+                    // An item that ends with a fade-out (the automaat's) is stopped there, which
+                    // frees its player for the next item.
+                    if (caf.PlayToEnd == CarmenAudioFile.EndPositionEnum.FadeOutEnd)
+                        CarmenAudioPlayer_SoundStopped?.Invoke(this, pDeck, caf);
                     if (caf.AfterEndPlaying == CarmenAudioFile.AfterEndPlayingActionEnum.SeekToBeginStartPosition)
                         _audioDj.SeekSound(pDeck, caf.Cue);
                     break;

@@ -201,7 +201,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                                     p.IsAvailableToSelectForLoadingAndPlaying &&
                                     !p.IsFeed &&
                                     p.IsLive && (
-                                    p.PlayTime > playinglive.Last().ToTime
+                                    p.PlayTime >= playinglive.Last().ToTime
                                     ))
                                 .FirstOrDefault();
                             if (serverplaylist != null)
@@ -296,7 +296,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                                                         ((Serverplaylistitems.IsAutomationMaySelectVoiceOverWhenNotEnoughSpace.HasValue && Serverplaylistitems.IsAutomationMaySelectVoiceOverWhenNotEnoughSpace.Value) || !p.IsVoicetrack) &&
                                                         p.IsAvailableToSelectForLoadingAndPlaying &&
                                                         !p.IsFeed &&
-                                                        p.PlayTime > played.Last().ToTime
+                                                        p.PlayTime >= played.Last().ToTime
                                         ).FirstOrDefault();
                                         if (next != null)
                                         {
@@ -329,8 +329,9 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                                     foreach (ServerplaylistTempObj plitem in playlistCopy
                                         .OrderBy(p => p.PlayTime)
                                         .Where(p =>
+                                            p.IsAvailableToSelectForLoadingAndPlaying &&
                                             !p.IsFeed &&
-                                            p.PlayTime > playing.Last().ToTime
+                                            p.PlayTime >= playing.Last().ToTime
                                         ))
                                     {
                                         // The loop only visits items that are not feeds, so the
@@ -369,7 +370,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                                                     .Where(p =>
                                                         p.IsAvailableToSelectForLoadingAndPlaying &&
                                                         !p.IsFeed &&
-                                                        p.PlayTime > played.Last().ToTime
+                                                        p.PlayTime >= played.Last().ToTime
                                         ).FirstOrDefault();
                                         if (next != null)
                                         {
@@ -444,6 +445,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                                         .OrderBy(p => p.PlayTime)
                                         .Where(p =>
                                             ((Serverplaylistitems.IsAutomationMaySelectVoiceOverWhenNotEnoughSpace.HasValue && Serverplaylistitems.IsAutomationMaySelectVoiceOverWhenNotEnoughSpace.Value) || !p.IsVoicetrack) &&
+                                            p.IsAvailableToSelectForLoadingAndPlaying &&
                                             p.PlayTime > lastplayedorplaying.FromTime)
                                         .FirstOrDefault();
                                     if (order != null)
@@ -532,8 +534,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                     }
                     else
                     {
-                        // Reset IsPlayed before checking out the next item
-                        foreach (serverplaylistData l in serverplaylistAdmin.ServerPlaylistBindingList.Where(p => p._status != ClAudioPlayerEvent_Tbl.Enum_PlaylistItemStatus.Cued))
+                        // Reset IsPlayed of the items still waiting (Cued) before checking out the next item; played items keep theirs
+                        foreach (serverplaylistData l in serverplaylistAdmin.ServerPlaylistBindingList.Where(p => p._status == ClAudioPlayerEvent_Tbl.Enum_PlaylistItemStatus.Cued))
                         {
                             l.IsPlayed = false;
                         }
