@@ -84,4 +84,42 @@ public class ImportAndMaintenanceTests
                 Assert.Equal(new[] { day.AddHours(-1), day.AddHours(24) }, dc.playlists.OrderBy(p => p.datehour).ToList().Select(p => p.datehour.ToLocalTime()).ToArray());
         }
     }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void Track_maintenance_flags_a_missing_file_and_stores_checksum_duration_and_peaks()
+    {
+        using (var station = new TestStation())
+        {
+            station.Install();
+            JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport.PrepareMultimediaSystem();
+            string folder = Directory.CreateDirectory(Path.Combine(station.Folder, "inbox")).FullName;
+            TestAudio.MakeMp3(Path.Combine(folder, "a.mp3"), 1000, "Queen", "Present");
+            TestAudio.MakeMp3(Path.Combine(folder, "b.mp3"), 1000, "Abba", "Gone");
+            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Tracks", folder));
+            string present;
+            using (var dc = new AlnofenEntities())
+            {
+                var tracks = dc.digitaltracks.ToList();
+                foreach (var t in tracks) t.duration = 5;
+                dc.SaveChanges();
+                present = JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetFullAudioFile(tracks.Single(t => t.title == "Present"));
+                File.Delete(JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetFullAudioFile(tracks.Single(t => t.title == "Gone")));
+            }
+
+            Assert.Equal(0, TestProgram.Run(Program.RunMaintenance, out string output, "Tracks", "CheckFileExists,CheckDuration,RebuildWaveData"));
+
+            string log = File.ReadAllText(output.Split(new[] { "Log: " }, StringSplitOptions.None)[1].Trim());
+            Assert.Contains("b.mp3) Audiobestand niet gevonden.", log);
+            Assert.DoesNotContain("a.mp3) Audiobestand niet gevonden.", log);
+            using (var dc = new AlnofenEntities())
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+            {
+                var track = dc.digitaltracks.Single(t => t.title == "Present");
+                Assert.Equal(BitConverter.ToString(md5.ComputeHash(File.ReadAllBytes(present))).Replace("-", "").ToLowerInvariant(), track.checksum);
+                Assert.InRange(track.duration, 950, 1050);
+                Assert.True(File.Exists(JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetFullPathOfPeakFile(track)));
+            }
+        }
+    }
 }

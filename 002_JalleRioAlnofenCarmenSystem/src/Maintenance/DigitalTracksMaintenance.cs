@@ -345,6 +345,12 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
                 }
             }
 
+            // CheckFileExists stores the checksum of every file that is there.
+            if ((ActionsToDo & ActionsToDoEnum.CheckFileExists) == ActionsToDoEnum.CheckFileExists && File.Exists(AudioItemBE.GetFullAudioFile(pAi)) && _callAsyncGetMD5(AudioItemBE.GetFullAudioFile(pAi), out string checksum))
+            {
+                pAi.checksum = checksum;
+            }
+
             if (doCheck)
             {
                 // This short path only reads the duration from the file through the sound editor.
