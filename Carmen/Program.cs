@@ -272,8 +272,24 @@ public static class Program
                 ActionsToDo = (JalleRio.Alnofen.CarmenSystem.Maintenance.DigitalTracksMaintenance.ActionsToDoEnum)Enum.Parse(typeof(JalleRio.Alnofen.CarmenSystem.Maintenance.DigitalTracksMaintenance.ActionsToDoEnum), args.Length > 1 ? args[1] : "CheckFileExists", true),
                 TypeAudioToDo = new List<TypeAudioItemsEnum> { TypeAudioItemsEnum.DigitalTrack }
             };
-            maintenance.StatusExportEvent += (s, track, total) => Console.WriteLine($"{track}/{total}");
+            var waveBusy = new JalleRio.Alnofen.CarmenSystem.Core.BuildingWaveBusyData();
+            var waveForm = (maintenance.ActionsToDo & JalleRio.Alnofen.CarmenSystem.Maintenance.DigitalTracksMaintenance.ActionsToDoEnum.RebuildWaveData) != 0 ? new JalleRio.Alnofen.CarmenSystem.Mixeditor3.Forms.FormBuildingWave() : null;
+            waveForm?.Show();
+            maintenance.StatusExportEvent += (s, track, total) =>
+            {
+                Console.WriteLine($"{track}/{total}");
+                waveBusy.Item = $"{track}/{total}";
+                waveBusy.TotalPercentage = track * 100 / total;
+                waveForm?.SetStatus(waveBusy);
+            };
+            maintenance.WaveAnalyseBusyEvent += (s, percentage) =>
+            {
+                Console.WriteLine($"Wave {waveBusy.Item}: {percentage}%");
+                waveBusy.PercentageCountPeak = percentage;
+                waveForm?.SetStatus(waveBusy);
+            };
             bool result = maintenance.Start();
+            waveForm?.Close();
             Console.WriteLine($"Log: {maintenance.Logfile}");
             return result ? 0 : 1;
         }

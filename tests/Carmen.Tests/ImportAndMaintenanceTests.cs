@@ -109,6 +109,7 @@ public class ImportAndMaintenanceTests
 
             Assert.Equal(0, TestProgram.Run(Program.RunMaintenance, out string output, "Tracks", "CheckFileExists,CheckDuration,RebuildWaveData"));
 
+            Assert.Contains("Wave 1/2: 100%", output);
             string log = File.ReadAllText(output.Split(new[] { "Log: " }, StringSplitOptions.None)[1].Trim());
             Assert.Contains("b.mp3) Audiobestand niet gevonden.", log);
             Assert.DoesNotContain("a.mp3) Audiobestand niet gevonden.", log);

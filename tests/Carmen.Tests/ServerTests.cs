@@ -73,6 +73,13 @@ public class ServerTests
             RunServer(ModulesEnum.Server, () =>
             {
                 Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
+                // A mix edited for the first item (1 s before its end) is stored and used when it loads.
+                Guid first = serverplaylistAdmin.ServerPlaylistBindingList.OrderBy(a => a.PositionServerPlaylist).First().ID;
+                ServerData.Default.DataActionEvents.Enqueue(new JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events.DataActionEventMixFadeDataChanged
+                {
+                    ServerPlaylistDataIdsThatIsChanged = new System.Collections.Generic.Dictionary<Guid, JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events.DataActionEventMixFadeDataChanged.MixData> { [first] = new JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events.DataActionEventMixFadeDataChanged.MixData { Mix = 1000 } }
+                });
+                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList.First(a => a.ID == first).Mix == TimeSpan.FromMilliseconds(1000), 5000));
                 ServerControl.Default.Automaat();
                 Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList.All(a => a.IsPlayed), 20000), "not all played");
                 Thread.Sleep(500);
@@ -84,9 +91,12 @@ public class ServerTests
                 Assert.Equal(4, rows.Count);
                 Assert.All(rows, r => Assert.Equal((byte)ServerPlaylistStatusEnum.Played, r.status));
                 Assert.Equal(new[] { "Song 1", "Song 2", "Song 3", "Song 4" }, rows.Select(r => r.playlistitems.digitaltracks.title).ToArray());
-                // Each item starts at the mix point of the one before it: 1.5 s long, mixing 0.5 s before its end.
-                for (int i = 1; i < 4; i++)
+                // Each item starts at the mix point of the one before it: 1.5 s long, mixing 0.5 s
+                // before its end, the first 1 s before its end.
+                Assert.InRange((rows[1].playtime - rows[0].playtime).TotalMilliseconds, 300, 900);
+                for (int i = 2; i < 4; i++)
                     Assert.InRange((rows[i].playtime - rows[i - 1].playtime).TotalMilliseconds, 800, 1400);
+                Assert.Equal(1000, dc.playlistitems.Include("playlistitems_mixdata").Single(p => p.digitaltracks.title == "Song 1").playlistitems_mixdata.mix);
             }
         }
     }
