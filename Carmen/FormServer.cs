@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Alnofen.DataModel;
+using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
 using JalleRio.Alnofen.CarmenSystem.Interfaces;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
@@ -45,7 +47,23 @@ public class FormServer : Form, IServerForm, IFormAutomaat
         Controls.Add(players);
         Controls.Add(_status);
         Shown += FormServer_Shown;
-        FormClosing += (sender, e) => ServerControl.Default.ServerDown();
+        FormClosing += FormServer_FormClosing;
+    }
+
+    /// <summary>
+    /// The operator closes the server only with the CloseServer right; it goes down whenever the
+    /// window closes.
+    /// </summary>
+    private void FormServer_FormClosing(object sender, FormClosingEventArgs e)
+    {
+        users_account user = ServerData.Default.CurrentUser.CurrentUserAccount;
+        if (e.CloseReason == CloseReason.UserClosing && (user == null || !UsersAccountBE.CheckUserOnPolicyFunction(user, UsersAccountBE.PolicyFunctions.CloseServer)))
+        {
+            e.Cancel = true;
+            _status.Text = "U mag de server niet afsluiten.";
+            return;
+        }
+        ServerControl.Default.ServerDown();
     }
 
     private static UCPlayerAbstract[] CreatePlayers<T>(int pCount) where T : UCPlayerAbstract, new()

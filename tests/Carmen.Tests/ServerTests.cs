@@ -23,6 +23,8 @@ public class ServerTests
     /// </summary>
     private static void RunServer(ModulesEnum pModule, Action pWhileOpen)
     {
+        foreach (var singleton in new[] { (typeof(ServerData), "_default"), (typeof(ServerControl), "_srvcontrol") })
+            singleton.Item1.GetField(singleton.Item2, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Exception failure = null;
         var watcher = new Thread(() =>
         {
@@ -36,7 +38,7 @@ public class ServerTests
                 failure = e;
             }
             Form form = Application.OpenForms.OfType<Form>().FirstOrDefault();
-            form?.BeginInvoke((MethodInvoker)form.Close);
+            form?.BeginInvoke((MethodInvoker)Application.Exit);
         });
         watcher.Start();
         Assert.Equal(0, Program.OpenModule(pModule, new string[0]));
@@ -44,32 +46,42 @@ public class ServerTests
         if (failure != null) throw new Xunit.Sdk.XunitException(failure.ToString());
     }
 
+    /// <summary>
+    /// Imports pCount tracks "Song 1".. of 1.5 s, mixing 0.5 s before their end, and puts them in
+    /// this hour's playlist.
+    /// </summary>
+    private static void MakeHour(TestStation pStation, int pCount)
+    {
+        pStation.Install();
+        JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport.PrepareMultimediaSystem();
+        string folder = Directory.CreateDirectory(Path.Combine(pStation.Folder, "inbox")).FullName;
+        for (int i = 1; i <= pCount; i++)
+            TestAudio.MakeMp3(Path.Combine(folder, $"{i}.mp3"), 1500, "Artist", "Song " + i);
+        Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Tracks", folder));
+        DateTime hour = JalleRio.Alnofen.CarmenSystem.DateTimeType.DateTimeFunctions.ConvertToHour(TimeControl.CurrentTimeUtc);
+        using (var dc = new AlnofenEntities())
+        {
+            var playlist = new playlists { id = Guid.NewGuid(), datehour = hour, systemeditions = dc.systemeditions.Single(a => a.isdefault == 1) };
+            byte position = 0;
+            foreach (digitaltracks track in dc.digitaltracks.OrderBy(t => t.title).ToList())
+            {
+                track.mix = 500;
+                dc.playlistitems.Add(new playlistitems { id = Guid.NewGuid(), playlists = playlist, position = position++, type_item = (byte)PlaylistItemTypeEnum.Track, digitaltracks = track, panic_status = 0 });
+            }
+            dc.SaveChanges();
+        }
+        JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfiguration.Default.AutomaatSection.AutomaatStartOptionPlaylist = (int)JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig.AutomaatSection.AutomaatStartOptionPlaylistEnum.StartPlaylistFromBegin;
+    }
+
+    private static serverplaylistData[] Ordered => serverplaylistAdmin.ServerPlaylistBindingList.OrderBy(a => a.PositionServerPlaylist).ToArray();
+
     [Fact]
     [Trait("Category", "Database")]
     public void The_server_plays_the_hours_items_one_after_another_and_records_them()
     {
         using (var station = new TestStation())
         {
-            station.Install();
-            JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport.PrepareMultimediaSystem();
-            string folder = Directory.CreateDirectory(Path.Combine(station.Folder, "inbox")).FullName;
-            for (int i = 1; i <= 4; i++)
-                TestAudio.MakeMp3(Path.Combine(folder, $"{i}.mp3"), 1500, "Artist", "Song " + i);
-            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Tracks", folder));
-            DateTime hour = JalleRio.Alnofen.CarmenSystem.DateTimeType.DateTimeFunctions.ConvertToHour(TimeControl.CurrentTimeUtc);
-            using (var dc = new AlnofenEntities())
-            {
-                var playlist = new playlists { id = Guid.NewGuid(), datehour = hour, systemeditions = dc.systemeditions.Single(a => a.isdefault == 1) };
-                byte position = 0;
-                foreach (digitaltracks track in dc.digitaltracks.OrderBy(t => t.title).ToList())
-                {
-                    track.mix = 500;
-                    dc.playlistitems.Add(new playlistitems { id = Guid.NewGuid(), playlists = playlist, position = position++, type_item = (byte)PlaylistItemTypeEnum.Track, digitaltracks = track });
-                }
-                dc.SaveChanges();
-            }
-
-            JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfiguration.Default.AutomaatSection.AutomaatStartOptionPlaylist = (int)JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig.AutomaatSection.AutomaatStartOptionPlaylistEnum.StartPlaylistFromBegin;
+            MakeHour(station, 4);
             RunServer(ModulesEnum.Server, () =>
             {
                 Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
@@ -97,6 +109,70 @@ public class ServerTests
                 for (int i = 2; i < 4; i++)
                     Assert.InRange((rows[i].playtime - rows[i - 1].playtime).TotalMilliseconds, 800, 1400);
                 Assert.Equal(1000, dc.playlistitems.Include("playlistitems_mixdata").Single(p => p.digitaltracks.title == "Song 1").playlistitems_mixdata.mix);
+            }
+        }
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void Operator_actions_change_the_server_playlist_and_drive_the_pads_and_live_players()
+    {
+        using (var station = new TestStation())
+        {
+            MakeHour(station, 4);
+            string folder = Directory.CreateDirectory(Path.Combine(station.Folder, "jingles")).FullName;
+            TestAudio.MakeMp3(Path.Combine(folder, "jingle.mp3"), 500, "Station", "Jingle");
+            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Jingles", folder));
+            jingles jingle;
+            digitaltracks song4;
+            using (var dc = new AlnofenEntities())
+            {
+                // As the drop on a player reads them: plain entities with the relations they need.
+                dc.Configuration.ProxyCreationEnabled = false;
+                jingle = dc.jingles.Include("digitalfade").Include("jinglescategorie").Single();
+                song4 = dc.digitaltracks.Include("digitalfade").Include("digitalartist").Single(t => t.title == "Song 4");
+            }
+
+            RunServer(ModulesEnum.Live, () =>
+            {
+                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
+                // The default user (anonymous) lacks the right to close the server.
+                Form window = Application.OpenForms.OfType<FormServer>().Single();
+                Assert.Equal(1, ServerData.Default.CurrentUser.CurrentUserAccount.isanonymouse);
+                window.Invoke((MethodInvoker)window.Close);
+                Assert.True(window.Visible);
+                Assert.False(ServerData.Default.ServerDown);
+                Guid song2 = Ordered[1].ID, song3 = Ordered[2].ID;
+
+                ServerControl.Default.InsertPlaylistItem(jingle, false, false, song2);
+                Assert.True(SpinWait.SpinUntil(() => Ordered.Length == 5 && Ordered[1].AudioItem.id == jingle.id && Ordered[2].ID == song2, 5000), "insert");
+                ServerControl.Default.MovePlaylistItemToEnd(song2);
+                Assert.True(SpinWait.SpinUntil(() => Ordered.Last().ID == song2, 5000), "move");
+                ServerControl.Default.RemovePlaylistItem(song3);
+                Assert.True(SpinWait.SpinUntil(() => Ordered.All(a => a.ID != song3), 5000), "remove");
+
+                ServerControl.Default.Automaat();
+                var automaat = ServerData.Default.CarmenAudioPlayerDataCollection.Where(a => a.PlayerType == PlayerTypeEnum.AutomaatPlayer);
+                Assert.True(SpinWait.SpinUntil(() => automaat.Any(a => a.IsPlayingAnItem()), 5000), "automaat");
+                var pad = ServerData.Default.CarmenAudioPlayerDataCollection.Single(a => a.PlayerType == PlayerTypeEnum.JinglePad && a.PlayerId == 0);
+                ServerControl.Default.Jinglepad_Load(0, jingle);
+                Assert.True(SpinWait.SpinUntil(() => !pad.IsEmpty, 5000), "pad load");
+                ServerControl.Default.Jinglepad_Play(0, false);
+                Assert.True(SpinWait.SpinUntil(() => pad.IsPlayingAnItem(), 5000), "pad play");
+
+                ServerControl.Default.Live();
+                var live = ServerData.Default.CarmenAudioPlayerDataCollection.Single(a => a.PlayerType == PlayerTypeEnum.LivePlayer && a.PlayerId == 0);
+                ServerControl.Default.Liveplayer_Load(0, song4);
+                Assert.True(SpinWait.SpinUntil(() => !live.IsEmpty, 5000), "live load");
+                ServerControl.Default.Liveplayer_Play(0);
+                Assert.True(SpinWait.SpinUntil(() => live.IsPlayingAnItem() && !automaat.Any(a => a.IsPlayingAnItem()), 5000), "live takes over");
+                Assert.Equal(ServerData.ServerStatusEnum.Live, ServerData.Default.ServerStatus & ServerData.ServerStatusEnum.Live);
+                Thread.Sleep(300);
+            });
+
+            using (var dc = new AlnofenEntities())
+            {
+                Assert.Contains(dc.serverplaylist.Include("playlistitems").ToList(), r => r.playlistitems != null && r.playlistitems.jingle_id == jingle.id);
             }
         }
     }

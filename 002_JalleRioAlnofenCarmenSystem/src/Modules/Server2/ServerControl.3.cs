@@ -205,7 +205,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                     if(ServerData.Default.CarmenAudioPlayerDataCollection.Where(x => (x.PlayerType == PlayerTypeEnum.JinglePad || x.PlayerType == PlayerTypeEnum.JinglePlayer || x.PlayerType == PlayerTypeEnum.LivePlayer) && x.IsPlayingAnItem()).Any())
                     {
                         LogData("AutomaatSwitch", "Playing live players.");
-                        ServerData.Default.ServerStatus = ServerData.Default.ServerStatus | ServerData.ServerStatusEnum.Live;
+                        ServerData.Default.ServerStatus = ServerData.ServerStatusEnum.Automaat | ServerData.ServerStatusEnum.Live;
                         ServerStatusChange(ServerData.Default.ServerStatus);
                     }
                     else if ((ServerData.Default.ServerStatus & ServerData.ServerStatusEnum.Feed) == ServerData.ServerStatusEnum.Feed)
