@@ -89,7 +89,9 @@ public class FormServer : Form, IServerForm, IFormAutomaat
         server.AutomaatPauseEvent += (s, pause) => _status.Text = pause ? "Automaat gepauzeerd" : "Automaat";
         server.ShowMixEditor += (s, args) => MessageBox.Show(this, "De mix-editor is niet beschikbaar.", Text);
         server.ServerControlNewMessagesForUserEvent += (s, messages) => BeginInvoke((MethodInvoker)(() => _status.Text = string.Join(" | ", messages)));
-        ServerControl.MessageForUserEvent += (s, message, alert, alsoForSlave) => BeginInvoke((MethodInvoker)(() => _status.Text = message));
+        ServerControl.MessageForUserDelegate showMessage = (s, message, alert, alsoForSlave) => BeginInvoke((MethodInvoker)(() => _status.Text = message));
+        ServerControl.MessageForUserEvent += showMessage;
+        FormClosed += (s, args) => ServerControl.MessageForUserEvent -= showMessage;
         server.Init(this, _live ? this : null, this);
         serverplaylistAdmin.ServerPlaylistBindingList.ServerplaylistChangedEvent += (data, type, property) => { };
         _serverplaylistGrid.AutoGenerateColumns = false;

@@ -35,6 +35,8 @@ public sealed class TestStation : IDisposable
         ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfiguration));
         ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.BuilderConfiguration));
         ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.DigitalConfiguration));
+        // The ids of the policy functions are kept per process; a new database has its own.
+        typeof(JalleRio.Alnofen.CarmenSystem.BusinessEntities.UsersAccountBE).GetField("_policyfunctions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
     }
 
     public string Folder { get; }

@@ -5,6 +5,8 @@ using System.ServiceModel;
 using Alnofen.DataModel.Interfaces;
 using JalleRio.Alnofen.CarmenSystem.Configuration;
 using JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig;
+using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
+using System.Threading.Tasks;
 using JalleRio.Alnofen.CarmenSystem.NetworkCommunication.DataContracts;
 using JalleRio.Alnofen.CarmenSystem.NetworkCommunication.ServiceContracts;
 
@@ -42,6 +44,24 @@ namespace JalleRio.Alnofen.CarmenSystem.NetworkCommunication
             public void TijdseinStartNow(DateTime StartimeTijdsein, DateTime CurrentHourUtc) => _receiver.TijdseinStartNow(StartimeTijdsein, CurrentHourUtc);
         }
 
+        /// <summary>
+        /// Mono's WCF leaves a transaction behind as the ambient one of the thread that opens or
+        /// calls a link, which breaks every later database call of that thread; links are therefore
+        /// used from a thread of their own.
+        /// </summary>
+        private static void OnOwnThread(Action pAction)
+        {
+            Exception failure = null;
+            var thread = new System.Threading.Thread(() =>
+            {
+                try { pAction(); }
+                catch (Exception e) { failure = e; }
+            });
+            thread.Start();
+            thread.Join();
+            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+
         private static NetTcpBinding Binding() => new NetTcpBinding(SecurityMode.None);
 
         private void Message(string pMessage, EventLogEntryType pType)
@@ -57,27 +77,38 @@ namespace JalleRio.Alnofen.CarmenSystem.NetworkCommunication
             var section = ServerConfiguration.Default.AutomaatSection;
             try
             {
-                if (section.ServerMode == AutomaatSection.ServerModeEnum.Master)
-                {
-                    ClientAndServerSlave.ReceiverClients = new List<IClientAndServerSlaveCallback>();
-                    ServerMaster.CurrentServerMasterCallback = new ServerMasterCallback();
-                    _host = new ServiceHost(typeof(ClientAndServerSlave));
-                    _host.AddServiceEndpoint(typeof(IClientAndServerSlave), Binding(), string.Format("net.tcp://localhost:{0}/ClientAndServerSlave", pPort));
-                    _host.Open();
-                    Message("Master luistert op poort " + pPort, EventLogEntryType.Information);
-                }
-                else if (section.ServerMode == AutomaatSection.ServerModeEnum.Slave)
-                {
-                    _factory = new DuplexChannelFactory<IClientAndServerSlave>(new InstanceContext(new SlaveCallback()), Binding(),
-                        new EndpointAddress(string.Format("net.tcp://{0}:{1}/ClientAndServerSlave", section.ServerModeSlaveHostnameMaster, pPort)));
-                    _master = _factory.CreateChannel();
-                    _master.Subscribe(Environment.MachineName, "Carmen");
-                    Message("Verbonden met master " + section.ServerModeSlaveHostnameMaster, EventLogEntryType.Information);
-                }
+                OnOwnThread(() => StartLink(pPort, section));
             }
             catch (Exception e)
             {
                 Message("Netwerkcommunicatie kan niet starten: " + e.Message, EventLogEntryType.Error);
+            }
+        }
+
+        private void StartLink(int pPort, AutomaatSection section)
+        {
+            if (section.ServerMode == AutomaatSection.ServerModeEnum.Master)
+            {
+                ClientAndServerSlave.ReceiverClients = new List<IClientAndServerSlaveCallback>();
+                ServerMaster.CurrentServerMasterCallback = new ServerMasterCallback();
+                _host = new ServiceHost(typeof(ClientAndServerSlave));
+                _host.AddServiceEndpoint(typeof(IClientAndServerSlave), Binding(), string.Format("net.tcp://localhost:{0}/ClientAndServerSlave", pPort));
+                _host.Open();
+                // Every change of the server playlist and every message for the slaves goes to them.
+                serverplaylistAdmin.ServerPlaylistBindingList.ServerplaylistChangedEvent += (data, type, property) => SendPlaylistItem(new ServerPlaylistCommunicationData(data), (int)type, property);
+                ServerControl.MessageForUserEvent += (sender, message, alert, alsoForSlave) =>
+                {
+                    if (alsoForSlave) SendMessageBar(message, alert);
+                };
+                Message("Master luistert op poort " + pPort, EventLogEntryType.Information);
+            }
+            else if (section.ServerMode == AutomaatSection.ServerModeEnum.Slave)
+            {
+                _factory = new DuplexChannelFactory<IClientAndServerSlave>(new InstanceContext(new SlaveCallback()), Binding(),
+                    new EndpointAddress(string.Format("net.tcp://{0}:{1}/ClientAndServerSlave", section.ServerModeSlaveHostnameMaster, pPort)));
+                _master = _factory.CreateChannel();
+                _master.Subscribe(Environment.MachineName, "Carmen");
+                Message("Verbonden met master " + section.ServerModeSlaveHostnameMaster, EventLogEntryType.Information);
             }
         }
 
@@ -98,7 +129,18 @@ namespace JalleRio.Alnofen.CarmenSystem.NetworkCommunication
             ForEachSlave(slave => slave.MessageBar(pMessage, pAlert));
         }
 
+        private Task _sending = Task.CompletedTask;
+
+        /// <summary>
+        /// Sends to the slaves one call after another, away from the caller's thread.
+        /// </summary>
         private void ForEachSlave(Action<IClientAndServerSlaveCallback> pAction)
+        {
+            lock (this)
+                _sending = _sending.ContinueWith(previous => SendToSlaves(pAction), TaskContinuationOptions.LongRunning);
+        }
+
+        private void SendToSlaves(Action<IClientAndServerSlaveCallback> pAction)
         {
             if (ClientAndServerSlave.ReceiverClients == null) return;
             lock (ClientAndServerSlave.ReceiverClients)
@@ -120,36 +162,40 @@ namespace JalleRio.Alnofen.CarmenSystem.NetworkCommunication
 
         public void InsertPlaylistItem(IAudioItem pAudioItem, bool pSetTop, bool pSetBelow, Guid pSetOnPositionWithId)
         {
-            _master?.InsertPlaylistItem((int)pAudioItem.TypeAudioItem, pAudioItem.id, pSetTop, pSetBelow, pSetOnPositionWithId);
+            OnOwnThread(() => _master?.InsertPlaylistItem((int)pAudioItem.TypeAudioItem, pAudioItem.id, pSetTop, pSetBelow, pSetOnPositionWithId));
         }
 
         public void RemovePlaylistItem(Guid pRemoveId)
         {
-            _master?.RemovePlaylistItem(pRemoveId);
+            OnOwnThread(() => _master?.RemovePlaylistItem(pRemoveId));
         }
 
         public void SwitchPlaylistItems(Guid pSwitchItem1, Guid pSwitchItem2)
         {
-            _master?.SwitchPlaylistItems(pSwitchItem1, pSwitchItem2);
+            OnOwnThread(() => _master?.SwitchPlaylistItems(pSwitchItem1, pSwitchItem2));
         }
 
         public void MovePlaylistItemToEnd(Guid pMoveItem)
         {
-            _master?.MovePlaylistItemToEnd(pMoveItem);
+            OnOwnThread(() => _master?.MovePlaylistItemToEnd(pMoveItem));
         }
 
         public void Stop()
         {
             ForEachSlave(slave => slave.ServerGoingDown());
-            try
+            _sending.Wait(2000);
+            foreach (ICommunicationObject link in new ICommunicationObject[] { _master as ICommunicationObject, _factory, _host })
             {
-                _host?.Close();
-                (_master as ICommunicationObject)?.Close();
-                _factory?.Close();
-            }
-            catch (Exception e)
-            {
-                Message("Netwerkcommunicatie stoppen: " + e.Message, EventLogEntryType.Warning);
+                if (link == null) continue;
+                try
+                {
+                    OnOwnThread(() => link.Close(TimeSpan.FromSeconds(2)));
+                }
+                catch (Exception e)
+                {
+                    link.Abort();
+                    Message("Netwerkcommunicatie stoppen: " + e.Message, EventLogEntryType.Warning);
+                }
             }
             _host = null;
             _master = null;

@@ -428,6 +428,20 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
         /// </summary>
         private void PlayerEventsCallback(enumPlayerEvents pEvent, short pDeck, int pData1, int pData2, float pData3, IntPtr pBuffer, int pBufferLength)
         {
+            // The engine calls this on its own thread: an error of a listener is logged there and
+            // does not reach the engine.
+            try
+            {
+                HandlePlayerEvent(pEvent, pDeck, pData1);
+            }
+            catch (Exception e)
+            {
+                log.Error($"Player event {pEvent} of deck {pDeck}", e);
+            }
+        }
+
+        private void HandlePlayerEvent(enumPlayerEvents pEvent, short pDeck, int pData1)
+        {
             if (!_deckdata.TryGetValue(pDeck, out DeckData deckData) || deckData.CarmenAudioFileLoaded == null) return;
             CarmenAudioFile caf = deckData.CarmenAudioFileLoaded;
             switch (pEvent)
@@ -459,7 +473,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
                     if (caf.PlayToEnd == CarmenAudioFile.EndPositionEnum.FadeOutEnd)
                         CarmenAudioPlayer_SoundStopped?.Invoke(this, pDeck, caf);
                     if (caf.AfterEndPlaying == CarmenAudioFile.AfterEndPlayingActionEnum.SeekToBeginStartPosition)
-                        _audioDj.SeekSound(pDeck, caf.Cue);
+                        _audioDj?.SeekSound(pDeck, caf.Cue);
                     break;
                 case enumPlayerEvents.EV_SOUND_STOPPED:
                     if (!deckData.IsPlaying) break;
