@@ -93,10 +93,28 @@ public class FormServer : Form, IServerForm, IFormAutomaat
         ServerControl.MessageForUserEvent += showMessage;
         FormClosed += (s, args) => ServerControl.MessageForUserEvent -= showMessage;
         server.Init(this, _live ? this : null, this);
-        serverplaylistAdmin.ServerPlaylistBindingList.ServerplaylistChangedEvent += (data, type, property) => { };
-        _serverplaylistGrid.AutoGenerateColumns = false;
-        foreach (string column in new[] { nameof(serverplaylistData.PlayTime), nameof(serverplaylistData.AudioItem), nameof(serverplaylistData.Type), nameof(serverplaylistData.IsPlaying), nameof(serverplaylistData.IsPlayed) })
-            _serverplaylistGrid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = column, HeaderText = column, Width = 150 });
-        _serverplaylistGrid.DataSource = serverplaylistAdmin.ServerPlaylistBindingList;
+        foreach (string column in new[] { "Tijd", "Item", "Soort", "Speelt", "Gespeeld" })
+            _serverplaylistGrid.Columns.Add(column, column);
+        serverplaylistAdmin.ServerPlaylistBindingList.ServerplaylistChangedEvent += ShowServerplaylistChange;
+    }
+
+    /// <summary>
+    /// The server reports each change of its playlist on this window's thread; the grid shows the
+    /// entries that are on the user interface.
+    /// </summary>
+    private void ShowServerplaylistChange(serverplaylistData pData, System.ComponentModel.ListChangedType pType, string pProperty)
+    {
+        DataGridViewRow row = _serverplaylistGrid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Tag == pData);
+        if (pType == System.ComponentModel.ListChangedType.ItemDeleted)
+        {
+            if (row != null) _serverplaylistGrid.Rows.Remove(row);
+            return;
+        }
+        if (row == null)
+        {
+            row = _serverplaylistGrid.Rows[_serverplaylistGrid.Rows.Add()];
+            row.Tag = pData;
+        }
+        row.SetValues(pData.PlayTime.ToLocalTime().ToString("HH:mm:ss"), pData.AudioItem, pData.Type, pData.IsPlaying, pData.IsPlayed);
     }
 }

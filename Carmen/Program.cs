@@ -18,6 +18,7 @@ using JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator;
 using JalleRio.Alnofen.CarmenSystem.Audio;
 using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
 using System.IO;
+using JalleRio.Alnofen.CarmenSystem.Actions;
 
 namespace Carmen;
 
@@ -324,10 +325,46 @@ public static class Program
                 new JalleRio.Alnofen.CarmenSystem.Reset.ResetCarmen { Actions = JalleRio.Alnofen.CarmenSystem.Reset.ResetCarmen.ActionsToDoEnum.ResetDigitalTracks }.ResetNow();
                 Console.WriteLine("Tracks en jingles zijn gereset.");
                 return 0;
+            case "actions":
+                return SaveAction(args.Skip(1).FirstOrDefault());
             default:
-                Console.Error.WriteLine("Gebruik: Carmen.exe Configuration Install <station> | Reset");
+                Console.Error.WriteLine("Gebruik: Carmen.exe Configuration Install <station> | Reset | Actions FeedPlaying|FeedStopped");
                 return 2;
         }
+    }
+
+    /// <summary>
+    /// <c>Carmen.exe Configuration Actions FeedPlaying|FeedStopped</c>: the trigger's dialog and
+    /// then its action's dialog; what they are set to is saved as an action of the server.
+    /// </summary>
+    public static int SaveAction(string trigger)
+    {
+        Guid triggerId = "feedplaying".Equals(trigger, StringComparison.OrdinalIgnoreCase) ? ActionsDataTrigger.TriggerFeedPlayingId
+            : "feedstopped".Equals(trigger, StringComparison.OrdinalIgnoreCase) ? ActionsDataTrigger.TriggerFeedStoppingId : Guid.Empty;
+        ActionsDataTrigger when = ActionsData.GetAvailableTriggers().FirstOrDefault(a => a.Id == triggerId);
+        if (when == null)
+        {
+            Console.Error.WriteLine("Kies FeedPlaying of FeedStopped.");
+            return 2;
+        }
+        ActionsDataAction what = when.Actions.First();
+        using (var whenForm = (Form)Activator.CreateInstance(when.UserControlType))
+        using (var whatForm = (Form)Activator.CreateInstance(what.UserControlType))
+        {
+            var whenValues = (IActionsUserControl)whenForm;
+            var whatValues = (IActionsUserControl)whatForm;
+            whenValues.Values = whatValues.Values = "";
+            whenValues.DescriptionOnForm = when.Description;
+            whatValues.DescriptionOnForm = what.Description;
+            if (whenForm.ShowDialog() != DialogResult.OK || whatForm.ShowDialog() != DialogResult.OK) return 1;
+            using (var dc = new AlnofenEntities())
+            {
+                dc.actions.Add(new actions { id = Guid.NewGuid(), whentrigger = when.Id, whenvalues = whenValues.Values, action = what.Id, actionvalues = whatValues.Values, enable = true });
+                dc.SaveChanges();
+            }
+            Console.WriteLine($"{when.Description} ({whenValues.Values}): {what.Description} ({whatValues.DescriptionOnForm})");
+        }
+        return 0;
     }
 
     /// <summary>

@@ -85,6 +85,8 @@ public class ServerTests
             RunServer(ModulesEnum.Server, () =>
             {
                 Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
+                Form window = Application.OpenForms.OfType<FormServer>().Single();
+                Assert.True(SpinWait.SpinUntil(() => (int)window.Invoke((Func<int>)(() => window.Controls.OfType<DataGridView>().Single().Rows.Count)) == 4, 5000), "grid");
                 // A mix edited for the first item (1 s before its end) is stored and used when it loads.
                 Guid first = serverplaylistAdmin.ServerPlaylistBindingList.OrderBy(a => a.PositionServerPlaylist).First().ID;
                 ServerData.Default.DataActionEvents.Enqueue(new JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events.DataActionEventMixFadeDataChanged
@@ -174,6 +176,72 @@ public class ServerTests
             {
                 Assert.Contains(dc.serverplaylist.Include("playlistitems").ToList(), r => r.playlistitems != null && r.playlistitems.jingle_id == jingle.id);
             }
+        }
+    }
+
+    /// <summary>
+    /// Answers the next dialog of type T once it is shown: pFill sets it, then its OK button is clicked.
+    /// </summary>
+    private static Thread AnswerDialog<T>(Action<T> pFill) where T : Form
+    {
+        var thread = new Thread(() =>
+        {
+            T dialog = null;
+            SpinWait.SpinUntil(() => (dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null, 10000);
+            dialog?.Invoke((MethodInvoker)(() =>
+            {
+                pFill(dialog);
+                ((Button)dialog.Controls.Find("buttonXOK", true).Single()).PerformClick();
+            }));
+        });
+        thread.Start();
+        return thread;
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void A_mapped_key_and_a_saved_feed_trigger_reach_the_server()
+    {
+        using (var station = new TestStation())
+        {
+            MakeHour(station, 1);
+            using (var dc = new AlnofenEntities())
+            {
+                if (!dc.feeds.Any(f => f.feednumber == 1))
+                    dc.feeds.Add(new feeds { id = Guid.NewGuid(), feednumber = 1, active = 1, volume = 100 });
+                foreach (var feed in dc.feeds) feed.active = 1;
+                dc.SaveChanges();
+            }
+            var keyboard = JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfiguration.Default.KeyboardSection;
+            keyboard.Enabled = true;
+            string startAutomaat = JalleRio.Alnofen.CarmenSystem.Hardware.HardwareActionData.GetAllActions().Single(a => a.Type == JalleRio.Alnofen.CarmenSystem.Hardware.HardwareActionData.TypeChannel.StartAutomaat).ToString();
+            keyboard.KeyboardMapping.Add(new JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig.KeyboardMap { Action = startAutomaat, KeyCode = (int)Keys.F5 });
+
+            // "Feed 2 playing" (feed number 1) turns Velleman output 2 on.
+            Thread trigger = AnswerDialog<JalleRio.Alnofen.CarmenSystem.Actions.SettingForms.FormTriggerFeed>(form =>
+            {
+                var feeds = (ComboBox)form.Controls.Find("comboBoxExFeed", true).Single();
+                feeds.SelectedIndex = feeds.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Feed 2");
+            });
+            Thread output = AnswerDialog<JalleRio.Alnofen.CarmenSystem.Actions.SettingForms.FormActionVelleman>(form => ((CheckBox)form.Controls.Find("checkBoxXDigital2On", true).Single()).Checked = true);
+            Assert.Equal(0, TestProgram.Run(Program.RunConfiguration, "Actions", "FeedPlaying"));
+            trigger.Join();
+            output.Join();
+            var saved = JalleRio.Alnofen.CarmenSystem.Actions.ActionsData.GetSavedTriggers().Single();
+            Assert.Equal(JalleRio.Alnofen.CarmenSystem.Actions.ActionsDataTrigger.TriggerFeedPlayingId, saved.Id);
+            Assert.Equal("1", saved.Values);
+            Assert.StartsWith("0,1,0,", saved.Actions.Single().Values);
+
+            RunServer(ModulesEnum.Server, () =>
+            {
+                Message key = Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.F5, IntPtr.Zero);
+                Assert.True(((JalleRio.Alnofen.CarmenSystem.Hardware.Keyboard.KeyboardHardware)ServerData.Default.KeyboardHardwareObject).PreFilterMessage(ref key));
+                Assert.True(SpinWait.SpinUntil(() => (ServerData.Default.ServerStatus & ServerData.ServerStatusEnum.Automaat) != 0, 5000), "key");
+
+                ServerControl.Default.Feed(1, true);
+                var velleman = (JalleRio.Alnofen.CarmenSystem.Hardware.Velleman.VellemanHardware)ServerData.Default.VellemanHardwareRunningObject;
+                Assert.True(SpinWait.SpinUntil(() => velleman.DigitalOutputs == 0x02, 5000), "feed trigger");
+            });
         }
     }
 }

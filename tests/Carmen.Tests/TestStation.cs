@@ -37,6 +37,7 @@ public sealed class TestStation : IDisposable
         ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.DigitalConfiguration));
         // The ids of the policy functions are kept per process; a new database has its own.
         typeof(JalleRio.Alnofen.CarmenSystem.BusinessEntities.UsersAccountBE).GetField("_policyfunctions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        typeof(JalleRio.Alnofen.CarmenSystem.Actions.ActionsData).GetField("_savedTriggersLastUpdate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, DateTime.MinValue);
     }
 
     public string Folder { get; }

@@ -77,9 +77,9 @@ namespace JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig
 		[ConfigurationProperty("", Options = ConfigurationPropertyOptions.IsDefaultCollection)]
 		public KeyboardMapCollection KeyboardMapping
 		{
-			// The mapping is read through the static property object, not through the name given
-			// in the attribute above.
-			get { return (KeyboardMapCollection)base[_propKeyboardMapping]; }
+			// The mapping is read through the name given in the attribute above; Mono does not know
+			// the static property object, whose name is null.
+			get { return (KeyboardMapCollection)base[""]; }
 		}
 
 		private static readonly ConfigurationProperty _propKeyboardMapping =

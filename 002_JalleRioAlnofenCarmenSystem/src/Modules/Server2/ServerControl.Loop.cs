@@ -124,6 +124,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                         if (srvData != null)
                             Serverplaylist.ItemPlaying(srvData, action.EventTime);
                         PlayingItemEvent?.Invoke(this, action.CarmenAudioFileObject.AudioItem, action.EventTime);
+                        if (action.CarmenAudioPlayerObject.PlayerType == PlayerTypeEnum.Feed)
+                            Actions.Actions.FeedPlaying(action.CarmenAudioPlayerObject.PlayerId);
                         break;
                     case PlayerActionEventData.PlayerActionEventFlags.SoundStopped:
                         PlayerSoundStopped(action.CarmenAudioPlayerObject, action.CarmenAudioFileObject);
