@@ -43,6 +43,7 @@ public class ServerTests
         watcher.Start();
         Assert.Equal(0, Program.OpenModule(pModule, new string[0]));
         watcher.Join();
+        TimeControl.Different = TimeSpan.Zero;
         if (failure != null) throw new Xunit.Sdk.XunitException(failure.ToString());
     }
 
@@ -52,6 +53,8 @@ public class ServerTests
     /// </summary>
     private static void MakeHour(TestStation pStation, int pCount)
     {
+        // The server's clock stands ten minutes into this hour, away from the time signal before the next.
+        TimeControl.SetTime(DateTime.UtcNow.Date.AddHours(DateTime.UtcNow.Hour).AddMinutes(10));
         pStation.Install();
         JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport.PrepareMultimediaSystem();
         string folder = Directory.CreateDirectory(Path.Combine(pStation.Folder, "inbox")).FullName;

@@ -66,6 +66,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
         {
             Serverplaylist.Init(ServerData.Default.CurrentHourUtc, false);
             ServerplaylistCacheDb.Clear();
+            ServerData.Default.TijdseinCurrentStatus = ServerData.TijdseinStatus.OnLoad;
             while (!ServerData.Default.ServerDown)
             {
                 RunCycleStep(HandlePlayerActionEvents);
