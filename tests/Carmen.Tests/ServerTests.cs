@@ -51,7 +51,7 @@ public class ServerTests
     /// Imports pCount tracks "Song 1".. of 1.5 s, mixing 0.5 s before their end, and puts them in
     /// this hour's playlist.
     /// </summary>
-    private static void MakeHour(TestStation pStation, int pCount)
+    private static void MakeHour(TestStation pStation, int pCount, int pMilliseconds = 1500)
     {
         // The server's clock stands ten minutes into this hour, away from the time signal before the next.
         TimeControl.SetTime(DateTime.UtcNow.Date.AddHours(DateTime.UtcNow.Hour).AddMinutes(10));
@@ -59,7 +59,7 @@ public class ServerTests
         JalleRio.Alnofen.CarmenSystem.Support.MMSoftSupport.PrepareMultimediaSystem();
         string folder = Directory.CreateDirectory(Path.Combine(pStation.Folder, "inbox")).FullName;
         for (int i = 1; i <= pCount; i++)
-            TestAudio.MakeMp3(Path.Combine(folder, $"{i}.mp3"), 1500, "Artist", "Song " + i);
+            TestAudio.MakeMp3(Path.Combine(folder, $"{i}.mp3"), pMilliseconds, "Artist", "Song " + i);
         Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Tracks", folder));
         DateTime hour = JalleRio.Alnofen.CarmenSystem.DateTimeType.DateTimeFunctions.ConvertToHour(TimeControl.CurrentTimeUtc);
         using (var dc = new AlnofenEntities())
@@ -244,6 +244,43 @@ public class ServerTests
                 ServerControl.Default.Feed(1, true);
                 var velleman = (JalleRio.Alnofen.CarmenSystem.Hardware.Velleman.VellemanHardware)ServerData.Default.VellemanHardwareRunningObject;
                 Assert.True(SpinWait.SpinUntil(() => velleman.DigitalOutputs == 0x02, 5000), "feed trigger");
+            });
+        }
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void The_time_signal_interrupts_the_automaat_at_its_time_and_plays()
+    {
+        using (var station = new TestStation())
+        {
+            MakeHour(station, 4, 20000);
+            string pip = TestAudio.MakeMp3(Path.Combine(station.Folder, "pip.mp3"), 1000);
+            DateTime hour = JalleRio.Alnofen.CarmenSystem.DateTimeType.DateTimeFunctions.ConvertToHour(TimeControl.CurrentTimeUtc);
+            DateTime nextLocal = hour.AddHours(1).ToLocalTime();
+            using (var dc = new AlnofenEntities())
+            {
+                Assert.True(JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetEntitiesOfAudioFile(pip, out string disk, out string path, out string file));
+                var signal = new tijdsein_audioitem { id = Guid.NewGuid(), title = "Pip", sounddisk = disk, soundpath = path, soundfile = file, duration = 1000 };
+                dc.tijdsein_audioschema.Single(t => t.weekday == (byte)nextLocal.DayOfWeek && t.hour == (byte)nextLocal.Hour).tijdsein_audioitem = signal;
+                foreach (var fixedSignal in dc.server_tijdsein.Where(t => t.weekday == (int)nextLocal.DayOfWeek && t.hour == nextLocal.Hour).ToList())
+                    fixedSignal.value = (int)ServerTijdseinValuesEnum.Full;
+                if (!dc.server_tijdsein.Any(t => t.weekday == (int)nextLocal.DayOfWeek && t.hour == nextLocal.Hour))
+                    dc.server_tijdsein.Add(new server_tijdsein { id = Guid.NewGuid(), weekday = (int)nextLocal.DayOfWeek, hour = nextLocal.Hour, value = (int)ServerTijdseinValuesEnum.Full });
+                dc.SaveChanges();
+            }
+            // Fifteen seconds before the next hour: the pip starts one second before it.
+            TimeControl.SetTime(hour.AddHours(1).AddSeconds(-15));
+
+            RunServer(ModulesEnum.Server, () =>
+            {
+                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count >= 3, 10000));
+                ServerControl.Default.Automaat();
+                var automaat = ServerData.Default.CarmenAudioPlayerDataCollection.Where(a => a.PlayerType == PlayerTypeEnum.AutomaatPlayer);
+                Assert.True(SpinWait.SpinUntil(() => automaat.Any(a => a.IsPlayingAnItem()), 5000), "automaat");
+                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList.Any(a => a.IsTijdseinItem && a.IsPlaying), 25000), "time signal");
+                Assert.Equal(ServerData.TijdseinStatus.TijdseinPlaying, ServerData.Default.TijdseinCurrentStatus);
+                Assert.True(SpinWait.SpinUntil(() => !serverplaylistAdmin.ServerPlaylistBindingList.Single(a => a.PlaylistItem?.digitaltracks?.title == "Song 1").IsPlaying, 5000), "song 1 faded out");
             });
         }
     }
