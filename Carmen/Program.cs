@@ -112,7 +112,8 @@ public static class Program
             case ModulesEnum.Server:
             case ModulesEnum.Automaat:
             case ModulesEnum.Live:
-                Application.Run(new FormServer(module == ModulesEnum.Live));
+                using (var server = new FormServer(module == ModulesEnum.Live))
+                    Application.Run(server);
                 return 0;
             default:
                 Console.Error.WriteLine($"De module {module} heeft hier geen venster.");

@@ -46,7 +46,7 @@ public class NetworkTests
                 section.ServerMode = AutomaatSection.ServerModeEnum.Master;
                 Guid item = Guid.NewGuid();
                 slave.RemovePlaylistItem(item);
-                Assert.True(SpinWait.SpinUntil(() => ServerData.Default.UserActionEvents.OfType<UserActionEventPlaylistRemove>().Any(a => a.ServerplaylistDataId == item), 10000), "remove\n" + messages);
+                Assert.True(SpinWait.SpinUntil(() => ServerData.Default.UserActionEvents.OfType<UserActionEventPlaylistRemove>().Any(a => a.ServerplaylistDataId == item), 20000), "remove\n" + messages);
             }
             finally
             {

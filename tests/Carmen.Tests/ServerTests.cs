@@ -43,6 +43,7 @@ public class ServerTests
         watcher.Start();
         Assert.Equal(0, Program.OpenModule(pModule, new string[0]));
         watcher.Join();
+        Assert.True(ServerData.Default.ServerDown, "server down");
         TimeControl.Different = TimeSpan.Zero;
         if (failure != null) throw new Xunit.Sdk.XunitException(failure.ToString());
     }
