@@ -15,7 +15,7 @@ public class ReportsTests
     /// <summary>
     /// The text that the pages of a PDF show, read back with PdfSharpCore.
     /// </summary>
-    private static string PdfText(string pFile)
+    internal static string PdfText(string pFile)
     {
         var text = new System.Text.StringBuilder();
         using (var document = PdfSharpCore.Pdf.IO.PdfReader.Open(pFile, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.ReadOnly))

@@ -285,4 +285,44 @@ public class ServerTests
             });
         }
     }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void A_commercial_block_plays_its_spot_and_the_broadcast_is_reported()
+    {
+        using (var station = new TestStation())
+        {
+            MakeHour(station, 4);
+            string file = TestAudio.MakeMp3(Path.Combine(station.Folder, "bakker.mp3"), 1500);
+            using (var dc = new AlnofenEntities())
+            {
+                Assert.True(JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetEntitiesOfAudioFile(file, out string disk, out string path, out string name));
+                var spot = new cplanaudiofiles { id = Guid.NewGuid(), name = "Bakkerij spot", record_status = 1, sounddisk = disk, soundpath = path, soundfile = name, duration = 1500, mix = 500 };
+                var campaign = new cplancampagnes { id = Guid.NewGuid(), name = "Bakkerij voorjaar", record_status = 1, type = (byte)cplancampagnes.TYPE.COMMERCIAL, startdate = DateTime.Today.AddDays(-7), enddate = DateTime.Today.AddDays(2) };
+                var playlist = dc.playlists.Single();
+                var commercialBlock = dc.cplancommercialblock.OrderBy(a => a.number).First();
+                var block = new playlistcommercialblock { id = Guid.NewGuid(), playlists = playlist, cplancommercialblock = commercialBlock };
+                dc.playlistcommercialblockitems.Add(new playlistcommercialblockitems { id = Guid.NewGuid(), playlistcommercialblock = block, cplanaudiofiles = spot, cplancampagnes = campaign, position = 1 });
+                // The block comes second in the hour.
+                foreach (var item in dc.playlistitems.Where(p => p.position >= 1)) item.position++;
+                dc.playlistitems.Add(new playlistitems { id = Guid.NewGuid(), playlists = playlist, position = 1, type_item = (byte)PlaylistItemTypeEnum.CommercialBlock, cplancommercialblock = commercialBlock, panic_status = 0 });
+                dc.SaveChanges();
+            }
+
+            RunServer(ModulesEnum.Server, () =>
+            {
+                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 5, 10000), "loaded");
+                serverplaylistData spot = serverplaylistAdmin.ServerPlaylistBindingList.Single(a => a.IsCommercialBlockAudioItem);
+                Assert.Equal(1, Ordered.ToList().IndexOf(spot));
+                ServerControl.Default.Automaat();
+                Assert.True(SpinWait.SpinUntil(() => spot.IsPlayed, 15000), "spot played");
+                Thread.Sleep(500);
+            });
+
+            using (var dc = new AlnofenEntities())
+                Assert.Equal((byte)ServerPlaylistStatusEnum.Played, dc.serverplaylist.Single(r => r.playlistcommercialblockitem_id != null).status);
+            Assert.Equal(0, TestProgram.Run(Program.WriteCommercialReport, out string output, "Broadcasted", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"), DateTime.Today.AddDays(1).ToString("yyyy-MM-dd")));
+            Assert.Contains("Bakkerijvoorjaar", ReportsTests.PdfText(output.Trim()));
+        }
+    }
 }

@@ -190,7 +190,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data
                     tijdsein_playlistitem_id = tijdseinId,
                     playlistcommercialblockitem_id = commercialItemId,
                     cplanpingel_id = pingleId,
-                    playlistcommercialblockforpingel_id = pingleId.HasValue ? pCommercial.PlaylistCommerciaBlock?.id : null,
+                    playlistcommercialblockforpingel_id = pCommercial?.PlaylistCommerciaBlock?.id,
                     playlistinfoplanitem_id = infoItemId,
                     infoplanpingle_id = infoPingleId,
                     playlistinfoplanrelated_id = pInfoplan?.PlaylistInfoPlanBlock?.id
@@ -199,7 +199,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data
             Serverplaylist.tijdsein_playlistitem = pTijdseinItem;
             Serverplaylist.playlistcommercialblockitems = pCommercial?.PlaylistCommercialBlockItem;
             Serverplaylist.cplanpingles = pCommercial?.CPlanPingle;
-            Serverplaylist.playlistcommercialblock = pingleId.HasValue ? pCommercial.PlaylistCommerciaBlock : null;
+            Serverplaylist.playlistcommercialblock = pCommercial?.PlaylistCommerciaBlock;
             Serverplaylist.playlistinfoplan_items = pInfoplan?.PlaylistInfoPlanItem;
             Serverplaylist.infoplanpingles = pInfoplan?.InfoplanPingle;
             Serverplaylist.playlistinfoplan = pInfoplan?.PlaylistInfoPlanBlock;
