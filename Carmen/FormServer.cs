@@ -25,6 +25,7 @@ public class FormServer : Form, IServerForm, IFormAutomaat
     private readonly Dictionary<PlayerTypeEnum, UCPlayerAbstract[]> _players;
     private readonly DataGridView _serverplaylistGrid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
     private readonly Label _status = new Label { Dock = DockStyle.Top, Height = 24 };
+    private ServerControl.MessageForUserDelegate _showMessage;
 
     public FormServer(bool pLive)
     {
@@ -64,6 +65,7 @@ public class FormServer : Form, IServerForm, IFormAutomaat
             return;
         }
         ServerControl.Default.ServerDown();
+        ServerControl.MessageForUserEvent -= _showMessage;
     }
 
     private static UCPlayerAbstract[] CreatePlayers<T>(int pCount) where T : UCPlayerAbstract, new()
@@ -89,9 +91,8 @@ public class FormServer : Form, IServerForm, IFormAutomaat
         server.AutomaatPauseEvent += (s, pause) => _status.Text = pause ? "Automaat gepauzeerd" : "Automaat";
         server.ShowMixEditor += (s, args) => MessageBox.Show(this, "De mix-editor is niet beschikbaar.", Text);
         server.ServerControlNewMessagesForUserEvent += (s, messages) => BeginInvoke((MethodInvoker)(() => _status.Text = string.Join(" | ", messages)));
-        ServerControl.MessageForUserDelegate showMessage = (s, message, alert, alsoForSlave) => BeginInvoke((MethodInvoker)(() => _status.Text = message));
-        ServerControl.MessageForUserEvent += showMessage;
-        FormClosed += (s, args) => ServerControl.MessageForUserEvent -= showMessage;
+        _showMessage = (s, message, alert, alsoForSlave) => BeginInvoke((MethodInvoker)(() => _status.Text = message));
+        ServerControl.MessageForUserEvent += _showMessage;
         server.Init(this, _live ? this : null, this);
         foreach (string column in new[] { "Tijd", "Item", "Soort", "Speelt", "Gespeeld" })
             _serverplaylistGrid.Columns.Add(column, column);

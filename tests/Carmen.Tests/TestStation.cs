@@ -35,8 +35,9 @@ public sealed class TestStation : IDisposable
         ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfiguration));
         ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.BuilderConfiguration));
         ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.DigitalConfiguration));
-        // The ids of the policy functions are kept per process; a new database has its own.
+        // The ids of the policy functions and the system edition are kept per process; a new database has its own.
         typeof(JalleRio.Alnofen.CarmenSystem.BusinessEntities.UsersAccountBE).GetField("_policyfunctions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        JalleRio.Alnofen.CarmenSystem.BusinessEntities.playlistBE.currentSystemEdition = Guid.Empty;
         typeof(JalleRio.Alnofen.CarmenSystem.Actions.ActionsData).GetField("_savedTriggersLastUpdate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, DateTime.MinValue);
     }
 
