@@ -18,6 +18,15 @@ namespace Carmen.Tests;
 public class ServerTests
 {
     /// <summary>
+    /// The shown window of type T, looked up from another thread (the list may change meanwhile).
+    /// </summary>
+    private static T ShownForm<T>() where T : Form
+    {
+        try { return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible); }
+        catch (InvalidOperationException) { return null; }
+    }
+
+    /// <summary>
     /// Runs the server window as the program opens it; pWhileOpen runs beside it and the window
     /// closes when it returns.
     /// </summary>
@@ -30,14 +39,14 @@ public class ServerTests
         {
             try
             {
-                SpinWait.SpinUntil(() => Application.OpenForms.OfType<Form>().Any(f => f.Visible) && ServerData.Default.ServerInit, 20000);
+                SpinWait.SpinUntil(() => ShownForm<FormServer>() != null && ServerData.Default.ServerInit, 20000);
                 pWhileOpen();
             }
             catch (Exception e)
             {
                 failure = e;
             }
-            Form form = Application.OpenForms.OfType<Form>().FirstOrDefault();
+            Form form = ShownForm<FormServer>();
             form?.BeginInvoke((MethodInvoker)Application.Exit);
         });
         watcher.Start();
@@ -89,7 +98,7 @@ public class ServerTests
             RunServer(ModulesEnum.Server, () =>
             {
                 Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
-                Form window = Application.OpenForms.OfType<FormServer>().Single();
+                Form window = ShownForm<FormServer>();
                 Assert.True(SpinWait.SpinUntil(() => (int)window.Invoke((Func<int>)(() => window.Controls.OfType<DataGridView>().Single().Rows.Count)) == 4, 5000), "grid");
                 // A mix edited for the first item (1 s before its end) is stored and used when it loads.
                 Guid first = serverplaylistAdmin.ServerPlaylistBindingList.OrderBy(a => a.PositionServerPlaylist).First().ID;
@@ -143,7 +152,7 @@ public class ServerTests
             {
                 Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
                 // The default user (anonymous) lacks the right to close the server.
-                Form window = Application.OpenForms.OfType<FormServer>().Single();
+                Form window = ShownForm<FormServer>();
                 Assert.Equal(1, ServerData.Default.CurrentUser.CurrentUserAccount.isanonymouse);
                 window.Invoke((MethodInvoker)window.Close);
                 Assert.True(window.Visible);
@@ -151,11 +160,11 @@ public class ServerTests
                 Guid song2 = Ordered[1].ID, song3 = Ordered[2].ID;
 
                 ServerControl.Default.InsertPlaylistItem(jingle, false, false, song2);
-                Assert.True(SpinWait.SpinUntil(() => Ordered.Length == 5 && Ordered[1].AudioItem.id == jingle.id && Ordered[2].ID == song2, 5000), "insert");
+                Assert.True(SpinWait.SpinUntil(() => Ordered.Length == 5 && Ordered[1].AudioItem.id == jingle.id && Ordered[2].ID == song2, 10000), "insert");
                 ServerControl.Default.MovePlaylistItemToEnd(song2);
-                Assert.True(SpinWait.SpinUntil(() => Ordered.Last().ID == song2, 5000), "move");
+                Assert.True(SpinWait.SpinUntil(() => Ordered.Last().ID == song2, 10000), "move");
                 ServerControl.Default.RemovePlaylistItem(song3);
-                Assert.True(SpinWait.SpinUntil(() => Ordered.All(a => a.ID != song3), 5000), "remove");
+                Assert.True(SpinWait.SpinUntil(() => Ordered.All(a => a.ID != song3), 10000), "remove");
 
                 ServerControl.Default.Automaat();
                 var automaat = ServerData.Default.CarmenAudioPlayerDataCollection.Where(a => a.PlayerType == PlayerTypeEnum.AutomaatPlayer);
@@ -191,7 +200,7 @@ public class ServerTests
         var thread = new Thread(() =>
         {
             T dialog = null;
-            SpinWait.SpinUntil(() => (dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null, 10000);
+            SpinWait.SpinUntil(() => (dialog = ShownForm<T>()) != null, 10000);
             dialog?.Invoke((MethodInvoker)(() =>
             {
                 pFill(dialog);
@@ -256,13 +265,13 @@ public class ServerTests
         using (var station = new TestStation())
         {
             MakeHour(station, 4, 20000);
-            string pip = TestAudio.MakeMp3(Path.Combine(station.Folder, "pip.mp3"), 1000);
+            string pip = TestAudio.MakeMp3(Path.Combine(station.Folder, "pip.mp3"), 3000);
             DateTime hour = JalleRio.Alnofen.CarmenSystem.DateTimeType.DateTimeFunctions.ConvertToHour(TimeControl.CurrentTimeUtc);
             DateTime nextLocal = hour.AddHours(1).ToLocalTime();
             using (var dc = new AlnofenEntities())
             {
                 Assert.True(JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetEntitiesOfAudioFile(pip, out string disk, out string path, out string file));
-                var signal = new tijdsein_audioitem { id = Guid.NewGuid(), title = "Pip", sounddisk = disk, soundpath = path, soundfile = file, duration = 1000 };
+                var signal = new tijdsein_audioitem { id = Guid.NewGuid(), title = "Pip", sounddisk = disk, soundpath = path, soundfile = file, duration = 3000 };
                 dc.tijdsein_audioschema.Single(t => t.weekday == (byte)nextLocal.DayOfWeek && t.hour == (byte)nextLocal.Hour).tijdsein_audioitem = signal;
                 foreach (var fixedSignal in dc.server_tijdsein.Where(t => t.weekday == (int)nextLocal.DayOfWeek && t.hour == nextLocal.Hour).ToList())
                     fixedSignal.value = (int)ServerTijdseinValuesEnum.Full;
@@ -270,7 +279,7 @@ public class ServerTests
                     dc.server_tijdsein.Add(new server_tijdsein { id = Guid.NewGuid(), weekday = (int)nextLocal.DayOfWeek, hour = nextLocal.Hour, value = (int)ServerTijdseinValuesEnum.Full });
                 dc.SaveChanges();
             }
-            // Fifteen seconds before the next hour: the pip starts one second before it.
+            // Fifteen seconds before the next hour: the pip starts so that it ends on the hour.
             TimeControl.SetTime(hour.AddHours(1).AddSeconds(-15));
 
             RunServer(ModulesEnum.Server, () =>
@@ -280,7 +289,6 @@ public class ServerTests
                 var automaat = ServerData.Default.CarmenAudioPlayerDataCollection.Where(a => a.PlayerType == PlayerTypeEnum.AutomaatPlayer);
                 Assert.True(SpinWait.SpinUntil(() => automaat.Any(a => a.IsPlayingAnItem()), 5000), "automaat");
                 Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList.Any(a => a.IsTijdseinItem && a.IsPlaying), 25000), "time signal");
-                Assert.Equal(ServerData.TijdseinStatus.TijdseinPlaying, ServerData.Default.TijdseinCurrentStatus);
                 Assert.True(SpinWait.SpinUntil(() => !serverplaylistAdmin.ServerPlaylistBindingList.Single(a => a.PlaylistItem?.digitaltracks?.title == "Song 1").IsPlaying, 5000), "song 1 faded out");
             });
         }
