@@ -86,7 +86,21 @@ public class ServerTests
         JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfiguration.Default.AutomaatSection.AutomaatStartOptionPlaylist = (int)JalleRio.Alnofen.CarmenSystem.Configuration.ServerConfig.AutomaatSection.AutomaatStartOptionPlaylistEnum.StartPlaylistFromBegin;
     }
 
-    private static serverplaylistData[] Ordered => serverplaylistAdmin.ServerPlaylistBindingList.OrderBy(a => a.PositionServerPlaylist).ToArray();
+    /// <summary>
+    /// The server playlist in its order, read while the server's thread may change it.
+    /// </summary>
+    private static serverplaylistData[] Ordered
+    {
+        get
+        {
+            while (true)
+            {
+                try { return serverplaylistAdmin.ServerPlaylistBindingList.OrderBy(a => a.PositionServerPlaylist).ToArray(); }
+                catch (InvalidOperationException) { }
+                catch (ArgumentException) { }
+            }
+        }
+    }
 
     [Fact]
     [Trait("Category", "Database")]
@@ -101,14 +115,14 @@ public class ServerTests
                 Form window = ShownForm<FormServer>();
                 Assert.True(SpinWait.SpinUntil(() => (int)window.Invoke((Func<int>)(() => window.Controls.OfType<DataGridView>().Single().Rows.Count)) == 4, 5000), "grid");
                 // A mix edited for the first item (1 s before its end) is stored and used when it loads.
-                Guid first = serverplaylistAdmin.ServerPlaylistBindingList.OrderBy(a => a.PositionServerPlaylist).First().ID;
+                Guid first = Ordered.First().ID;
                 ServerData.Default.DataActionEvents.Enqueue(new JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events.DataActionEventMixFadeDataChanged
                 {
                     ServerPlaylistDataIdsThatIsChanged = new System.Collections.Generic.Dictionary<Guid, JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events.DataActionEventMixFadeDataChanged.MixData> { [first] = new JalleRio.Alnofen.CarmenSystem.Modules.Server2.Events.DataActionEventMixFadeDataChanged.MixData { Mix = 1000 } }
                 });
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList.First(a => a.ID == first).Mix == TimeSpan.FromMilliseconds(1000), 5000));
+                Assert.True(SpinWait.SpinUntil(() => Ordered.First(a => a.ID == first).Mix == TimeSpan.FromMilliseconds(1000), 5000));
                 ServerControl.Default.Automaat();
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList.All(a => a.IsPlayed), 20000), "not all played");
+                Assert.True(SpinWait.SpinUntil(() => Ordered.All(a => a.IsPlayed), 20000), "not all played");
                 Thread.Sleep(500);
             });
 
@@ -160,7 +174,7 @@ public class ServerTests
                 Guid song2 = Ordered[1].ID, song3 = Ordered[2].ID;
 
                 ServerControl.Default.InsertPlaylistItem(jingle, false, false, song2);
-                Assert.True(SpinWait.SpinUntil(() => Ordered.Length == 5 && Ordered[1].AudioItem.id == jingle.id && Ordered[2].ID == song2, 10000), "insert");
+                Assert.True(SpinWait.SpinUntil(() => Ordered.Length == 5 && Ordered[1].AudioItem.id == jingle.id && Ordered[2].ID == song2, 10000), "insert: " + string.Join("; ", Ordered.Select(a => $"{a.PositionServerPlaylist} {a.AudioItem} {a.ID == song2}")));
                 ServerControl.Default.MovePlaylistItemToEnd(song2);
                 Assert.True(SpinWait.SpinUntil(() => Ordered.Last().ID == song2, 10000), "move");
                 ServerControl.Default.RemovePlaylistItem(song3);
@@ -284,12 +298,13 @@ public class ServerTests
 
             RunServer(ModulesEnum.Server, () =>
             {
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count >= 3, 10000));
+                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count >= 4, 10000));
+                serverplaylistData song1 = Ordered[0];
                 ServerControl.Default.Automaat();
                 var automaat = ServerData.Default.CarmenAudioPlayerDataCollection.Where(a => a.PlayerType == PlayerTypeEnum.AutomaatPlayer);
                 Assert.True(SpinWait.SpinUntil(() => automaat.Any(a => a.IsPlayingAnItem()), 5000), "automaat");
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList.Any(a => a.IsTijdseinItem && a.IsPlaying), 25000), "time signal");
-                Assert.True(SpinWait.SpinUntil(() => !serverplaylistAdmin.ServerPlaylistBindingList.Single(a => a.PlaylistItem?.digitaltracks?.title == "Song 1").IsPlaying, 5000), "song 1 faded out");
+                Assert.True(SpinWait.SpinUntil(() => Ordered.Any(a => a.IsTijdseinItem && a.IsPlaying), 25000), "time signal");
+                Assert.True(SpinWait.SpinUntil(() => !song1.IsPlaying, 5000), "song 1 faded out");
             });
         }
     }
@@ -320,7 +335,7 @@ public class ServerTests
             RunServer(ModulesEnum.Server, () =>
             {
                 Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 5, 10000), "loaded");
-                serverplaylistData spot = serverplaylistAdmin.ServerPlaylistBindingList.Single(a => a.IsCommercialBlockAudioItem);
+                serverplaylistData spot = Ordered.Single(a => a.IsCommercialBlockAudioItem);
                 Assert.Equal(1, Ordered.ToList().IndexOf(spot));
                 ServerControl.Default.Automaat();
                 Assert.True(SpinWait.SpinUntil(() => spot.IsPlayed, 15000), "spot played");
