@@ -27,7 +27,7 @@ public class NetworkTests
         {
             station.Install();
             new serverplaylistAdmin();
-            typeof(ServerData).GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            TestStation.ResetSingleton(typeof(ServerData));
             var section = ServerConfiguration.Default.AutomaatSection;
             section.ServerModeSlaveHostnameMaster = "127.0.0.1";
             var master = new NetworkTcpCommunicationHost();

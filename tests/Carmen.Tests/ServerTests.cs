@@ -32,8 +32,8 @@ public class ServerTests
     /// </summary>
     private static void RunServer(ModulesEnum pModule, Action pWhileOpen)
     {
-        foreach (var singleton in new[] { (typeof(ServerData), "_default"), (typeof(ServerControl), "_srvcontrol") })
-            singleton.Item1.GetField(singleton.Item2, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        TestStation.ResetSingleton(typeof(ServerData));
+        TestStation.ResetSingleton(typeof(ServerControl), "_srvcontrol");
         Exception failure = null;
         var watcher = new Thread(() =>
         {

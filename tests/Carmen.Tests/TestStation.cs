@@ -36,7 +36,7 @@ public sealed class TestStation : IDisposable
         ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.BuilderConfiguration));
         ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.Configuration.DigitalConfiguration));
         // The ids of the policy functions and the system edition are kept per process; a new database has its own.
-        typeof(JalleRio.Alnofen.CarmenSystem.BusinessEntities.UsersAccountBE).GetField("_policyfunctions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        ResetSingleton(typeof(JalleRio.Alnofen.CarmenSystem.BusinessEntities.UsersAccountBE), "_policyfunctions");
         JalleRio.Alnofen.CarmenSystem.BusinessEntities.playlistBE.currentSystemEdition = Guid.Empty;
         typeof(JalleRio.Alnofen.CarmenSystem.Actions.ActionsData).GetField("_savedTriggersLastUpdate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, DateTime.MinValue);
     }
@@ -58,11 +58,12 @@ public sealed class TestStation : IDisposable
     }
 
     /// <summary>
-    /// Forgets a configuration class's loaded file, so that its next use reads the file again.
+    /// Forgets what a class keeps in its static field (by default its single instance), so that
+    /// its next use builds it again.
     /// </summary>
-    public static void ResetSingleton(Type pType)
+    public static void ResetSingleton(Type pType, string pField = "_default")
     {
-        pType.GetField("_default", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        pType.GetField(pField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
     }
 
     public void Dispose()

@@ -351,8 +351,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
                 return;
             }
             if (!deckData.IsPlaying) return;
-            deckData.IsPlaying = false;
-            deckData.CarmenAudioFileLoaded.GetThreadStatus = new PlayingRangeStatus(false);
+            EndPlaying(deckData);
             if (deckData.CarmenAudioFileLoaded.PlaySource == CarmenAudioFile.PlaySourceItemEnum.InputDevice) GetSetFeedStatus = FeedStatus.FeedClosed;
             CarmenAudioPlayer_SoundStopped?.Invoke(this, pDeck, deckData.CarmenAudioFileLoaded);
         }
@@ -459,8 +458,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
                     break;
                 case enumPlayerEvents.EV_SOUND_DONE:
                 case enumPlayerEvents.EV_RANGE_DONE:
-                    deckData.IsPlaying = false;
-                    caf.GetThreadStatus = new PlayingRangeStatus(false);
+                    EndPlaying(deckData);
                     deckData.AudioDJSoundDoneEventRaised = true;
                     if (!deckData.TriggerMixEventIsRaised && caf.TriggerMixAlwaysWhenFadeOutIsDone)
                     {
@@ -477,11 +475,19 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
                     break;
                 case enumPlayerEvents.EV_SOUND_STOPPED:
                     if (!deckData.IsPlaying) break;
-                    deckData.IsPlaying = false;
-                    caf.GetThreadStatus = new PlayingRangeStatus(false);
+                    EndPlaying(deckData);
                     CarmenAudioPlayer_SoundStopped?.Invoke(this, pDeck, caf);
                     break;
             }
+        }
+
+        /// <summary>
+        /// The deck's file is out of its playing range.
+        /// </summary>
+        private static void EndPlaying(DeckData pDeckData)
+        {
+            pDeckData.IsPlaying = false;
+            pDeckData.CarmenAudioFileLoaded.GetThreadStatus = new PlayingRangeStatus(false);
         }
 
         private void RaisePlaying(short pDeck, CarmenAudioFile pCarmenAudioFile)

@@ -254,7 +254,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                         StopButtonPressed(cap, true);
                     else
                     {
-                        if (cap.GetCarmenAudioFile() != null) cap.GetCarmenAudioFile().InLoop = pAction.JinglePadPlayOrStopInLoop;
+                        CarmenAudioFile next = cap.GetCarmenAudioFile();
+                        if (next != null) next.InLoop = pAction.JinglePadPlayOrStopInLoop;
                         Play(cap, false);
                     }
                     break;
