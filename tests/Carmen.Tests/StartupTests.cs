@@ -56,4 +56,35 @@ public class StartupTests
             Assert.Equal(0, TestProgram.Run(a => Program.OpenModule(ModulesEnum.Configuration, a), "Reset"));
         }
     }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void The_database_check_creates_the_tables_in_the_programs_folder_when_DataDirectory_is_unset()
+    {
+        string database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "carmen.db");
+        using (var station = new TestStation())
+        {
+            // As the program's start leaves it.
+            AppDomain.CurrentDomain.SetData("DataDirectory", null);
+            File.Delete(database);
+            try
+            {
+                var initData = Program.CreateInitData(ModulesEnum.Server);
+                initData.Actions.RemoveAll(a => a != StartUpAndInit.StartupActions.CheckDatabase);
+
+                Assert.False(StartUpAndInit.InitCarmenSystem(initData));
+                Assert.True(initData.Error == "Carmen is niet geinitialiseerd. Start eerst de 'Configuratie'.", initData.Error);
+                using (var dc = new AlnofenEntities())
+                    Assert.Equal("1.3", dc.systemstatus.Single(a => a.name == "dbversion").value);
+                Assert.True(File.Exists(database));
+                Assert.False(File.Exists("|DataDirectory|carmen.db"));
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+                File.Delete(database);
+            }
+        }
+    }
 }

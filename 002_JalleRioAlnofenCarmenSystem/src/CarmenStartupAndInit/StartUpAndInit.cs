@@ -188,6 +188,11 @@ namespace JalleRio.Alnofen.CarmenSystem.CarmenStartupAndInit
                     if (!string.IsNullOrWhiteSpace(cmdTo) && int.TryParse(cmdTo, out timeOut) && timeOut > 20)
                         AlnofenEntities.CommandTimeout = timeOut;
 
+                    // |DataDirectory| of the connection string is the program's folder unless it is set;
+                    // DbUp's provider only knows it when it is set, so both open the same file.
+                    if (AppDomain.CurrentDomain.GetData("DataDirectory") == null)
+                        AppDomain.CurrentDomain.SetData("DataDirectory", AppDomain.CurrentDomain.BaseDirectory);
+
                     try
                     {
                         using (AlnofenEntities dc = new AlnofenEntities())
