@@ -144,6 +144,40 @@ public class ServerTests
 
     [Fact]
     [Trait("Category", "Database")]
+    public void A_second_start_within_the_hour_keeps_the_played_entries_and_goes_on_with_the_next()
+    {
+        using (var station = new TestStation())
+        {
+            MakeHour(station, 4, 3000);
+            DateTime clock = TimeControl.CurrentTimeUtc;
+            RunServer(ModulesEnum.Server, () =>
+            {
+                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
+                ServerControl.Default.Automaat();
+                Assert.True(SpinWait.SpinUntil(() => Ordered[0].IsPlayed, 10000), "song 1 played");
+                Thread.Sleep(500);
+            });
+            DateTime firstPlayed;
+            using (var dc = new AlnofenEntities())
+                firstPlayed = dc.serverplaylist.Include("playlistitems.digitaltracks").ToList().Single(r => r.playlistitems.digitaltracks.title == "Song 1").playtime;
+
+            TimeControl.SetTime(clock.AddMinutes(1));
+            RunServer(ModulesEnum.Server, () =>
+            {
+                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000), "loaded again");
+                Assert.True(Ordered[0].IsPlayed, "song 1 stays played");
+                Assert.False(Ordered[3].IsPlayed);
+                ServerControl.Default.Automaat();
+                Assert.True(SpinWait.SpinUntil(() => Ordered[3].IsPlaying, 15000), "goes on to song 4");
+                Assert.NotNull(ShownForm<FormServer>());
+            });
+            using (var dc = new AlnofenEntities())
+                Assert.Equal(firstPlayed, dc.serverplaylist.Include("playlistitems.digitaltracks").ToList().Single(r => r.playlistitems.digitaltracks.title == "Song 1").playtime);
+        }
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
     public void Operator_actions_change_the_server_playlist_and_drive_the_pads_and_live_players()
     {
         using (var station = new TestStation())

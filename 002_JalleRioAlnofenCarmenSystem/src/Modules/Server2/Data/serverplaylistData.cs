@@ -7,6 +7,7 @@ using JalleRio.Alnofen.CarmenSystem.Audio.Player;
 using JalleRio.Alnofen.CarmenSystem.BusinessEntities;
 using JalleRio.Alnofen.CarmenSystem.NetworkCommunication.DataContracts;
 using System.Linq;
+using System.Data.Entity;
 
 namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data
 {
@@ -179,7 +180,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data
             Guid? infoItemId = pInfoplan?.PlaylistInfoPlanItem?.id, infoPingleId = pInfoplan?.InfoplanPingle?.id;
             int type = (int)pType, position = pCommercial?.Position ?? pInfoplan?.Position ?? 0;
             // The row of an earlier start of the server is used again, so played entries stay played.
-            Serverplaylist = pEntities.serverplaylist.FirstOrDefault(a => a.type == type && a.position == position && a.playlistitem_id == playlistItemId && a.tijdsein_playlistitem_id == tijdseinId
+            Serverplaylist = pEntities.serverplaylist.AsNoTracking().FirstOrDefault(a => a.type == type && a.position == position && a.playlistitem_id == playlistItemId && a.tijdsein_playlistitem_id == tijdseinId
                 && a.playlistcommercialblockitem_id == commercialItemId && a.cplanpingel_id == pingleId && a.playlistinfoplanitem_id == infoItemId && a.infoplanpingle_id == infoPingleId)
                 ?? new serverplaylist
                 {
