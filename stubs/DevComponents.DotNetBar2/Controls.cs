@@ -3,6 +3,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
@@ -41,6 +43,41 @@ namespace DevComponents.DotNetBar
             base.OnClick(e);
             if (SubItems.Count > 0)
                 BaseItem.CreateMenu(SubItems).Show(this, new Point(0, Height));
+        }
+
+        /// <summary>
+        /// The text markup that the code uses: a part in &lt;font color='#RRGGBB'&gt;...&lt;/font&gt; in that colour.
+        /// </summary>
+        private static readonly Regex FontMarkup = new Regex("<font color='(#[0-9A-Fa-f]{6})'>(.*?)</font>");
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (!FontMarkup.IsMatch(Text))
+            {
+                base.OnPaint(e);
+                return;
+            }
+            ButtonRenderer.DrawButton(e.Graphics, ClientRectangle, !Enabled ? System.Windows.Forms.VisualStyles.PushButtonState.Disabled : Focused ? System.Windows.Forms.VisualStyles.PushButtonState.Default : System.Windows.Forms.VisualStyles.PushButtonState.Normal);
+            // Split gives the plain text, the colour and the coloured text in turn; the runs are centred as one line.
+            string[] parts = FontMarkup.Split(Text);
+            var runs = new System.Collections.Generic.List<Tuple<string, Color>>();
+            for (int i = 0; i < parts.Length; i++)
+            {
+                if (i % 3 == 0) runs.Add(Tuple.Create(parts[i], Enabled ? ForeColor : SystemColors.GrayText));
+                else if (i % 3 == 2) runs.Add(Tuple.Create(parts[i], Enabled ? ColorTranslator.FromHtml(parts[i - 1]) : SystemColors.GrayText));
+            }
+            using (var format = (StringFormat)StringFormat.GenericTypographic.Clone())
+            {
+                format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
+                float x = Math.Max(0, (Width - runs.Sum(r => e.Graphics.MeasureString(r.Item1, Font, PointF.Empty, format).Width)) / 2);
+                float y = (Height - Font.GetHeight(e.Graphics)) / 2;
+                foreach (var run in runs)
+                {
+                    using (var brush = new SolidBrush(run.Item2))
+                        e.Graphics.DrawString(run.Item1, Font, brush, x, y, format);
+                    x += e.Graphics.MeasureString(run.Item1, Font, PointF.Empty, format).Width;
+                }
+            }
         }
     }
 
@@ -201,13 +238,54 @@ namespace DevComponents.DotNetBar.Controls
         }
     }
 
+    /// <summary>
+    /// A combo box; in the owner-drawn modes it draws its items' texts itself, as the DotNetBar control does.
+    /// </summary>
     public class ComboBoxEx : ComboBox
     {
         public eDotNetBarStyle Style { get; set; }
+
+        /// <summary>
+        /// As on Windows, a value that is not in the list leaves the selection as it is; Mono's combo box clears it.
+        /// </summary>
+        public new object SelectedItem
+        {
+            get { return base.SelectedItem; }
+            set { if (value == null || Items.Contains(value)) base.SelectedItem = value; }
+        }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            base.OnDrawItem(e);
+            e.DrawBackground();
+            if (e.Index >= 0 && e.Index < Items.Count)
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+            e.DrawFocusRectangle();
+        }
     }
 
+    /// <summary>
+    /// A data grid. Mono's grid joins its columns to the items' properties only when DataSource is
+    /// set, so a binding source that gets its list later is set again, as the grid on Windows joins them then.
+    /// </summary>
     public class DataGridViewX : DataGridView
     {
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            base.OnDataSourceChanged(e);
+            if (DataSource is BindingSource source)
+            {
+                source.DataSourceChanged -= BindingSourceListChanged;
+                source.DataSourceChanged += BindingSourceListChanged;
+            }
+        }
+
+        private void BindingSourceListChanged(object sender, EventArgs e)
+        {
+            if (sender != DataSource || !Columns.Cast<DataGridViewColumn>().Any(c => !string.IsNullOrEmpty(c.DataPropertyName) && !c.IsDataBound)) return;
+            DataSource = null;
+            DataSource = sender;
+        }
     }
 
     public class ProgressBarX : ProgressBar

@@ -37,9 +37,14 @@ public class ContentBrowserTests
         ClusterRegistry.Instance.UnregisterAndDisposeCluster(new MongoClient().Cluster);
     }
 
+    /// <summary>
+    /// What the grid shows in the column of that property, sorted.
+    /// </summary>
     private static string[] Column(DataGridListItems pGrid, string pProperty)
     {
-        return pGrid.GetBindingSource().Cast<object>().Select(o => o.GetType().GetProperty(pProperty).GetValue(o)?.ToString()).OrderBy(a => a).ToArray();
+        var grid = pGrid.Controls.Find("DatagridviewItems", true).OfType<DataGridView>().Single();
+        int column = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == pProperty).Index;
+        return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].FormattedValue?.ToString()).OrderBy(a => a).ToArray();
     }
 
     [Fact]
@@ -75,6 +80,9 @@ public class ContentBrowserTests
             jingles.LoadData();
             WaitFor(() => tracks.GetBindingSource().Count == 3 && jingles.GetBindingSource().Count == 2);
             Assert.Equal(new[] { "Abba", "Doe Maar", "Queen" }, Column(tracks, "Artist"));
+            Assert.Equal(new[] { "1974", "1983", "1984" }, Column(tracks, "Year"));
+            Assert.Equal(new[] { "02:48", "03:21", "05:43" }, Column(tracks, "PlaydurationInMs"));
+            Assert.Equal(new[] { "Nieuws intro", "Station ID" }, Column(jingles, "Title"));
 
             var search = tracks.Controls.OfType<JalleRio.Alnofen.CarmenSystem.CustomControls.TextBoxXDelay>().Single();
             search.Text = "19";
@@ -87,6 +95,7 @@ public class ContentBrowserTests
 
             jingles.Controls.OfType<JalleRio.Alnofen.CarmenSystem.CustomControls.TextBoxXDelay>().Single().Text = "nieuws";
             WaitFor(() => jingles.GetBindingSource().Count == 1);
+            Assert.Equal(new[] { "Nieuws" }, Column(jingles, "Category"));
 
             server.Dispose();
             var offline = new DataGridListItems { Type = TypeAudioItemsEnum.Track };

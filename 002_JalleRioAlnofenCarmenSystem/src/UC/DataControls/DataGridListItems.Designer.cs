@@ -68,10 +68,10 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls
             // 
             // DatagridviewItems
             // 
-            this.DatagridviewItems.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.DatagridviewItems.Location = new System.Drawing.Point(3, 28);
+            // Docked in the padding between the buttons and the status line: Mono does not keep the
+            // anchors of a control that is hidden while its parent is resized.
+            this.DatagridviewItems.Dock = System.Windows.Forms.DockStyle.Fill;
             this.DatagridviewItems.Name = "DatagridviewItems";
-            this.DatagridviewItems.Size = new System.Drawing.Size(416, 250);
             this.DatagridviewItems.TabIndex = 4;
             this.DatagridviewItems.Visible = false;
             // 
@@ -104,6 +104,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls
             this.Controls.Add(this.buttonRefresh);
             this.Controls.Add(this.labelXStatus);
             this.Name = "DataGridListItems";
+            this.Padding = new System.Windows.Forms.Padding(3, 28, 3, 22);
             this.Size = new System.Drawing.Size(422, 300);
             ((System.ComponentModel.ISupportInitialize)(this.DatagridviewItems)).EndInit();
             this.ResumeLayout(false);
