@@ -86,9 +86,9 @@ public class FormServer : Form, IServerForm, IFormAutomaat
             player.InitControl();
         ServerControl server = ServerControl.Default;
         server.StatusChangedEvent += (s, status) => _status.Text = "Status: " + status;
-        server.StatusFeedChangedEvent += s => _serverplaylistGrid.Refresh();
+        server.StatusFeedChangedEvent += s => BeginInvoke((MethodInvoker)_serverplaylistGrid.Refresh);
         server.ResetNextHourStatusEvent += (s, light) => { };
-        server.AutomaatPauseEvent += (s, pause) => _status.Text = pause ? "Automaat gepauzeerd" : "Automaat";
+        server.AutomaatPauseEvent += (s, pause) => BeginInvoke((MethodInvoker)(() => _status.Text = pause ? "Automaat gepauzeerd" : "Automaat"));
         server.ShowMixEditor += (s, args) => MessageBox.Show(this, "De mix-editor is niet beschikbaar.", Text);
         server.ServerControlNewMessagesForUserEvent += (s, messages) => BeginInvoke((MethodInvoker)(() => _status.Text = string.Join(" | ", messages)));
         _showMessage = (s, message, alert, alsoForSlave) => BeginInvoke((MethodInvoker)(() => _status.Text = message));

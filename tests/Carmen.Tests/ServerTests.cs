@@ -35,6 +35,7 @@ public class ServerTests
         TestStation.ResetSingleton(typeof(ServerData));
         TestStation.ResetSingleton(typeof(ServerControl), "_srvcontrol");
         Exception failure = null;
+        bool closed = false;
         var watcher = new Thread(() =>
         {
             try
@@ -46,11 +47,16 @@ public class ServerTests
             {
                 failure = e;
             }
-            Form form = ShownForm<FormServer>();
-            form?.BeginInvoke((MethodInvoker)Application.Exit);
+            // Asked again until the window has closed: a lookup can miss it while the windows change.
+            while (!Volatile.Read(ref closed))
+            {
+                ShownForm<FormServer>()?.BeginInvoke((MethodInvoker)Application.Exit);
+                Thread.Sleep(500);
+            }
         });
         watcher.Start();
-        Assert.Equal(0, Program.OpenModule(pModule, new string[0]));
+        try { Assert.Equal(0, Program.OpenModule(pModule, new string[0])); }
+        finally { Volatile.Write(ref closed, true); }
         watcher.Join();
         Assert.True(ServerData.Default.ServerDown, "server down");
         TimeControl.Different = TimeSpan.Zero;
@@ -102,6 +108,19 @@ public class ServerTests
         }
     }
 
+    /// <summary>
+    /// Waits until the server playlist holds at least pCount entries, each in a place of its own.
+    /// </summary>
+    private static bool Loaded(int pCount)
+    {
+        return SpinWait.SpinUntil(() =>
+        {
+            if (serverplaylistAdmin.ServerPlaylistBindingList == null) return false;
+            serverplaylistData[] entries = Ordered;
+            return entries.Length >= pCount && entries.Select(a => a.PositionServerPlaylist).Distinct().Count() == entries.Length;
+        }, 10000);
+    }
+
     [Fact]
     [Trait("Category", "Database")]
     public void The_server_plays_the_hours_items_one_after_another_and_records_them()
@@ -111,7 +130,7 @@ public class ServerTests
             MakeHour(station, 4);
             RunServer(ModulesEnum.Server, () =>
             {
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
+                Assert.True(Loaded(4), "loaded");
                 Form window = ShownForm<FormServer>();
                 Assert.True(SpinWait.SpinUntil(() => (int)window.Invoke((Func<int>)(() => window.Controls.OfType<DataGridView>().Single().Rows.Count)) == 4, 5000), "grid");
                 // A mix edited for the first item (1 s before its end) is stored and used when it loads.
@@ -152,7 +171,7 @@ public class ServerTests
             DateTime clock = TimeControl.CurrentTimeUtc;
             RunServer(ModulesEnum.Server, () =>
             {
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
+                Assert.True(Loaded(4), "loaded");
                 ServerControl.Default.Automaat();
                 Assert.True(SpinWait.SpinUntil(() => Ordered[0].IsPlayed, 10000), "song 1 played");
                 Thread.Sleep(500);
@@ -164,7 +183,7 @@ public class ServerTests
             TimeControl.SetTime(clock.AddMinutes(1));
             RunServer(ModulesEnum.Server, () =>
             {
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000), "loaded again");
+                Assert.True(Loaded(4), "loaded again");
                 Assert.True(Ordered[0].IsPlayed, "song 1 stays played");
                 Assert.False(Ordered[3].IsPlayed);
                 ServerControl.Default.Automaat();
@@ -198,7 +217,7 @@ public class ServerTests
 
             RunServer(ModulesEnum.Live, () =>
             {
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 4, 10000));
+                Assert.True(Loaded(4), "loaded");
                 // The default user (anonymous) lacks the right to close the server.
                 Form window = ShownForm<FormServer>();
                 Assert.Equal(1, ServerData.Default.CurrentUser.CurrentUserAccount.isanonymouse);
@@ -327,17 +346,18 @@ public class ServerTests
                     dc.server_tijdsein.Add(new server_tijdsein { id = Guid.NewGuid(), weekday = (int)nextLocal.DayOfWeek, hour = nextLocal.Hour, value = (int)ServerTijdseinValuesEnum.Full });
                 dc.SaveChanges();
             }
-            // Fifteen seconds before the next hour: the pip starts so that it ends on the hour.
+            // Fifteen seconds before the next hour: the pip starts on the hour, while song 1 (20 s) plays.
             TimeControl.SetTime(hour.AddHours(1).AddSeconds(-15));
 
             RunServer(ModulesEnum.Server, () =>
             {
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count >= 4, 10000));
+                Assert.True(Loaded(4), "loaded");
                 serverplaylistData song1 = Ordered[0];
                 ServerControl.Default.Automaat();
                 var automaat = ServerData.Default.CarmenAudioPlayerDataCollection.Where(a => a.PlayerType == PlayerTypeEnum.AutomaatPlayer);
                 Assert.True(SpinWait.SpinUntil(() => automaat.Any(a => a.IsPlayingAnItem()), 5000), "automaat");
                 Assert.True(SpinWait.SpinUntil(() => Ordered.Any(a => a.IsTijdseinItem && a.IsPlaying), 25000), "time signal");
+                Assert.InRange(TimeControl.CurrentTimeUtc, hour.AddHours(1), hour.AddHours(1).AddSeconds(2));
                 Assert.True(SpinWait.SpinUntil(() => !song1.IsPlaying, 5000), "song 1 faded out");
             });
         }
@@ -368,7 +388,7 @@ public class ServerTests
 
             RunServer(ModulesEnum.Server, () =>
             {
-                Assert.True(SpinWait.SpinUntil(() => serverplaylistAdmin.ServerPlaylistBindingList?.Count == 5, 10000), "loaded");
+                Assert.True(Loaded(5), "loaded");
                 serverplaylistData spot = Ordered.Single(a => a.IsCommercialBlockAudioItem);
                 Assert.Equal(1, Ordered.ToList().IndexOf(spot));
                 ServerControl.Default.Automaat();

@@ -32,6 +32,12 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
         /// </summary>
         public void ShoWOnUserInterface(serverplaylistData pSrvData)
         {
+            // The ShowOnUserInterface property also changes on the server's threads.
+            if (ServerData.Default.FormAutomaat.InvokeRequired)
+            {
+                ServerData.Default.FormAutomaat.Invoke((MethodInvoker)(() => ShoWOnUserInterface(pSrvData)));
+                return;
+            }
             if (pSrvData.ShowOnUserInterface)
             {
                 // The event is raised without a null check, so a handler must be attached before
