@@ -28,6 +28,8 @@ public class NetworkTests
             station.Install();
             new serverplaylistAdmin();
             TestStation.ResetSingleton(typeof(ServerData));
+            // Made here, before the hosts' threads ask for it at the same time.
+            var actions = ServerData.Default.UserActionEvents;
             var section = ServerConfiguration.Default.AutomaatSection;
             section.ServerModeSlaveHostnameMaster = "127.0.0.1";
             var master = new NetworkTcpCommunicationHost();
@@ -46,7 +48,7 @@ public class NetworkTests
                 section.ServerMode = AutomaatSection.ServerModeEnum.Master;
                 Guid item = Guid.NewGuid();
                 slave.RemovePlaylistItem(item);
-                Assert.True(SpinWait.SpinUntil(() => ServerData.Default.UserActionEvents.OfType<UserActionEventPlaylistRemove>().Any(a => a.ServerplaylistDataId == item), 20000), "remove\n" + messages);
+                Assert.True(SpinWait.SpinUntil(() => actions.OfType<UserActionEventPlaylistRemove>().Any(a => a.ServerplaylistDataId == item), 20000), "remove\n" + messages);
             }
             finally
             {
