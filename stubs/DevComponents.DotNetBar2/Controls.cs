@@ -69,13 +69,14 @@ namespace DevComponents.DotNetBar
             using (var format = (StringFormat)StringFormat.GenericTypographic.Clone())
             {
                 format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
-                float x = Math.Max(0, (Width - runs.Sum(r => e.Graphics.MeasureString(r.Item1, Font, PointF.Empty, format).Width)) / 2);
+                float[] widths = runs.Select(r => e.Graphics.MeasureString(r.Item1, Font, PointF.Empty, format).Width).ToArray();
+                float x = Math.Max(0, (Width - widths.Sum()) / 2);
                 float y = (Height - Font.GetHeight(e.Graphics)) / 2;
-                foreach (var run in runs)
+                for (int i = 0; i < runs.Count; i++)
                 {
-                    using (var brush = new SolidBrush(run.Item2))
-                        e.Graphics.DrawString(run.Item1, Font, brush, x, y, format);
-                    x += e.Graphics.MeasureString(run.Item1, Font, PointF.Empty, format).Width;
+                    using (var brush = new SolidBrush(runs[i].Item2))
+                        e.Graphics.DrawString(runs[i].Item1, Font, brush, x, y, format);
+                    x += widths[i];
                 }
             }
         }

@@ -176,9 +176,12 @@ public class ServerTests
                 Assert.True(SpinWait.SpinUntil(() => Ordered[0].IsPlayed, 10000), "song 1 played");
                 Thread.Sleep(500);
             });
-            DateTime firstPlayed;
-            using (var dc = new AlnofenEntities())
-                firstPlayed = dc.serverplaylist.Include("playlistitems.digitaltracks").ToList().Single(r => r.playlistitems.digitaltracks.title == "Song 1").playtime;
+            DateTime Song1PlayTime()
+            {
+                using (var dc = new AlnofenEntities())
+                    return dc.serverplaylist.Include("playlistitems.digitaltracks").ToList().Single(r => r.playlistitems.digitaltracks.title == "Song 1").playtime;
+            }
+            DateTime firstPlayed = Song1PlayTime();
 
             TimeControl.SetTime(clock.AddMinutes(1));
             RunServer(ModulesEnum.Server, () =>
@@ -190,8 +193,7 @@ public class ServerTests
                 Assert.True(SpinWait.SpinUntil(() => Ordered[3].IsPlaying, 15000), "goes on to song 4");
                 Assert.NotNull(ShownForm<FormServer>());
             });
-            using (var dc = new AlnofenEntities())
-                Assert.Equal(firstPlayed, dc.serverplaylist.Include("playlistitems.digitaltracks").ToList().Single(r => r.playlistitems.digitaltracks.title == "Song 1").playtime);
+            Assert.Equal(firstPlayed, Song1PlayTime());
         }
     }
 
