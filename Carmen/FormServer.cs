@@ -15,8 +15,8 @@ namespace Carmen;
 
 /// <summary>
 /// The server window: the automaat, feed and jingle players, with live on the live players and
-/// the jingle pads, the server playlist and the toolbox. It starts the server once it is shown
-/// and takes it down when it closes.
+/// the jingle pads and their sequencer, the server playlist and the toolbox. It starts the server
+/// once it is shown and takes it down when it closes.
 /// </summary>
 public class FormServer : Form, IServerForm, IFormAutomaat
 {
@@ -43,6 +43,7 @@ public class FormServer : Form, IServerForm, IFormAutomaat
         };
         var players = new FlowLayoutPanel { Dock = DockStyle.Left, Width = 660, AutoScroll = true };
         players.Controls.AddRange(_players.Values.SelectMany(p => p).ToArray<Control>());
+        players.Controls.Add(new UCJingleSequencer { Width = 630 });
         Controls.Add(_serverplaylistGrid);
         Controls.Add(new ItemToolBox { Dock = DockStyle.Right, Width = 300 });
         Controls.Add(players);

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
@@ -168,7 +169,7 @@ namespace DevComponents.DotNetBar
         {
         }
 
-        public void EndInit()
+        public virtual void EndInit()
         {
         }
 
@@ -194,15 +195,33 @@ namespace DevComponents.DotNetBar
 
     /// <summary>
     /// Holds context menus: SetContextMenuEx opens an item's sub items on a right click of a control.
+    /// The bar itself is not shown.
     /// </summary>
     public class ContextMenuBar : Bar
     {
+        public ContextMenuBar()
+        {
+            Visible = false;
+        }
+
         public eDockSide DockSide { get; set; }
         public bool IsMaximized { get; set; }
 
+        private readonly System.Collections.Generic.Dictionary<Control, BaseItem> _menus = new System.Collections.Generic.Dictionary<Control, BaseItem>();
+
         public void SetContextMenuEx(Control pControl, BaseItem pItem)
         {
+            _menus[pControl] = pItem;
             pControl.ContextMenuStrip = pItem == null ? null : BaseItem.CreateMenu(pItem.SubItems);
+        }
+
+        /// <summary>
+        /// A designer gives the menus before their items: they are made again once all are there.
+        /// </summary>
+        public override void EndInit()
+        {
+            foreach (var menu in _menus.ToArray())
+                SetContextMenuEx(menu.Key, menu.Value);
         }
     }
 

@@ -35,6 +35,16 @@ public class ControlsTests
     }
 
     [Fact]
+    public void The_week_grid_keeps_the_months_it_is_given()
+    {
+        using (var grid = new JalleRio.Alnofen.CarmenSystem.UC.DataControls.TimeGrid2())
+        {
+            grid.Month = "100000000001";
+            Assert.Equal("100000000001", grid.Month);
+        }
+    }
+
+    [Fact]
     public void The_wave_building_window_shows_the_progress()
     {
         using (var form = new JalleRio.Alnofen.CarmenSystem.Mixeditor3.Forms.FormBuildingWave())

@@ -7,6 +7,7 @@ using Alnofen.DataModel;
 using JalleRio.Alnofen.CarmenSystem.Modules;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2;
 using JalleRio.Alnofen.CarmenSystem.Modules.Server2.Data;
+using JalleRio.Alnofen.CarmenSystem.UC.Players;
 using Xunit;
 
 namespace Carmen.Tests;
@@ -258,6 +259,61 @@ public class ServerTests
             {
                 Assert.Contains(dc.serverplaylist.Include("playlistitems").ToList(), r => r.playlistitems != null && r.playlistitems.jingle_id == jingle.id);
             }
+        }
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void The_jingle_sequencer_beside_the_pads_starts_the_next_pad_at_the_mix_end()
+    {
+        using (var station = new TestStation())
+        {
+            MakeHour(station, 1);
+            string folder = Directory.CreateDirectory(Path.Combine(station.Folder, "jingles")).FullName;
+            TestAudio.MakeMp3(Path.Combine(folder, "jingle.mp3"), 1000, "Station", "Jingle");
+            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Jingles", folder));
+            jingles jingle;
+            using (var dc = new AlnofenEntities())
+            {
+                dc.Configuration.ProxyCreationEnabled = false;
+                jingle = dc.jingles.Include("digitalfade").Include("jinglescategorie").Single();
+            }
+
+            RunServer(ModulesEnum.Live, () =>
+            {
+                Assert.True(Loaded(1), "loaded");
+                Form window = ShownForm<FormServer>();
+                System.Collections.Generic.IEnumerable<Control> All(Control pParent) => pParent.Controls.Cast<Control>().SelectMany(c => All(c).Prepend(c));
+                Control Named(Control pParent, string pName) => All(pParent).Single(c => c.Name == pName);
+                var sequencer = All(window).OfType<UCJingleSequencer>().Single();
+                var pads = All(window).OfType<UCJingePlayerSmall>().OrderBy(p => p.PlayerID).ToArray();
+                Assert.Equal(12, pads.Length);
+                var started = new System.Collections.Concurrent.ConcurrentQueue<string>();
+                for (short id = 0; id < 2; id++)
+                {
+                    string name = "pad " + (id + 1);
+                    pads[id].GetCarmenAudioPlayer.CarmenAudioPlayer_SoundPlaying += (s, deck, caf, start) => started.Enqueue(name + " plays");
+                    pads[id].GetCarmenAudioPlayer.CarmenAudioPlayer_MixReachged += (s, deck, caf) => started.Enqueue(name + " mix");
+                    ServerControl.Default.Jinglepad_Load(id, jingle);
+                }
+                Assert.True(SpinWait.SpinUntil(() => pads.Take(2).All(p => !p.GetCarmenAudioPlayer.IsEmpty), 5000), "pads load");
+
+                // A click on a child of one of the control's buttons, as the user's.
+                void Press(Control pButton) => window.Invoke((MethodInvoker)(() => typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(pButton.Controls.Cast<Control>().Single(c => c.Visible).Controls[0], new object[] { EventArgs.Empty })));
+                window.Invoke((MethodInvoker)(() =>
+                {
+                    Assert.True(sequencer.Visible && sequencer.Width > 0);
+                    // Each pad's menu "Zet in volgorde" gives it its place in the sequence.
+                    for (int place = 1; place <= 2; place++)
+                        ((ToolStripMenuItem)Named(pads[place - 1], "panelEx1").ContextMenuStrip.Items["btnSetSequence"]).DropDownItems["btnitemSeq" + place].PerformClick();
+                    Assert.Equal(new[] { " 1", " 2", " 0" }, new[] { "digitalLED1", "digitalLED2", "digitalLED3" }.Select(n => Named(sequencer, n).Text).ToArray());
+                }));
+                Press(Named(Named(sequencer, "ucJingleSequencerButton1to2"), "ucJinglePlayerButton1"));
+                Press(Named(sequencer, "ucJinglePlayerButton2"));
+                Assert.True(SpinWait.SpinUntil(() => started.Count >= 3, 5000), string.Join(", ", started));
+                Assert.Equal(new[] { "pad 1 plays", "pad 1 mix", "pad 2 plays" }, started.Take(3).ToArray());
+            });
         }
     }
 

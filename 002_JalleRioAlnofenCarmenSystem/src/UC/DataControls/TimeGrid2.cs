@@ -19,6 +19,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls
         public TimeGrid2()
         {
             InitializeComponent();
+            _monthData = new StringBuilder("1".PadLeft((int)12, '1'));
 
             // With FixedSize, adding past the designer's 25 columns and 8 rows throws instead of
             // growing.
