@@ -94,6 +94,22 @@ public class ServerTests
     }
 
     /// <summary>
+    /// Imports one jingle of pMilliseconds and reads it as the drop on a player does: a plain
+    /// entity with the relations it needs.
+    /// </summary>
+    private static jingles ImportJingle(TestStation pStation, int pMilliseconds)
+    {
+        string folder = Directory.CreateDirectory(Path.Combine(pStation.Folder, "jingles")).FullName;
+        TestAudio.MakeMp3(Path.Combine(folder, "jingle.mp3"), pMilliseconds, "Station", "Jingle");
+        Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Jingles", folder));
+        using (var dc = new AlnofenEntities())
+        {
+            dc.Configuration.ProxyCreationEnabled = false;
+            return dc.jingles.Include("digitalfade").Include("jinglescategorie").Single();
+        }
+    }
+
+    /// <summary>
     /// The server playlist in its order, read while the server's thread may change it.
     /// </summary>
     private static serverplaylistData[] Ordered
@@ -205,16 +221,11 @@ public class ServerTests
         using (var station = new TestStation())
         {
             MakeHour(station, 4);
-            string folder = Directory.CreateDirectory(Path.Combine(station.Folder, "jingles")).FullName;
-            TestAudio.MakeMp3(Path.Combine(folder, "jingle.mp3"), 500, "Station", "Jingle");
-            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Jingles", folder));
-            jingles jingle;
+            jingles jingle = ImportJingle(station, 500);
             digitaltracks song4;
             using (var dc = new AlnofenEntities())
             {
-                // As the drop on a player reads them: plain entities with the relations they need.
                 dc.Configuration.ProxyCreationEnabled = false;
-                jingle = dc.jingles.Include("digitalfade").Include("jinglescategorie").Single();
                 song4 = dc.digitaltracks.Include("digitalfade").Include("digitalartist").Single(t => t.title == "Song 4");
             }
 
@@ -269,15 +280,7 @@ public class ServerTests
         using (var station = new TestStation())
         {
             MakeHour(station, 1);
-            string folder = Directory.CreateDirectory(Path.Combine(station.Folder, "jingles")).FullName;
-            TestAudio.MakeMp3(Path.Combine(folder, "jingle.mp3"), 1000, "Station", "Jingle");
-            Assert.Equal(0, TestProgram.Run(Program.ImportAudioFiles, "Jingles", folder));
-            jingles jingle;
-            using (var dc = new AlnofenEntities())
-            {
-                dc.Configuration.ProxyCreationEnabled = false;
-                jingle = dc.jingles.Include("digitalfade").Include("jinglescategorie").Single();
-            }
+            jingles jingle = ImportJingle(station, 1000);
 
             RunServer(ModulesEnum.Live, () =>
             {
