@@ -292,11 +292,12 @@ public class ServerTests
                 var pads = All(window).OfType<UCJingePlayerSmall>().OrderBy(p => p.PlayerID).ToArray();
                 Assert.Equal(12, pads.Length);
                 var started = new System.Collections.Concurrent.ConcurrentQueue<string>();
+                // Each start notes whether pad 1 had reached its mix then, whatever thread its events come on.
                 for (short id = 0; id < 2; id++)
                 {
                     string name = "pad " + (id + 1);
-                    pads[id].GetCarmenAudioPlayer.CarmenAudioPlayer_SoundPlaying += (s, deck, caf, start) => started.Enqueue(name + " plays");
-                    pads[id].GetCarmenAudioPlayer.CarmenAudioPlayer_MixReachged += (s, deck, caf) => started.Enqueue(name + " mix");
+                    pads[id].GetCarmenAudioPlayer.CarmenAudioPlayer_SoundPlaying += (s, deck, caf, start) =>
+                        started.Enqueue(name + " plays" + (pads[0].GetCarmenAudioPlayer.MixReachedAllPlaylistItems() ? " after pad 1's mix" : ""));
                     ServerControl.Default.Jinglepad_Load(id, jingle);
                 }
                 Assert.True(SpinWait.SpinUntil(() => pads.Take(2).All(p => !p.GetCarmenAudioPlayer.IsEmpty), 5000), "pads load");
@@ -314,8 +315,8 @@ public class ServerTests
                 }));
                 Press(Named(Named(sequencer, "ucJingleSequencerButton1to2"), "ucJinglePlayerButton1"));
                 Press(Named(sequencer, "ucJinglePlayerButton2"));
-                Assert.True(SpinWait.SpinUntil(() => started.Count >= 3, 5000), string.Join(", ", started));
-                Assert.Equal(new[] { "pad 1 plays", "pad 1 mix", "pad 2 plays" }, started.Take(3).ToArray());
+                Assert.True(SpinWait.SpinUntil(() => started.Count >= 2, 5000), string.Join(", ", started));
+                Assert.Equal(new[] { "pad 1 plays", "pad 2 plays after pad 1's mix" }, started.Take(2).ToArray());
             });
         }
     }
