@@ -48,10 +48,12 @@ public class ServerTests
             {
                 failure = e;
             }
-            // Asked again until the window has closed: a lookup can miss it while the windows change.
+            // Asked again until the server goes down: a lookup can miss the window while the windows
+            // change. Once it goes down the window closes by itself; a second exit during its wait for
+            // the server loop would close the window inside that wait, and the program would not end.
             while (!Volatile.Read(ref closed))
             {
-                ShownForm<FormServer>()?.BeginInvoke((MethodInvoker)Application.Exit);
+                if (!ServerData.Default.ServerDown) ShownForm<FormServer>()?.BeginInvoke((MethodInvoker)Application.Exit);
                 Thread.Sleep(500);
             }
         });
