@@ -311,11 +311,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.artist1;
+                return this.copyrightdata != null ? this.copyrightdata.artist1 : string.Empty;
             }
             set
             {
-                this.copyrightdata.artist1 = value;
+                if (this.copyrightdata != null) this.copyrightdata.artist1 = value;
             }
         }
 
@@ -323,11 +323,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.artist2;
+                return this.copyrightdata != null ? this.copyrightdata.artist2 : string.Empty;
             }
             set
             {
-                this.copyrightdata.artist2 = value;
+                if (this.copyrightdata != null) this.copyrightdata.artist2 = value;
             }
         }
 
@@ -335,11 +335,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.title;
+                return this.copyrightdata != null ? this.copyrightdata.title : string.Empty;
             }
             set
             {
-                this.copyrightdata.title = value;
+                if (this.copyrightdata != null) this.copyrightdata.title = value;
             }
         }
 
@@ -347,11 +347,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.comp1;
+                return this.copyrightdata != null ? this.copyrightdata.comp1 : string.Empty;
             }
             set
             {
-                this.copyrightdata.comp1 = value;
+                if (this.copyrightdata != null) this.copyrightdata.comp1 = value;
             }
         }
 
@@ -359,11 +359,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.comp2;
+                return this.copyrightdata != null ? this.copyrightdata.comp2 : string.Empty;
             }
             set
             {
-                this.copyrightdata.comp2 = value;
+                if (this.copyrightdata != null) this.copyrightdata.comp2 = value;
             }
         }
 
@@ -371,11 +371,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.arranger;
+                return this.copyrightdata != null ? this.copyrightdata.arranger : string.Empty;
             }
             set
             {
-                this.copyrightdata.arranger = value;
+                if (this.copyrightdata != null) this.copyrightdata.arranger = value;
             }
         }
 
@@ -383,11 +383,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.orcherstra;
+                return this.copyrightdata != null ? this.copyrightdata.orcherstra : string.Empty;
             }
             set
             {
-                this.copyrightdata.orcherstra = value;
+                if (this.copyrightdata != null) this.copyrightdata.orcherstra = value;
             }
         }
 
@@ -395,11 +395,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.conductor;
+                return this.copyrightdata != null ? this.copyrightdata.conductor : string.Empty;
             }
             set
             {
-                this.copyrightdata.conductor = value;
+                if (this.copyrightdata != null) this.copyrightdata.conductor = value;
             }
         }
 
@@ -407,11 +407,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.part;
+                return this.copyrightdata != null ? this.copyrightdata.part : string.Empty;
             }
             set
             {
-                this.copyrightdata.part = value;
+                if (this.copyrightdata != null) this.copyrightdata.part = value;
             }
         }
 
@@ -419,11 +419,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.execution;
+                return this.copyrightdata != null ? this.copyrightdata.execution : string.Empty;
             }
             set
             {
-                this.copyrightdata.execution = value;
+                if (this.copyrightdata != null) this.copyrightdata.execution = value;
             }
         }
 
@@ -431,11 +431,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.sourcetitle;
+                return this.copyrightdata != null ? this.copyrightdata.sourcetitle : string.Empty;
             }
             set
             {
-                this.copyrightdata.sourcetitle = value;
+                if (this.copyrightdata != null) this.copyrightdata.sourcetitle = value;
             }
         }
 
@@ -443,11 +443,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.sourcenr;
+                return this.copyrightdata != null ? this.copyrightdata.sourcenr : string.Empty;
             }
             set
             {
-                this.copyrightdata.sourcenr = value;
+                if (this.copyrightdata != null) this.copyrightdata.sourcenr = value;
             }
         }
 
@@ -455,11 +455,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.catalognr;
+                return this.copyrightdata != null ? this.copyrightdata.catalognr : string.Empty;
             }
             set
             {
-                this.copyrightdata.catalognr = value;
+                if (this.copyrightdata != null) this.copyrightdata.catalognr = value;
             }
         }
 
@@ -467,11 +467,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.isrccode;
+                return this.copyrightdata != null ? this.copyrightdata.isrccode : string.Empty;
             }
             set
             {
-                this.copyrightdata.isrccode = value;
+                if (this.copyrightdata != null) this.copyrightdata.isrccode = value;
             }
         }
 
@@ -479,11 +479,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.capacitycode;
+                return this.copyrightdata != null ? this.copyrightdata.capacitycode : string.Empty;
             }
             set
             {
-                this.copyrightdata.capacitycode = value;
+                if (this.copyrightdata != null) this.copyrightdata.capacitycode = value;
             }
         }
 
@@ -491,11 +491,11 @@ namespace Alnofen.DataModel
         {
             get
             {
-                return this.copyrightdata.catmusic;
+                return this.copyrightdata != null ? this.copyrightdata.catmusic : string.Empty;
             }
             set
             {
-                this.copyrightdata.catmusic = value;
+                if (this.copyrightdata != null) this.copyrightdata.catmusic = value;
             }
         }
         #endregion
