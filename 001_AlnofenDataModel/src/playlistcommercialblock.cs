@@ -39,9 +39,10 @@ namespace Alnofen.DataModel
 			get
 			{
 				// Deferred query: it touches the lazy-loaded campaign and audio file of every
-				// item, so a null navigation throws when enumerated.
+				// item, so a null campaign throws when enumerated; a missing audio file is skipped.
 				var exlist = from a in playlistcommercialblockitems
 							 where a.cplancampagnes.record_status == 1
+								&& a.cplanaudiofiles != null
 								&& a.cplanaudiofiles.record_status == 1
 							 select a;
 
