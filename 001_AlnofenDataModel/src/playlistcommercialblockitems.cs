@@ -39,12 +39,12 @@ namespace Alnofen.DataModel
 		}
 
 		/// <summary>
-		/// Throws when cplanaudiofiles is null, which is possible because cplanaudiofile_id is
-		/// nullable.
+		/// Returns an empty string when cplanaudiofiles is null, which is possible because
+		/// cplanaudiofile_id is nullable.
 		/// </summary>
 		public override string ToString()
 		{
-			return cplanaudiofiles.ToString();
+			return cplanaudiofiles != null ? cplanaudiofiles.ToString() : string.Empty;
 		}
 	}
 }
