@@ -80,9 +80,9 @@ namespace Alnofen.DataModel
 		public TypeAudioItemsEnum TypeAudioItem { get => TypeAudioItemsEnum.Tijdsein; set { } }
 
 		/// <summary>
-		/// Throws InvalidOperationException when lasttimeonair is null.
+		/// Yields the default date when lasttimeonair is null.
 		/// </summary>
-		DateTime IAudioItem.lasttimeonair { get => lasttimeonair.Value; set => lasttimeonair = value; }
+		DateTime IAudioItem.lasttimeonair { get => lasttimeonair.GetValueOrDefault(); set => lasttimeonair = value; }
 		public int intro { get => 0; set { } }
 		public int outtro { get => 0; set { } }
 		public int cue { get => 0; set { } }
