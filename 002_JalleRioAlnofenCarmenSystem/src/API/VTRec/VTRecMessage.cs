@@ -119,7 +119,7 @@ x.playlistitems.Where(y => y.type_item == (short)PlaylistItemTypeEnum.VoiceTrack
                         else
                         {
                             var ai = PlaylistItemBE.GetAudioItemOfPlaylistItem(dataPl.Key);
-                            if (ai.TypeAudioItem == TypeAudioItemsEnum.opname)
+                            if (ai != null && ai.TypeAudioItem == TypeAudioItemsEnum.opname)
                             {
                                 AudioItemBE.ReadDurationFromAudiofile(ai, false);
                             }
@@ -164,7 +164,7 @@ x.playlistitems.Where(y => y.type_item == (short)PlaylistItemTypeEnum.VoiceTrack
 
                             pItem.ConnectionType = pExternCommunication ? VTRecPlaylistItemDataResponse.DataConnectionType.Extern : VTRecPlaylistItemDataResponse.DataConnectionType.Intern;
 
-                            pItem.AutoStart = TimeSpan.FromMilliseconds(ai.autostart);
+                            pItem.AutoStart = ai == null ? TimeSpan.Zero : TimeSpan.FromMilliseconds(ai.autostart);
 
                             if (dataPl.Key.type_item == (short)PlaylistItemTypeEnum.VoiceTrack)
                             {
