@@ -83,7 +83,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Actions
                         }
                         else if (i <= 15)
                         {
-                            ServerData.Default.VellemanHardwareRunningObject.SetAnalogChannel(i - 8, valueArray[i + 8]);
+                            ServerData.Default.VellemanHardwareRunningObject.SetAnalogChannel(i - 8, valueArray[i]);
                         }
                     }
                 }
