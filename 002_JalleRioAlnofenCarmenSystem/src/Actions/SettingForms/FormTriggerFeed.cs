@@ -70,7 +70,13 @@ namespace JalleRio.Alnofen.CarmenSystem.Actions.SettingForms
         {
             // Stores the zero-based feed number as text, the same format that ValuesDescription
             // parses.
-            Values = ((ComboboxFeed)comboBoxExFeed.SelectedItem).Feednumber.ToString();
+            var selected = comboBoxExFeed.SelectedItem as ComboboxFeed;
+            if (selected == null)
+            {
+                this.DialogResult = DialogResult.Cancel;
+                return;
+            }
+            Values = selected.Feednumber.ToString();
             this.DialogResult = DialogResult.OK;
         }
     }
