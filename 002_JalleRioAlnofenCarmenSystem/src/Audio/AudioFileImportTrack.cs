@@ -259,6 +259,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio
                 FileInfo fi = null;
                 bool iscopiedbyme = false;
                 int counterarchived = 0;
+                HashSet<string> usedtargets = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                 
                 //Begin importeren
                 foreach (FileInfo SourcefInfo in _listofimport)
@@ -313,6 +314,13 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio
                                 {
                                     //Kopieren naar de standaard centrale locatie
                                     targetLocation = digitaltrackBE.GetLocationForFileInCentralFolder(SourcefInfo.FullName);
+                                }
+
+                                //Doel al gebruikt door een ander bestand in deze import
+                                if (!usedtargets.Add(targetLocation))
+                                {
+                                    SendWarningEvent(string.Format("Bestand niet gekopieerd. Doel al gebruikt in deze import: {0}", SourcefInfo.FullName));
+                                    continue;
                                 }
 
                                 if(!Directory.Exists(Path.GetDirectoryName(targetLocation)))
