@@ -527,9 +527,11 @@ namespace JalleRio.Alnofen.CarmenSystem.Audio.Player
         /// </summary>
         public void UnloadFromCarmenAudioPlayer()
         {
-            // The items stay in the bag; only their back-links are cleared. This throws when
+            // The items stay in the bag; only their back-links are cleared. Nothing is done when
             // ServerplaylistDataCollection is null, as it is for FileInfo-built items that never
             // got playlist data.
+            if (ServerplaylistDataCollection == null)
+                return;
             foreach (var serverItem in ServerplaylistDataCollection)
                 {
                 serverItem.GetCarmenAudioPlayerRelated = null;
