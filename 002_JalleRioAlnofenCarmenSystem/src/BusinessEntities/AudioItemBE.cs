@@ -160,7 +160,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 
             // Path.GetDirectoryName drops the last segment, so a trailing separator matters.
             // "D:\music\rock\" gives "D:\music\rock", but "D:\music\rock" gives "D:\music".
-            SoundPath = Path.GetDirectoryName(Directory);
+            SoundPath = Path.GetDirectoryName(Directory) ?? Directory;
             // When SoundDisk is empty, StartsWith is true and Substring(0) leaves the path
             // unchanged.
             if (SoundPath.StartsWith(SoundDisk, StringComparison.CurrentCultureIgnoreCase))
