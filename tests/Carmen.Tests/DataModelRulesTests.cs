@@ -100,6 +100,9 @@ public class DataModelRulesTests
         var track = new serverplaylist { type = (int)ServerPlaylistTypeEnum.Playlist, playlistitems = item };
         Assert.False(track.IsInfoplanPingle);
         Assert.Equal("(SP) [Jingle] Station ID", track.ToString());
+
+        Assert.Equal(PlaylistItemTypeEnum.Feeds, JalleRio.Alnofen.CarmenSystem.BusinessEntities.PlaylistItemBE.GetTypeByAudioItem(new feeds()));
+        Assert.Equal(PlaylistItemTypeEnum.Newsitems, JalleRio.Alnofen.CarmenSystem.BusinessEntities.PlaylistItemBE.GetTypeByAudioItem(new newsitems()));
     }
 
     [Fact]

@@ -289,9 +289,9 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
             switch (pAudioItem.TypeAudioItem)
             {
                 case TypeAudioItemsEnum.audiofile: result = PlaylistItemTypeEnum.AudioFiles; break;
-                case TypeAudioItemsEnum.newsitem: result = PlaylistItemTypeEnum.Feeds; break;
+                case TypeAudioItemsEnum.newsitem: result = PlaylistItemTypeEnum.Newsitems; break;
                 case TypeAudioItemsEnum.jingle: result = PlaylistItemTypeEnum.Jingle; break;
-                case TypeAudioItemsEnum.feed: result = PlaylistItemTypeEnum.Newsitems; break;
+                case TypeAudioItemsEnum.feed: result = PlaylistItemTypeEnum.Feeds; break;
                 case TypeAudioItemsEnum.Track: result = PlaylistItemTypeEnum.Track; break;
                 case TypeAudioItemsEnum.carmenstream: result = PlaylistItemTypeEnum.CarmenStreams; break;
                 default: throw new ApplicationException("GetItemByTypeAudioitem: cannot find the type by TypeAudioitemsEnum");
