@@ -89,6 +89,9 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                     break;
                 case TypeConditionEnum.Year:
                     wValuesSeperate = pConditionValue.Split('|');
+                    // The stored "=>" and "=<" operators are written as ">=" and "<=" in the query.
+                    for (Int32 iLoop = 1; iLoop < wValuesSeperate.Length; iLoop += 2)
+                        wValuesSeperate[iLoop] = wValuesSeperate[iLoop].Replace("=>", ">=").Replace("=<", "<=");
                     wDestinationFieldName = "year";
                     if (wBuffer == null)
                     {
