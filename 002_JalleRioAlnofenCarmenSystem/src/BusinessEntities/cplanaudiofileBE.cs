@@ -49,9 +49,9 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
             pDuration = TimeSpan.FromMilliseconds(pCplanAudioFile.duration);
             if (pDuration == TimeSpan.Zero)
             {
-                // pDuration is not set again after this read, so this call still works with the
-                // zero value taken before it.
+                // pDuration is set again from the record after this read.
                 AudioItemBE.ReadDurationFromAudiofile(pCplanAudioFile, false);
+                pDuration = TimeSpan.FromMilliseconds(pCplanAudioFile.duration);
             }
 
             // A zero duration is not stopped here, so the start and mix times are still filled in.
