@@ -39,11 +39,12 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 			pDuration = std.Zero;
 
 			pDuration = std.FromMilliseconds(pCplanPingle.duration);
-			// A zero stored duration triggers a read from the audio file, but pDuration keeps the
-			// value it already has.
+			// A zero stored duration triggers a read from the audio file, and pDuration is taken
+			// again from the record afterwards.
 			if (pDuration == std.Zero)
 			{
 				AudioItemBE.ReadDurationFromAudiofile(pCplanPingle, false);
+				pDuration = std.FromMilliseconds(pCplanPingle.duration);
 			}
 
 			// A negative duration leaves start, mix and end at zero.
