@@ -155,10 +155,15 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                 return false;
             }
 
-            // The target folder is chosen from the file name only, so two tracks whose files share
-            // a name in different folders map to the same target, and the later copy overwrites
-            // the earlier one.
+            // The target folder is chosen from the file name only. When another file already holds
+            // that name there, a numbered name is used so the earlier copy is kept.
             string lTargetAudiofile = digitaltrackBE.GetLocationForFileInCentralFolder(lAudiofile);
+            string lBaseTarget = lTargetAudiofile;
+            int lSuffix = 1;
+            while (System.IO.File.Exists(lTargetAudiofile) && !lAudiofile.Equals(lTargetAudiofile, StringComparison.CurrentCultureIgnoreCase))
+            {
+                lTargetAudiofile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(lBaseTarget), string.Format("{0}_{1}{2}", System.IO.Path.GetFileNameWithoutExtension(lBaseTarget), lSuffix++, System.IO.Path.GetExtension(lBaseTarget)));
+            }
             string lagetMap = System.IO.Path.GetDirectoryName(lTargetAudiofile);
             if (!System.IO.Directory.Exists(lagetMap))
             {
