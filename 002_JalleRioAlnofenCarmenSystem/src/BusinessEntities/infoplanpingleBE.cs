@@ -33,10 +33,13 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 
             // Ist die Länge der Audiodatei nicht bekannt, dann die Länge ermitteln
             if (pDuration == TimeSpan.Zero )
+            {
                 AudioItemBE.ReadDurationFromAudiofile(pIplanPingle,false);
+                pDuration = TimeSpan.FromMilliseconds(pIplanPingle.duration);
+            }
 
             // noch immer nicht ?? no luck, sorry
-            if (pDuration < TimeSpan.Zero)
+            if (pDuration <= TimeSpan.Zero)
                 return;
 
             // Zeitpunkt an dem gestartet wird
