@@ -30,11 +30,17 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 
             // Ist die Länge der Audiodatei nicht bekannt, dann die Länge ermitteln
             if (pDuration == TimeSpan.Zero )
+            {
                 AudioItemBE.ReadDurationFromAudiofile(pIplanSpot, false);
+                pDuration = TimeSpan.FromMilliseconds(pIplanSpot.duration);
+            }
 
             // noch immer nicht ?? no luck, sorry
-            if (pDuration < TimeSpan.Zero)
+            if (pDuration <= TimeSpan.Zero)
+            {
+                pDuration = TimeSpan.Zero;
                 return;
+            }
 
             // Zeitpunkt an dem gestartet wird
             pStartTime = TimeSpan.FromMilliseconds(pIplanSpot.autostart);
