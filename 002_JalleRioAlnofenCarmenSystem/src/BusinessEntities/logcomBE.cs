@@ -91,23 +91,23 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                 DayOfWeek Weekday = (DayOfWeek)FormatData.Weekday_DayofWeek;
                 int HourLocal = FormatData.Weekday_HourLocal;
                 DateTime FromTimeLocal;
+                DateTime PlayHourLocal = PlayHourUtc.ToLocalTime();
 
-                // The weekday and hour are compared with the UTC play hour's own fields, so local
-                // and UTC values are mixed here.
-                if (Weekday == PlayHourUtc.DayOfWeek && HourLocal < PlayHourUtc.Hour)
+                // The weekday and hour are compared with the play hour converted to local time.
+                if (Weekday == PlayHourLocal.DayOfWeek && HourLocal < PlayHourLocal.Hour)
                 {
-                    FromTimeLocal = new DateTime(PlayHourUtc.Year, PlayHourUtc.Month, PlayHourUtc.Day, HourLocal, 0, 0);
+                    FromTimeLocal = new DateTime(PlayHourLocal.Year, PlayHourLocal.Month, PlayHourLocal.Day, HourLocal, 0, 0);
                 }
-                else if (Weekday == PlayHourUtc.DayOfWeek && HourLocal >= PlayHourUtc.Hour)
+                else if (Weekday == PlayHourLocal.DayOfWeek && HourLocal >= PlayHourLocal.Hour)
                 {
                     // A pattern hour at or after the play hour on the same weekday has not been
                     // recorded yet, so last week's hour is used. Example: pattern Monday 14, play
                     // hour Monday 10, gives the Monday seven days earlier at 14:00.
-                    FromTimeLocal = new DateTime(PlayHourUtc.Year, PlayHourUtc.Month, PlayHourUtc.Day, HourLocal, 0, 0).AddDays(-7);
+                    FromTimeLocal = new DateTime(PlayHourLocal.Year, PlayHourLocal.Month, PlayHourLocal.Day, HourLocal, 0, 0).AddDays(-7);
                 }
                 else
                 {
-                    FromTimeLocal = new DateTime(PlayHourUtc.Year, PlayHourUtc.Month, PlayHourUtc.Day, HourLocal, 0, 0);
+                    FromTimeLocal = new DateTime(PlayHourLocal.Year, PlayHourLocal.Month, PlayHourLocal.Day, HourLocal, 0, 0);
 
                     // Walks back at most six days to the pattern weekday.
                     while (Weekday != FromTimeLocal.DayOfWeek)
