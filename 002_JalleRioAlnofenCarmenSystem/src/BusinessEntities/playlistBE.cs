@@ -112,6 +112,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                             .FirstOrDefault();
 
                         log.InfoFormat("playlistBE.GetPlaylistForServer. Get playlist done.");
+                        break;
                     }
                     catch(Exception ex)
                     {
@@ -240,7 +241,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
         {
             pPlaylist.playlistitems.Add(pInsertedItem);
 
-            if (pPlaylist.playlistitems.Count == 0)
+            if (pPlaylist.playlistitems.Count == 1)
             {
                 pInsertedItem.position = 0;
                 //when empty the playlist is in the same status like a new playlist, so set the status to 'opening'
@@ -261,7 +262,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                 else
                 {
                     // This finds the item at pPosition, or the nearest one before it if there is a
-                    // gap. That item and every item after it move up by one.
+                    // gap. Every item at or after pPosition moves up by one.
                     playlistitems currentitemtoreplace = pPlaylist.playlistitems
                         .Where(p => p.position <= pPosition)
                         .OrderBy(p => p.position)
@@ -278,7 +279,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 
                     // spread
                     foreach (playlistitems p in pPlaylist.playlistitems
-                        .Where(p => p.position >= currentitemtoreplace.position)
+                        .Where(p => p.position >= pPosition)
                         .OrderBy(p => p.position))
                     {
                         // The inserted item is already in the collection and holds pPosition, so
@@ -461,7 +462,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
                 // context, they stay attached.
                 if (pDc != null)
                 {
-                    foreach (serverplaylist spl in pl.serverplaylist)
+                    foreach (serverplaylist spl in pl.serverplaylist.ToList())
                     {
                         serverplaylistBE.RemoveServerPlaylistItem(pDc, spl);
                     }
