@@ -55,7 +55,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 
             // The end of play adds the tail of whichever part was measured last, so it belongs to
             // the closing pingle only when one exists.
-            pEoP = pMixTime.Add(vMixTime - vEoP);
+            pEoP = pMixTime.Add(vEoP - vMixTime);
             pDuration = pEoP;
         }
 
@@ -105,7 +105,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
             if (pPlaylistCommercialBlock.cplancommercialblock.cplanpinglesStartAvailable != null)
             {
                 // gebruikt een clone list zodat er eerst alles geremoved kan worden voordat de server het aanvraagt
-                foreach (serverplaylist vServerPlaylist in pPlaylistCommercialBlock.cplancommercialblock.cplanpinglesStartAvailable.serverplaylist.ToList())
+                foreach (serverplaylist vServerPlaylist in pPlaylistCommercialBlock.cplancommercialblock.cplanpinglesStartAvailable.serverplaylist.Where(s => s.playlistcommercialblockforpingel_id == pPlaylistCommercialBlock.id).ToList())
                 {
                     if (vServerPlaylist.CanRemoved())
                     {
@@ -120,7 +120,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 
             if (pPlaylistCommercialBlock.cplancommercialblock.cplanpinglesBetweenAvailable != null)
             {
-                foreach (serverplaylist vServerPlaylist in pPlaylistCommercialBlock.cplancommercialblock.cplanpinglesBetweenAvailable.serverplaylist.ToList())
+                foreach (serverplaylist vServerPlaylist in pPlaylistCommercialBlock.cplancommercialblock.cplanpinglesBetweenAvailable.serverplaylist.Where(s => s.playlistcommercialblockforpingel_id == pPlaylistCommercialBlock.id).ToList())
                 {
                     if (vServerPlaylist.CanRemoved())
                     {
@@ -135,7 +135,7 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 
             if (pPlaylistCommercialBlock.cplancommercialblock.cplanpinglesLastAvailable != null)
             {
-                foreach (serverplaylist vServerPlaylist in pPlaylistCommercialBlock.cplancommercialblock.cplanpinglesLastAvailable.serverplaylist.ToList())
+                foreach (serverplaylist vServerPlaylist in pPlaylistCommercialBlock.cplancommercialblock.cplanpinglesLastAvailable.serverplaylist.Where(s => s.playlistcommercialblockforpingel_id == pPlaylistCommercialBlock.id).ToList())
                 {
                     if (vServerPlaylist.CanRemoved())
                     {
