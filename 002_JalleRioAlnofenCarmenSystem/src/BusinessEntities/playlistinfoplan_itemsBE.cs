@@ -17,13 +17,17 @@ namespace JalleRio.Alnofen.CarmenSystem.BusinessEntities
 
             foreach (serverplaylist vServerPlaylist in pItem.serverplaylist.ToList())
             {
-                // vResult is overwritten on each pass, so only the last entry decides whether the
-                // item is removed; earlier entries that cannot be removed are skipped silently.
-                vResult = (pForceRemove || vServerPlaylist.CanRemoved());
-                if (vResult)
+                // Each entry that can be removed is removed; if any entry cannot be removed,
+                // the item is kept.
+                bool vCanRemove = (pForceRemove || vServerPlaylist.CanRemoved());
+                if (vCanRemove)
                 {
                     serverplaylistBE.RemoveServerPlaylistItem(pDc, vServerPlaylist);
                     pItem.serverplaylist.Remove(vServerPlaylist);
+                }
+                else
+                {
+                    vResult = false;
                 }
             }
 
