@@ -281,7 +281,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Configuration.GeneralConfig
 			}
 		}
 
-		[ConfigurationProperty("AudiofilesVolume")]
+		[ConfigurationProperty("AudiofilesVolume", DefaultValue = 100)]
 		public int AudiofilesVolume
 		{
 			get
