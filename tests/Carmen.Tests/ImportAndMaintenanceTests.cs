@@ -78,7 +78,7 @@ public class ImportAndMaintenanceTests
                 dc.SaveChanges();
             }
 
-            Assert.Equal(0, TestProgram.Run(Program.RunMaintenance, "Playlists", day.ToString("yyyy-MM-dd HH:mm"), day.ToString("yyyy-MM-dd HH:mm")));
+            Assert.Equal(0, TestProgram.Run(Program.RunMaintenance, "Playlists", day.ToString("yyyy-MM-dd HH:mm"), day.AddHours(10).ToString("yyyy-MM-dd HH:mm")));
 
             using (var dc = new AlnofenEntities())
                 Assert.Equal(new[] { day.AddHours(-1), day.AddHours(24) }, dc.playlists.OrderBy(p => p.datehour).ToList().Select(p => p.datehour.ToLocalTime()).ToArray());

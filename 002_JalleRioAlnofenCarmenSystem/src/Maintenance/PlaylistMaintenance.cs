@@ -48,8 +48,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
 					}
 
 					// Extends the end to the last second of that day, e.g. 10:00 on one day
-					// becomes 09:59:59 on the next.
-					_enddate = _enddate.Value.AddDays(1).AddSeconds(-1);
+					// becomes 23:59:59 on the same day.
+					_enddate = _enddate.Value.Date.AddDays(1).AddSeconds(-1);
 
 					// Hour count used for progress, e.g. 00:00 to 23:59:59 gives 24.
 					int aantalUren = (int)(_enddate.Value - _startdate).TotalHours + 1;
@@ -57,7 +57,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
 					for (DateTime iTime = _startdate; iTime <= _enddate.Value; iTime = iTime.AddHours(1))
 					{
 						progress++;
-						ProcessMessageEvent(this, string.Format("Bezig met uur: {0}", iTime), (int)((progress / aantalUren) * 100));
+						ProcessMessageEvent?.Invoke(this, string.Format("Bezig met uur: {0}", iTime), (int)((progress / aantalUren) * 100));
 
 						// Only playlists whose hour matches exactly are removed, so the start must
 						// fall on a whole hour to hit them.
@@ -93,16 +93,16 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
 				}
 				catch (ThreadAbortException)
 				{
-					ProcessMessageEvent(this, "Afgebroken.", -1);
+					ProcessMessageEvent?.Invoke(this, "Afgebroken.", -1);
 				}
 				catch (Exception ex)
 				{
-					ProcessMessageEvent(this, ex.Message, -1);
+					ProcessMessageEvent?.Invoke(this, ex.Message, -1);
 				}
 
 			}
 			// Sent even after an error or abort, so listeners receive a final message either way.
-			ProcessMessageEvent(this, "Gereed", 100);
+			ProcessMessageEvent?.Invoke(this, "Gereed", 100);
 		}
 	}
 }
