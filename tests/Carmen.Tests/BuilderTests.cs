@@ -71,6 +71,11 @@ public class BuilderTests
             Assert.False(powergold.StartGenerator(out StatusBuilding status, out string error));
             Assert.Equal(StatusBuilding.Error, status);
             Assert.Equal("1", systemstatusBE.GetValue(systemstatusBE.NamesEnum.BusyBuildingPlaylist));
+
+            // A build that fails part way frees the builder again.
+            systemstatusBE.SetValue(systemstatusBE.NamesEnum.BusyBuildingPlaylist, "0");
+            Assert.Equal(1, TestProgram.Run(Program.BuildPlaylists, out output, DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + " 10:00", "2"));
+            Assert.Equal("0", systemstatusBE.GetValue(systemstatusBE.NamesEnum.BusyBuildingPlaylist));
         }
     }
 }

@@ -85,9 +85,11 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
                 return;
             }
 
-            // The busy flag is shared with other processes, so every normal exit below must reset
-            // it to "0"; both the error return and the final line do.
+            // The busy flag is shared with other processes, so every exit below, an exception
+            // included, resets it to "0" in the finally block.
             systemstatusBE.SetValue(systemstatusBE.NamesEnum.BusyBuildingPlaylist, "1");
+            try
+            {
 
             _errorMessage = string.Empty;
             _status = StatusBuilding.Busy;
@@ -185,7 +187,11 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
                 }
             }
 
-            systemstatusBE.SetValue(systemstatusBE.NamesEnum.BusyBuildingPlaylist, "0");
+            }
+            finally
+            {
+                systemstatusBE.SetValue(systemstatusBE.NamesEnum.BusyBuildingPlaylist, "0");
+            }
         }
 
         /// <summary>
@@ -418,7 +424,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
                             // Add selected artist relations for first artist
                             foreach (digitalartist_relations r in pCarmenDataContext.digitalartist_relations.Where(a => a.digitalartist.id == track.artist1 || a.digitalartist1.id == track.artist1))
                             {
-                                selectedArtist.Add(r.digitalartist_id);
+                                selectedArtist.Add(r.digitalartist.id == track.artist1 ? r.digitalartist1.id : r.digitalartist.id);
                             }
 
                             // Add selected artist relations for second artist
@@ -426,7 +432,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
                             {
                                 foreach (digitalartist_relations r in pCarmenDataContext.digitalartist_relations.Where(a => a.digitalartist.id == track.artist2.Value || a.digitalartist1.id == track.artist2.Value))
                                 {
-                                    selectedArtist.Add(r.digitalartist_id);
+                                    selectedArtist.Add(r.digitalartist.id == track.artist2.Value ? r.digitalartist1.id : r.digitalartist.id);
                                 }
                             }
                         }
@@ -473,9 +479,9 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
                 //Commercialblok placeholder
                 if ((currentfm.item_type == ItemTypeCommercialblockPlaceholder))
                 {
-                    // This is called with the UTC weekday, while the hour it is compared with
-                    // below is local.
-                    var hours = cplanschemaBE.GetAvailableHoursForCommercialBlockAndWeekday(pCarmenDataContext, currentfm.cplancommercialblock, pSelectedHourUtc.DayOfWeek);
+                    // This is called with the local weekday, matching the local hour it is
+                    // compared with below.
+                    var hours = cplanschemaBE.GetAvailableHoursForCommercialBlockAndWeekday(pCarmenDataContext, currentfm.cplancommercialblock, pSelectedHourUtc.ToLocalTime().DayOfWeek);
                     if (hours.Contains(pSelectedHourUtc.ToLocalTime().Hour))
                     {
                         item = PlaylistItemBE.CreatePlaylistItem(PlaylistItemTypeEnum.Commercialblock, null, currentfm.cplancommercialblock, null, PlaylistItemPanicStatus.None, pCarmenDataContext);
