@@ -148,7 +148,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
                             // once a target break is found.
                             CommBlock selectedWorkBlock = (CommBlock)cab.Clone();
 
-                            var forMove = selectedWorkBlock.CurrentPlaylistBlock.Where(a => a.Campagne.id == moveCampagne.Key.id).ToList();
+                            var forMove = selectedWorkBlock.CurrentPlaylistBlock.Where(a => !a.IsLockedInCommBlock && a.Campagne.id == moveCampagne.Key.id).ToList();
                             // Locked items stay in the trial block, so they still count toward its
                             // time.
                             selectedWorkBlock.CurrentPlaylistBlock.RemoveAll(a => !a.IsLockedInCommBlock && a.Campagne.id == moveCampagne.Key.id);
@@ -174,7 +174,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
                                             continue;
                                         }
                                         otherBlock.CurrentPlaylistBlock.AddRange(forMove);
-                                        cab.CurrentPlaylistBlock.RemoveAll(a => a.Campagne.id == moveCampagne.Key.id);
+                                        cab.CurrentPlaylistBlock.RemoveAll(a => !a.IsLockedInCommBlock && a.Campagne.id == moveCampagne.Key.id);
                                         selectedCommBlock = cab;
                                         break;
                                     }
