@@ -438,8 +438,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
                     }
                 }
 
-                // The time-signal query has no campaign filter, so these spots are added even when
-                // pFilterCampage is set.
+                // The time-signal query has no campaign filter; when pFilterCampage is set, spots of
+                // other campaigns are skipped after their campaign is resolved.
                 IQueryable<serverplaylist> serverplaylists = db.serverplaylist
                     .Include("tijdsein_playlistitem.cplanaudiofiles.cplancampagnes")
                     .Include("tijdsein_playlistitem.cplanaudiofiles.cplancampagnes1")
@@ -510,6 +510,10 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
                                 // used so that the name lookup below still has an object to read.
                                 campagnefound = new cplancampagnes() { id = Guid.Empty, name = "onbekend" };
                             }
+                            if (pFilterCampage != null && !campagnefound.id.Equals(pFilterCampage.id))
+                            {
+                                continue;
+                            }
 
                             BroadcastedDataItem found = new BroadcastedDataItem() { playtime = serverplaylist.playtime, cplancampagnes = campagnefound, cplanaudiofiles = serverplaylist.cplanaudiofile };
                             foundblock.Items.Add(found);
@@ -517,6 +521,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
                     }
                 }
 
+                broadcasteddatablocks.RemoveAll(a => a.Items.Count == 0);
                 if (broadcasteddatablocks.Count() > 0)
                 {
                     // Blocks are grouped per UTC hour and the hours are sorted. Within an hour,
