@@ -230,7 +230,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                 // hetgeen na dit item in jingle speelt, nog niet gestart is
                 (a.GetCarmenAudioPlayerRelated != null ? a.GetCarmenAudioPlayerRelated.ThreadStatusFromNextPlayingItem().IsInPlayingRange() == false : false) &&
                 // hetgeen in de playlistgroup staat
-                (serverplaylistAdmin.ServerPlaylistBindingList.Where(x => x.GetCarmenAudioPlayerRelated != null && x.GetCarmenAudioPlayerRelated.Equals(pCapThatClose.LoadWithLinkGroup)).Count() > 0) select a).ToList())
+                (serverplaylistAdmin.ServerPlaylistBindingList.Where(x => x.GetCarmenAudioPlayerRelated != null && x.GetCarmenAudioPlayerRelated.LoadWithLinkGroup.Equals(pCapThatClose.LoadWithLinkGroup)).Count() > 0) select a).ToList())
             {
                 if (k.GetCarmenAudioPlayerRelated != null)
                 {
