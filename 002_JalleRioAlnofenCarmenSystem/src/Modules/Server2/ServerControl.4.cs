@@ -241,7 +241,11 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                         if (serverPlaylistData != null)
                         {
                             LogData(nameof(CheckAutomaatPlayersTimerFunction), "Do PlayNextItemByAutomaat.", false);
-                            serverPlaylistData.GetCarmenAudioPlayerRelated.StopSound(null, 0);
+                            var currentFeedData = serverplaylistAdmin.ServerPlaylistBindingList.Where((a) => { return a.ID == currentplayfeed.ID; }).FirstOrDefault();
+                            if (currentFeedData != null && currentFeedData.GetCarmenAudioPlayerRelated != null)
+                            {
+                                currentFeedData.GetCarmenAudioPlayerRelated.StopSound(null, 0);
+                            }
                             PlayNextItemByAutomaat(serverPlaylistData, false);
                         }
                     }
@@ -256,9 +260,9 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                 }
             }
 
-            // SingleOrDefault throws when two streams fall in the 15 second window at once. For
+            // Streams in the 15 second window are reconnected one per tick. For
             // example, a stream due at 12:00:00 is reconnected once the time passes 11:59:45.
-            var toReconecctstreamdata = serverplaylistAdmin.ServerPlaylistBindingList.SingleOrDefault(a =>
+            var toReconecctstreamdata = serverplaylistAdmin.ServerPlaylistBindingList.FirstOrDefault(a =>
                 a.IsStream && a.StreamReconnectedDone == false && a.PlayTime > TimeControl.CurrentTimeUtc
                 && (a.PlayTime - TimeControl.CurrentTimeUtc).TotalSeconds < 15 &&
                 a.GetCarmenAudioPlayerRelated != null && a.GetCarmenAudioPlayerRelated.IsPlayingAnItem() == false);
