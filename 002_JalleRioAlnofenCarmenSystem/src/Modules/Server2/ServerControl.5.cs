@@ -72,8 +72,9 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
             var pSwitchItem1 = serverplaylistAdmin.ServerPlaylistBindingList.Where(a => a.ID == pSwitchItem1Id).FirstOrDefault();
             var pSwitchItem2 = serverplaylistAdmin.ServerPlaylistBindingList.Where(a => a.ID == pSwitchItem2Id).FirstOrDefault();
 
-            // Both lookups can return null for an unknown ID; the checks below assume both items
-            // exist.
+            // Both lookups can return null for an unknown ID; nothing is switched then.
+            if (pSwitchItem1 == null || pSwitchItem2 == null) { return; }
+
             if (pSwitchItem1.Equals(pSwitchItem2)) { return; }  //switch same row not possible 
 
             if (!pSwitchItem1.IsPlaylistAudioItem || !pSwitchItem2.IsPlaylistAudioItem) { return; }
@@ -144,7 +145,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
         {
             var pSwitchItem = serverplaylistAdmin.ServerPlaylistBindingList.Where(a => a.ID == pSwitchItemId).FirstOrDefault();
 
-            if (!pSwitchItem.IsPlaylistAudioItem) { return; }
+            if (pSwitchItem == null || !pSwitchItem.IsPlaylistAudioItem) { return; }
 
             // Unlike the switch, a move is refused for a linked item even when no player holds it.
             if (pSwitchItem.IsPlaying || pSwitchItem.IsPlaying) { return; }
