@@ -365,7 +365,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
             ServerData.Default.ToPlayItemsAsEvent.Clear();
             Serverplaylist.ShowHourOnUserInterface(nexthour);
             // The previous hour is removed before CurrentHourUtc moves forward.
-            Serverplaylist.RemovePlaylistHour(nexthour.AddHours(-1));
+            Serverplaylist.RemovePlaylistHour(ServerData.Default.CurrentHourUtc);
             ServerData.Default.CurrentHourUtc = nexthour;
             // This flag lets TijdseinRunNowFromClient skip a second switch once the timed switch
             // has been done.
