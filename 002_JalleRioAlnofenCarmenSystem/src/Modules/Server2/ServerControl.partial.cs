@@ -115,7 +115,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 
         /// <summary>
         /// Finds a live player already loaded for the group, otherwise the lowest-numbered empty
-        /// one. The result is discarded and the method always returns null.
+        /// one. Returns null when neither exists.
         /// </summary>
         private CarmenAudioPlayer GetLivePlayerForSemiliveBySettings(Guid pForGroup)
         {
@@ -125,7 +125,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                 lp = ServerData.Default.CarmenAudioPlayerDataCollection.Where(a => a.PlayerType == PlayerTypeEnum.LivePlayer && a.GetTotalPlaylistItems == 0).OrderBy(a => a.PlayerId).FirstOrDefault();
             }
 
-            return null;
+            return lp;
         }
 
         /// <summary>
