@@ -302,7 +302,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
 
 
             //Kijk naar gelinkte index.
-            playlistcontainsAudiothatAreLinked = (pSrvPlaylist.IsLinked && ServerPlaylistBindingList.Where(x => (x.DateHourPlaylist.Equals(pSrvPlaylist.DateHourPlaylist) || (!x.DateHourPlaylist.Equals(pSrvPlaylist.DateHourPlaylist) && ServerData.Default.TijdseinCurrentStatus != ServerData.TijdseinStatus.TijdseinPlaying)) && x.IsLinked && x.LinkGroup.Value.Equals(pSrvPlaylist.LinkGroup.Value)).Count() > 0);
+            playlistcontainsAudiothatAreLinked = (pSrvPlaylist.IsLinked && ServerPlaylistBindingList.Where(x => (x.DateHourPlaylist.Equals(pSrvPlaylist.DateHourPlaylist) || (!x.DateHourPlaylist.Equals(pSrvPlaylist.DateHourPlaylist) && ServerData.Default.TijdseinCurrentStatus != ServerData.TijdseinStatus.TijdseinPlaying)) && x.IsLinked && x.IsPlaying && !x.Equals(pSrvPlaylist) && x.LinkGroup.Value.Equals(pSrvPlaylist.LinkGroup.Value)).Count() > 0);
 
 
             //Kijk naar commericalblock en infoblock
