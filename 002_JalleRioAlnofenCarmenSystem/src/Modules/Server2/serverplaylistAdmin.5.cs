@@ -88,12 +88,15 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                 srvplpos = currentitem.PositionServerPlaylist;
             }
 
-            // Shift in memory every playlist audio item at or after the insert spot down one
-            // place, last first, so the new item can take srvplpos without two items sharing a
-            // position.
-            foreach (serverplaylistData pl in ServerPlaylistBindingList.Where(x => x.IsPlaylistAudioItem && x.PositionServerPlaylist >= srvplpos).OrderByDescending(x => x.PositionServerPlaylist))
+            // Shift in memory every item at or after the insert spot down one place, last first,
+            // so the new item can take srvplpos without two items sharing a position.
+            foreach (serverplaylistData pl in ServerPlaylistBindingList.Where(x => x.PositionServerPlaylist >= srvplpos).OrderByDescending(x => x.PositionServerPlaylist))
             {
-                pl.PlaylistItem.position += 1;
+                pl.PositionServerPlaylist += 1;
+                if (pl.IsPlaylistAudioItem && currentitem != null && pl.Playlist.id.Equals(currentitem.Playlist.id))
+                {
+                    pl.PlaylistItem.position += 1;
+                }
             }
 
             NewItem.PositionServerPlaylist = srvplpos;
