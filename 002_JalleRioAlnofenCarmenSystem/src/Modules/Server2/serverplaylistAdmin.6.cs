@@ -154,8 +154,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                          all_to.First().LinkPossible && all_to.First().IsAvailable
                         )
                 {
-                    // Stays null in the info/commercial case when the lines below hold no playlist
-                    // audio item, so the loops further down would run on null.
+                    // Stays empty in the info/commercial case when the lines below hold no playlist
+                    // audio item, and nothing is linked then.
                     var itemsingroup_extend = default(List<serverplaylistData>);
 
                     if (pSrvData.IsInfoOrCommercialAudioItem)
@@ -198,13 +198,15 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                         // itself is not filtered on inerror.
                         if (itemsingroup_extend[1].IsCommercialBlockAudioItem)
                         {
-                            itemsingroup_extend.AddRange(all_to.Where(a => !a.inerror && a.IsCommercialBlockAudioItem && a.PlaylistItemCommercial.PlaylistCommerciaBlock.id.Equals(itemsingroup_extend[1].PlaylistItemCommercial.PlaylistCommerciaBlock.id)));
+                            itemsingroup_extend.AddRange(all_to.Skip(1).Where(a => !a.inerror && a.IsCommercialBlockAudioItem && a.PlaylistItemCommercial.PlaylistCommerciaBlock.id.Equals(itemsingroup_extend[1].PlaylistItemCommercial.PlaylistCommerciaBlock.id)));
                         }
                         else if (itemsingroup_extend[1].IsInfoBlockAudioItem)
                         {
-                            itemsingroup_extend.AddRange(all_to.Where(a => !a.inerror && a.IsInfoBlockAudioItem && a.PlaylistInfoplanItem.PlaylistInfoPlanBlock.id.Equals(itemsingroup_extend[1].PlaylistInfoplanItem.PlaylistInfoPlanBlock.id)));
+                            itemsingroup_extend.AddRange(all_to.Skip(1).Where(a => !a.inerror && a.IsInfoBlockAudioItem && a.PlaylistInfoplanItem.PlaylistInfoPlanBlock.id.Equals(itemsingroup_extend[1].PlaylistInfoplanItem.PlaylistInfoPlanBlock.id)));
                         }
                     }
+
+                    if (itemsingroup_extend.Count == 0) return;
 
                     var newgroup = Guid.NewGuid();
                     var lastoption = serverplaylistData.LinkOption.LinkEnd;
@@ -279,14 +281,22 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                 }
                 else
                 {
-                    // With no group member below, only removefrom's own block start is unlinked,
-                    // as the range then spans one position.
-                    removeto = removefrom;
+                    // With no group member below, the range ends at the last item of pSrvData's
+                    // own block, or at pSrvData itself.
+                    removeto = pSrvData;
+                    if (removeto.IsCommercialBlockAudioItem)
+                    {
+                        removeto = ServerPlaylistBindingList.Where(a => a.IsCommercialBlockAudioItem && a.PlaylistItemCommercial.PlaylistCommerciaBlock.Equals(removeto.PlaylistItemCommercial.PlaylistCommerciaBlock)).OrderBy(a => a.PositionServerPlaylist).Last();
+                    }
+                    else if (removeto.IsInfoBlockAudioItem)
+                    {
+                        removeto = ServerPlaylistBindingList.Where(a => a.IsInfoBlockAudioItem && a.PlaylistInfoplanItem.PlaylistInfoPlanBlock.Equals(removeto.PlaylistInfoplanItem.PlaylistInfoPlanBlock)).OrderBy(a => a.PositionServerPlaylist).Last();
+                    }
                 }
                 // ToList takes a snapshot, so Unlink changing the items does not affect the
                 // enumeration; the record is built before Unlink so it keeps the old group.
                 foreach (var item in ServerPlaylistBindingList
-                    .Where(a => a.PositionServerPlaylist >= removefrom.PositionServerPlaylist && !(a.PositionServerPlaylist > removeto.PositionServerPlaylist)).ToList())
+                    .Where(a => a.IsLinked && a.PositionServerPlaylist >= removefrom.PositionServerPlaylist && !(a.PositionServerPlaylist > removeto.PositionServerPlaylist)).ToList())
                 {
                     var group = item.LinkGroup.Value;
                     ItemsRemoved.Add(new serverplaylistLinkData
