@@ -40,8 +40,9 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                 ).OrderBy(x => x.PositionServerPlaylist).ToList();
 
             // With exactly one item before, that item would be left as a lone member of the old
-            // group, so nothing is regrouped and the empty list is returned.
-            if (pSrvBeforeLinkitems.Count() == 1)
+            // group; with none, pSrvData already begins the group. In both cases nothing is
+            // regrouped and the empty list is returned.
+            if (pSrvBeforeLinkitems.Count() <= 1)
             {
                 // na een gebroken link groep, hoeft de first item niet apart te worden gezet.
                 return returnval;
