@@ -323,7 +323,7 @@ public static class Program
                 Console.WriteLine("Carmen is geinitialiseerd.");
                 return 0;
             case "reset":
-                new JalleRio.Alnofen.CarmenSystem.Reset.ResetCarmen { Actions = JalleRio.Alnofen.CarmenSystem.Reset.ResetCarmen.ActionsToDoEnum.ResetDigitalTracks }.ResetNow();
+                new JalleRio.Alnofen.CarmenSystem.Reset.ResetCarmen { Actions = JalleRio.Alnofen.CarmenSystem.Reset.ResetCarmen.ActionsToDoEnum.ResetDigitalTracks | JalleRio.Alnofen.CarmenSystem.Reset.ResetCarmen.ActionsToDoEnum.ResetJingles }.ResetNow();
                 Console.WriteLine("Tracks en jingles zijn gereset.");
                 return 0;
             case "actions":

@@ -19,8 +19,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Reset
 
         public void ResetNow()
         {
-            // Only the ResetDigitalTracks flag is checked, and it resets both tracks and jingles.
-            if ((Actions & ActionsToDoEnum.ResetDigitalTracks) == ActionsToDoEnum.ResetDigitalTracks)
+            // Either flag runs the reset; each flag controls whether tracks or jingles are reset.
+            if ((Actions & (ActionsToDoEnum.ResetDigitalTracks | ActionsToDoEnum.ResetJingles)) != 0)
             {
                 ResetDigitalTracks();
             }
@@ -33,13 +33,19 @@ namespace JalleRio.Alnofen.CarmenSystem.Reset
             {
                 // ToList loads all rows before the loop, so Reset can use the same context while
                 // it runs.
-                foreach (var item in dc.digitaltracks.ToList())
+                if ((Actions & ActionsToDoEnum.ResetDigitalTracks) == ActionsToDoEnum.ResetDigitalTracks)
                 {
-                    digitaltrackBE.Reset(dc, item);
+                    foreach (var item in dc.digitaltracks.ToList())
+                    {
+                        digitaltrackBE.Reset(dc, item);
+                    }
                 }
-                foreach (var item in dc.jingles.ToList())
+                if ((Actions & ActionsToDoEnum.ResetJingles) == ActionsToDoEnum.ResetJingles)
                 {
-                    jinglesBE.Reset(dc, item);
+                    foreach (var item in dc.jingles.ToList())
+                    {
+                        jinglesBE.Reset(dc, item);
+                    }
                 }
 
                 // A single save covers every track and jingle reset above.
