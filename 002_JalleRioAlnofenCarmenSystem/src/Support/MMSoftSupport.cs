@@ -486,7 +486,9 @@ namespace JalleRio.Alnofen.CarmenSystem.Support
             AudioDevice = _devices.FirstOrDefault( 
                              a => (a.StreamDirection == StreamDirectionAudioDriverEnum.Both
                                    || a.StreamDirection == StreamDirectionAudioDriverEnum.Input) 
-                                   && a.DeviceDescription == DeviceInputDescription) ?? _devices.First();
+                                   && a.DeviceDescription == DeviceInputDescription)
+                             ?? _devices.First(a => a.StreamDirection == StreamDirectionAudioDriverEnum.Both
+                                   || a.StreamDirection == StreamDirectionAudioDriverEnum.Input);
 
             if (!String.IsNullOrWhiteSpace(DeviceInputChannelDescription))
                 AudioDeviceChannel = AudioDevice.ChannelsInput.FirstOrDefault(sd => sd.ChannelUserDescription == DeviceInputChannelDescription);
@@ -537,12 +539,12 @@ namespace JalleRio.Alnofen.CarmenSystem.Support
 
             // The setting has the form "device|channel|volume", where the channel is a pair's user
             // description and the volume a percentage. Without a '|' the whole string is the
-            // device and the volume stays 100. With exactly one '|' the index 2 below is out of
-            // range and throws.
+            // device and the volume stays 100. With exactly one '|' the volume also stays
+            // 100.
             string deviceDescription = DeviceOutputDescription.Split('|')[0];
 
             Volume = 100;
-            if (DeviceOutputDescription.Contains('|'))
+            if (DeviceOutputDescription.Split('|').Length > 2)
                 int.TryParse(DeviceOutputDescription.Split('|')[2], out Volume);
 
 
