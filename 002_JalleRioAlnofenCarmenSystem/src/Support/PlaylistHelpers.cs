@@ -204,6 +204,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Support
             // ToLocalTime and IsDaylightSavingTime both use the time zone of the machine running
             // this.
             var previousHour = HourUtc.AddHours(-1).ToLocalTime();
+            HourUtc = HourUtc.ToLocalTime();
 
             if (!HourUtc.IsDaylightSavingTime() && HourUtc.Date == previousHour.Date)
             {
