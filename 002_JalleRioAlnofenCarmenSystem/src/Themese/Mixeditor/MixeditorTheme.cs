@@ -162,12 +162,12 @@ namespace JalleRio.Alnofen.CarmenSystem.Themese.Mixeditor
                     waveTheme = new WaveTheme();
                 }
 
-                // Even indexes (0, 2, 4…) always have ColorLine set to (82,170,173), which
-                // overrides the configured colour. Tracks 1, 3… keep their own colour.
-                if (index % 2 == 0)
+                // Even indexes (0, 2, 4…) without a stored element get ColorLine set to
+                // (82,170,173). Stored elements and tracks 1, 3… keep their own colour.
+                if (index % 2 == 0 && index >= this.Count)
                 {
-                    // Setting the colour on a stored element changes the loaded configuration
-                    // itself, not a copy.
+                    // Only the new, unstored element is changed; the loaded configuration
+                    // is left as it is.
                     waveTheme.ColorLine = Color.FromArgb(82, 170, 173);
                 }
 
