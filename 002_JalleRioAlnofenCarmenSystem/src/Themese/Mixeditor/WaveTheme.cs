@@ -17,7 +17,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Themese.Mixeditor
         {
             get
             {
-                if (this["Id"]==null)
+                if (string.IsNullOrEmpty(this["Id"] as string))
                 {
                     // The generated Id is only the first two hex characters of a GUID, so two
                     // generated Ids can collide (256 possible values), and colliding elements
