@@ -125,10 +125,11 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls {
                     Task.Factory.StartNew(() => {
                         datasettracks = Track.GetTracks(false, false, textSearch, sorttrack, _filterstracks, CurrentIndexKeyTrack, true, IncludeTrackBewaarTracks);
                     }).ContinueWith(t => {
-                        _bs.DataSource = datasettracks;
+                        if (!t.IsFaulted)
+                            _bs.DataSource = datasettracks;
                         circularProgress1.Visible = false;
                         circularProgress1.IsRunning = false;
-                        labelXStatus.Text = @"";
+                        labelXStatus.Text = t.IsFaulted ? t.Exception.GetBaseException().Message : @"";
                         textBoxXFilter.Enabled = true;
                         textBoxXFilter.Focus();
                     }, TaskScheduler.FromCurrentSynchronizationContext());
@@ -160,10 +161,11 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls {
                     Task.Factory.StartNew(() => {
                         datasetjingles = Jingle.GetJingles(false, textSearch, sortjingle, _filtersjingle, CurrentIndexKeyJingle, true);
                     }).ContinueWith(t => {
-                        _bs.DataSource = datasetjingles;
+                        if (!t.IsFaulted)
+                            _bs.DataSource = datasetjingles;
                         circularProgress1.Visible = false;
                         circularProgress1.IsRunning = false;
-                        labelXStatus.Text = @"";
+                        labelXStatus.Text = t.IsFaulted ? t.Exception.GetBaseException().Message : @"";
                         textBoxXFilter.Enabled = true;
                         textBoxXFilter.Focus();
                     }, TaskScheduler.FromCurrentSynchronizationContext());
