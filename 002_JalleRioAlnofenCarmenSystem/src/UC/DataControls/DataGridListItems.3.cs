@@ -222,7 +222,11 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls
                 datasetjingles = filteredTextFind.ToList();
             }).ContinueWith(ret =>
             {
-                var datasetactive = new SortableBindingList<Jingle>(datasetjingles);
+                if (ret.IsFaulted)
+                {
+                    MessageBox.Show(ret.Exception.GetBaseException().Message);
+                }
+                var datasetactive = new SortableBindingList<Jingle>(datasetjingles ?? new List<Jingle>());
                 _bs.DataSource = datasetactive;
 
                 sortcolumn.HeaderCell.SortGlyphDirection = sortorder;
