@@ -226,6 +226,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls
                     else
                     {
                         labelXStatus.Text = "MongoDB niet gevonden.";
+                        buttonRefresh.Enabled = true;
                         circularProgress1.IsRunning = false;
                         circularProgress1.Visible = false;
                     }
