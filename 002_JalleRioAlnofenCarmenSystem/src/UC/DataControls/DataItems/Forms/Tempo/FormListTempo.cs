@@ -92,8 +92,8 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tempo
                 f.StartPosition = FormStartPosition.CenterParent;
                 if (f.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
-                    // First throws if the context holds no tempo with this id.
-                    var lc = _dc.digitaltempo.Where(a => a.id == listCategory.id).First();
+                    // Find also sees tempos added to the context but not yet saved.
+                    var lc = _dc.digitaltempo.Find(listCategory.id);
                     lc.description = listCategory.description;
                 }
             }
@@ -108,7 +108,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tempo
             foreach (DataGridViewRow row in DatagridviewList.SelectedRows)
             {
                 ListEntity item = (ListEntity)row.DataBoundItem;
-                var tempo = _dc.digitaltempo.Where(a => a.id == item.id).First();
+                var tempo = _dc.digitaltempo.Find(item.id);
                 if (tempo.CheckOnRelation())
                 {
                     MessageBox.Show(this, $"Kan '{item}' niet verwijderen. Is in relatie.", "Niet mogelijk", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -124,7 +124,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tempo
                 {
                     ListEntity item = (ListEntity)row.DataBoundItem;
                     this._bs.Remove(item);
-                    var tempo = _dc.digitaltempo.Where(a => a.id == item.id).First();
+                    var tempo = _dc.digitaltempo.Find(item.id);
                     _dc.digitaltempo.Remove(tempo);
                 }
             }
