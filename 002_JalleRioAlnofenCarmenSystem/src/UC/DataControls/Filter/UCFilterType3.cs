@@ -39,9 +39,9 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter
                 var start = TimeSpan.FromMilliseconds(Convert.ToDouble(values[0]));
                 var end = TimeSpan.FromMilliseconds(Convert.ToDouble(values[1]));
 
-                integerInputStartMin.Value = start.Minutes;
+                integerInputStartMin.Value = (int) start.TotalMinutes;
                 integerInputStartSec.Value = start.Seconds;
-                integerInputEndMin.Value = end.Minutes;
+                integerInputEndMin.Value = (int) end.TotalMinutes;
                 integerInputEndSec.Value = end.Seconds;
 
                 // Start wins, so a stored range with end before start becomes a zero-width range
@@ -102,12 +102,12 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.Filter
             {
                 if (SetByStart)
                 {
-                    integerInputEndMin.Value = start.Minutes;
+                    integerInputEndMin.Value = (int) start.TotalMinutes;
                     integerInputEndSec.Value = start.Seconds;
                 }
                 else
                 {
-                    integerInputStartMin.Value = end.Minutes;
+                    integerInputStartMin.Value = (int) end.TotalMinutes;
                     integerInputStartSec.Value = end.Seconds;
                 }
             }
