@@ -50,6 +50,8 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls
         protected override void OnLoad(EventArgs e )
         {
 
+            base.OnLoad(e);
+
             if (DevelopmentHelper.IsDesignMode)
                 return;
 
@@ -102,13 +104,13 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls
         /// </summary>
         private void DatagridlistJingles_ToolboxItemDoubleClickEvent(object sender, object item)
         {
-            if (item != null)
+            if (item != null && ToolboxItemDoubleClickEvent != null)
                 ToolboxItemDoubleClickEvent(sender, global::Alnofen.DataModel.TypeAudioItemsEnum.Jingle, item);
         }
 
         private void DatagridlistTracks_ToolboxItemDoubleClickEvent(object sender, object item)
         {
-            if (item != null )
+            if (item != null && ToolboxItemDoubleClickEvent != null)
                 ToolboxItemDoubleClickEvent(sender, global::Alnofen.DataModel.TypeAudioItemsEnum.Track , item);
         }
 
