@@ -23,8 +23,8 @@ public class streamsLocal
             comments = obj.comments,
             FadeOutData = new FadeData(0, obj.fadeid)
         };
-        // SingleOrDefault throws if the stream has more than one URL; with none, Urls stays empty.
-        streamsurls stream = obj.streamsurls.SingleOrDefault();
+        // Only the first URL is loaded, matching the entry written back by FillDcObject; with none, Urls stays empty.
+        streamsurls stream = obj.streamsurls.FirstOrDefault();
         if (stream is not null) streamsUpdatable.Urls.Add(stream.url);
         return streamsUpdatable;
     }
