@@ -36,6 +36,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.Players
 
 
         private Font _currentfont;
+        private Font _boldfont;
         List<IAudioItem> _audioitem;
         Double _sweepvalue;
         Double _soundduration;
@@ -201,9 +202,13 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.Players
             this.labelX2.BackColor = Color.Transparent;
             this.labelX2.ForeColor = Color.White;
             this.labelX2.BorderType = eBorderType.None;
-            // Each paint with an item loaded builds a new 14 pt bold font from the font saved at
-            // init; the empty branch restores that saved font.
-            this.labelX2.Font = new Font(this._currentfont.FontFamily, 14, FontStyle.Bold);
+            // The first paint with an item loaded builds a 14 pt bold font from the font saved at
+            // init and later paints reuse it; the empty branch restores that saved font.
+            if (this._boldfont == null)
+            {
+                this._boldfont = new Font(this._currentfont.FontFamily, 14, FontStyle.Bold);
+            }
+            this.labelX2.Font = this._boldfont;
             this.labelX2.Height = 25;
         }
         #region Events
@@ -390,6 +395,11 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.Players
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing && (_boldfont != null))
+            {
+                _boldfont.Dispose();
+                _boldfont = null;
+            }
         }
 
         #region Component Designer generated code
