@@ -204,7 +204,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.Players {
 
         private void ucJinglePlayerButton1_Click(object sender, EventArgs e) {
             //Stop aktuelles Lied (wenn eins läuft)
-            if (_jingledata.ContainsKey(_playing) && _jingledata[_playing].JinglePlayerSmall.GetCarmenAudioPlayer.IsPlayingAnItem()) {
+            if (_jingledata.ContainsKey(_playing) && _jingledata[_playing] != null && _jingledata[_playing].JinglePlayerSmall.GetCarmenAudioPlayer.IsPlayingAnItem()) {
                 _jingledata[_playing].JinglePlayerSmall.Stop();
             }
             _playing = -1;
@@ -215,7 +215,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.Players {
                 return;
             }
             //Stop aktuelles Lied (wenn eins läuft)
-            if (_jingledata.ContainsKey(_playing) && _jingledata[_playing].JinglePlayerSmall.GetCarmenAudioPlayer.IsPlayingAnItem()) {
+            if (_jingledata.ContainsKey(_playing) && _jingledata[_playing] != null && _jingledata[_playing].JinglePlayerSmall.GetCarmenAudioPlayer.IsPlayingAnItem()) {
                 _jingledata[_playing].JinglePlayerSmall.Stop();
             }
             UCJingePlayerSmall_PlayingMixEndReachedEvent(this, this._playing);
