@@ -399,10 +399,10 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.Players
 
                     if (e.Data.GetDataPresent(typeof(Alnofen.CarmenSystem.RavenDB.DataModels.Track)))
                     {
-                        // This reads the first listed format, not the Track type that was just
-                        // checked. If that first format is not a Track, dataitem is null.
+                        // This reads the Track type that was just checked, whatever format is
+                        // listed first.
                         Alnofen.CarmenSystem.RavenDB.DataModels.Track dataitem =
-                            e.Data.GetData(e.Data.GetFormats()[0]) as Alnofen.CarmenSystem.RavenDB.DataModels.Track;
+                            e.Data.GetData(typeof(Alnofen.CarmenSystem.RavenDB.DataModels.Track)) as Alnofen.CarmenSystem.RavenDB.DataModels.Track;
 
                         item =
                             dataEntities.digitaltracks.Include("digitalartist")
@@ -411,7 +411,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.Players
                     }
                     else if (e.Data.GetDataPresent(typeof(Alnofen.CarmenSystem.RavenDB.DataModels.Jingle)))
                     {
-                        Alnofen.CarmenSystem.RavenDB.DataModels.Jingle dataitem = e.Data.GetData(e.Data.GetFormats()[0]) as Alnofen.CarmenSystem.RavenDB.DataModels.Jingle;
+                        Alnofen.CarmenSystem.RavenDB.DataModels.Jingle dataitem = e.Data.GetData(typeof(Alnofen.CarmenSystem.RavenDB.DataModels.Jingle)) as Alnofen.CarmenSystem.RavenDB.DataModels.Jingle;
                         item =
                             dataEntities.jingles.Include("jinglescategorie")
                                 .FirstOrDefault(a => a.id == dataitem.id);
@@ -427,7 +427,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.Players
             }
             else if (e.Data.GetDataPresent(typeof(Guid)))
             {
-                Guid dataitem = (Guid)e.Data.GetData(e.Data.GetFormats()[0]);
+                Guid dataitem = (Guid)e.Data.GetData(typeof(Guid));
 
                 // An empty Guid is treated as "no item", and nothing is loaded.
                 if (dataitem != Guid.Empty)
