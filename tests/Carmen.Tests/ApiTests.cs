@@ -10,9 +10,9 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// The public calls of the system: voice-track recording (jobs J19 and J22: login, the hours to
+/// The public calls of the system: voice-track recording (login, the hours to
 /// record, the complete playlist with its lock, an item's audio, saving an item's mix, unlocking)
-/// and the server's play-hour data (job J20).
+/// and the server's play-hour data.
 /// </summary>
 [Collection("Station")]
 public class ApiTests

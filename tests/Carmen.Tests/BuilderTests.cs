@@ -9,7 +9,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// Building playlists (jobs J10 and J11): the Powergold import and the builder's guard against a
+/// Building playlists: the Powergold import and the builder's guard against a
 /// second builder.
 /// </summary>
 [Collection("Station")]

@@ -7,7 +7,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// The commercial planning's rules (job J7).
+/// The commercial planning's rules.
 /// </summary>
 public class CPlanTests
 {

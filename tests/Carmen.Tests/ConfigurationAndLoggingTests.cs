@@ -9,7 +9,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// Configuration, themes and log files (jobs J2 and J23).
+/// Configuration, themes and log files.
 /// </summary>
 [Collection("Station")]
 public class ConfigurationAndLoggingTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// The content browser (job J16): the grids list tracks and jingles of the content database and
+/// The content browser: the grids list tracks and jingles of the content database and
 /// narrow them by the search text.
 /// </summary>
 [Collection("Station")]

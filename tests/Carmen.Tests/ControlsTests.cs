@@ -9,7 +9,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// Designer-built controls of the system, shown under Xvfb (job J24).
+/// Designer-built controls of the system, shown under Xvfb.
 /// </summary>
 public class ControlsTests
 {

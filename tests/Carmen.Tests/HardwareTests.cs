@@ -7,7 +7,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// Hardware input and output (job J9): X-keys keys turn into the configured actions, Velleman outputs are kept.
+/// Hardware input and output: X-keys keys turn into the configured actions, Velleman outputs are kept.
 /// </summary>
 [Collection("Station")]
 public class HardwareTests

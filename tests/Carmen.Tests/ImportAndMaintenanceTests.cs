@@ -8,7 +8,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// Audio import, playlist maintenance and reset, started as the program starts them (jobs J13 to J15).
+/// Audio import, playlist maintenance and reset, started as the program starts them.
 /// </summary>
 [Collection("Station")]
 public class ImportAndMaintenanceTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// The link between a master and a slave server (job J21). Mono's WCF does not deliver the
+/// The link between a master and a slave server. Mono's WCF does not deliver the
 /// master's request-reply callbacks to the slave (see the README), so this covers the slave's
 /// side of the link: its subscription and the playlist actions it hands to the master.
 /// </summary>

@@ -15,7 +15,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// The player controls driving audio through CarmenAudioPlayer (job J24).
+/// The player controls driving audio through CarmenAudioPlayer.
 /// </summary>
 [Collection("Station")]
 public class PlayersTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// The commercial planning reports (job J12), written as PDF files from the database.
+/// The commercial planning reports, written as PDF files from the database.
 /// </summary>
 [Collection("Station")]
 public class ReportsTests

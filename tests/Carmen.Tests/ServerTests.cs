@@ -13,7 +13,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// The server window playing the current hour's playlist (job J3).
+/// The server window playing the current hour's playlist.
 /// </summary>
 [Collection("Station")]
 public class ServerTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// The startup of the program (job J1): the licence check refuses on this machine, and behind it
+/// The startup of the program: the licence check refuses on this machine, and behind it
 /// the audio, database and folder checks bring a new station up.
 /// </summary>
 [Collection("Station")]

@@ -12,7 +12,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// The track lists (job J17): the list windows add, edit and delete rows through their edit
+/// The track lists: the list windows add, edit and delete rows through their edit
 /// dialogs, and the keyword picker moves keywords between available and chosen.
 /// </summary>
 [Collection("Station")]

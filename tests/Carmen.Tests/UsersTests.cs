@@ -7,7 +7,7 @@ using Xunit;
 namespace Carmen.Tests;
 
 /// <summary>
-/// User accounts (job J22): the installed accounts, their hours and the policy functions.
+/// User accounts: the installed accounts, their hours and the policy functions.
 /// </summary>
 [Collection("Station")]
 public class UsersTests

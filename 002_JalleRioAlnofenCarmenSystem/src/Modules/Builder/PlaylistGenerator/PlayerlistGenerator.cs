@@ -584,7 +584,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
                 }
             }
 
-            //geen blockX opgenomen? Dan geen status 'GenerationPending'. Zie issue 2620
+            //geen blockX opgenomen? Dan geen status 'GenerationPending'.
             if (pl.status == (int)playlistitemsstatus.GenerationPending && pl.playlistitems.Count > 0)
             {
                 pl.status = (byte)playlistitemsstatus.New;
