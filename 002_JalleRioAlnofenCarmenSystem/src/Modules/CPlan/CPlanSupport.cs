@@ -141,8 +141,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.CPlan
                     // Breaks that already carry this campaign are never used to make room.
                     if(!cab.CurrentPlaylistBlock.Any(a => a.Campagne.id == campagne.id))
                     {
-                        var four = cab.CurrentPlaylistBlock.GroupBy(a => a.Campagne);
-                        foreach(var moveCampagne in four)
+                        var campagneGroups = cab.CurrentPlaylistBlock.GroupBy(a => a.Campagne);
+                        foreach(var moveCampagne in campagneGroups)
                         {
                             // Tries the removal on a clone first, so the real break changes only
                             // once a target break is found.

@@ -207,7 +207,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls
             // called on the UI thread for the control updates below to be allowed.
             Task.Factory.StartNew(async () =>
             {
-                    await newMethod();
+                    await CheckMongoDbAvailable();
             }).Unwrap().ContinueWith(
                 delegate (Task ret)
                 {
@@ -231,7 +231,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls
                         circularProgress1.Visible = false;
                     }
                 }, TaskScheduler.FromCurrentSynchronizationContext());
-            async System.Threading.Tasks.Task newMethod()
+            async System.Threading.Tasks.Task CheckMongoDbAvailable()
             {
                 _mongoDbAvailable = await APIProxy.Instance.tracksProxy.IsMongoRunning();
             }
