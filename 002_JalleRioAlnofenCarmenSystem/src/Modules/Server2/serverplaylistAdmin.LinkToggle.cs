@@ -267,31 +267,16 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                         removefrom = ServerPlaylistBindingList.Where(a => a.IsInfoBlockAudioItem && a.PlaylistInfoplanItem.PlaylistInfoPlanBlock.Equals(removefrom.PlaylistInfoplanItem.PlaylistInfoPlanBlock)).OrderBy(a => a.PositionServerPlaylist).First();
                     }
                 }
-                var removeto = ServerPlaylistBindingList.Where(a => a.IsLinked && a.LinkGroup.Equals(pSrvData.LinkGroup) && a.PositionServerPlaylist > pSrvData.PositionServerPlaylist).OrderBy(a => a.PositionServerPlaylist).LastOrDefault();
-                if (removeto != null)
+                // With no group member below, the range ends in pSrvData's own block, or at pSrvData
+                // itself.
+                var removeto = ServerPlaylistBindingList.Where(a => a.IsLinked && a.LinkGroup.Equals(pSrvData.LinkGroup) && a.PositionServerPlaylist > pSrvData.PositionServerPlaylist).OrderBy(a => a.PositionServerPlaylist).LastOrDefault() ?? pSrvData;
+                if (removeto.IsCommercialBlockAudioItem)
                 {
-                    if (removeto.IsCommercialBlockAudioItem)
-                    {
-                        removeto = ServerPlaylistBindingList.Where(a => a.IsCommercialBlockAudioItem && a.PlaylistItemCommercial.PlaylistCommerciaBlock.Equals(removeto.PlaylistItemCommercial.PlaylistCommerciaBlock)).OrderBy(a => a.PositionServerPlaylist).Last();
-                    }
-                    else if (removeto.IsInfoBlockAudioItem)
-                    {
-                        removeto = ServerPlaylistBindingList.Where(a => a.IsInfoBlockAudioItem && a.PlaylistInfoplanItem.PlaylistInfoPlanBlock.Equals(removeto.PlaylistInfoplanItem.PlaylistInfoPlanBlock)).OrderBy(a => a.PositionServerPlaylist).Last();
-                    }
+                    removeto = ServerPlaylistBindingList.Where(a => a.IsCommercialBlockAudioItem && a.PlaylistItemCommercial.PlaylistCommerciaBlock.Equals(removeto.PlaylistItemCommercial.PlaylistCommerciaBlock)).OrderBy(a => a.PositionServerPlaylist).Last();
                 }
-                else
+                else if (removeto.IsInfoBlockAudioItem)
                 {
-                    // With no group member below, the range ends at the last item of pSrvData's
-                    // own block, or at pSrvData itself.
-                    removeto = pSrvData;
-                    if (removeto.IsCommercialBlockAudioItem)
-                    {
-                        removeto = ServerPlaylistBindingList.Where(a => a.IsCommercialBlockAudioItem && a.PlaylistItemCommercial.PlaylistCommerciaBlock.Equals(removeto.PlaylistItemCommercial.PlaylistCommerciaBlock)).OrderBy(a => a.PositionServerPlaylist).Last();
-                    }
-                    else if (removeto.IsInfoBlockAudioItem)
-                    {
-                        removeto = ServerPlaylistBindingList.Where(a => a.IsInfoBlockAudioItem && a.PlaylistInfoplanItem.PlaylistInfoPlanBlock.Equals(removeto.PlaylistInfoplanItem.PlaylistInfoPlanBlock)).OrderBy(a => a.PositionServerPlaylist).Last();
-                    }
+                    removeto = ServerPlaylistBindingList.Where(a => a.IsInfoBlockAudioItem && a.PlaylistInfoplanItem.PlaylistInfoPlanBlock.Equals(removeto.PlaylistInfoplanItem.PlaylistInfoPlanBlock)).OrderBy(a => a.PositionServerPlaylist).Last();
                 }
                 // ToList takes a snapshot, so Unlink changing the items does not affect the
                 // enumeration; the record is built before Unlink so it keeps the old group.
