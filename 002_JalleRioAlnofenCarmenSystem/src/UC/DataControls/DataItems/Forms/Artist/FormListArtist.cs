@@ -95,7 +95,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Artist
         if (frm.ShowDialog(this) == DialogResult.OK)
         {
           // !! Update de actuele regel in de Context aanroepen; 
-          var row = _dc.digitalartist.Local.FirstOrDefault(a => a.id == item.id) ?? _dc.digitalartist.Where(a => a.id == item.id).First();
+          var row = _dc.digitalartist.Find(item.id);
           row.artist = item.artist;
         }
       }
@@ -112,7 +112,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Artist
       foreach (DataGridViewRow row in DatagridviewList.SelectedRows)
       {
         var item = (ListEntity)row.DataBoundItem;
-        var a = _dc.digitalartist.Local.FirstOrDefault(i => i.id == item.id) ?? _dc.digitalartist.Where(i => i.id == item.id).First();
+        var a = _dc.digitalartist.Find(item.id);
         if (a.CheckOnRelation())
         {
           MessageBox.Show(this, string.Format("Kan '{0}' niet verwijderen. Is in relatie.", item.ToString()), "Niet mogelijk", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
@@ -131,7 +131,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Artist
           // The list item is removed before the context row, and both use the same id.
           _bs.Remove(item);
           // Remove via Entyity
-          var r = _dc.digitalartist.Local.FirstOrDefault(t => t.id == item.id) ?? _dc.digitalartist.Where(t => t.id == item.id).First();
+          var r = _dc.digitalartist.Find(item.id);
           _dc.digitalartist.Remove(r);
         }
       }

@@ -92,8 +92,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Mood
                 if (f.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
                     // First throws if the context holds no mood with this id.
-                    var lc = _dc.digitalmood.Local.Where(a => a.id == listCategory.id).FirstOrDefault()
-                        ?? _dc.digitalmood.Where(a => a.id == listCategory.id).First();
+                    var lc = _dc.digitalmood.Find(listCategory.id);
                     lc.description = listCategory.description;
                 }
             }
@@ -108,8 +107,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Mood
             foreach (DataGridViewRow row in DatagridviewList.SelectedRows)
             {
                 ListEntity item = (ListEntity)row.DataBoundItem;
-                var mood = _dc.digitalmood.Local.Where(a => a.id == item.id).FirstOrDefault()
-                    ?? _dc.digitalmood.Where(a => a.id == item.id).First();
+                var mood = _dc.digitalmood.Find(item.id);
                 if (mood.CheckOnRelation())
                 {
                     MessageBox.Show(this, $"Kan '{item}' niet verwijderen. Is in relatie.", "Niet mogelijk", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -125,8 +123,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Mood
                 {
                     ListEntity item = (ListEntity)row.DataBoundItem;
                     this._bs.Remove(item);
-                    var mood = _dc.digitalmood.Local.Where(a => a.id == item.id).FirstOrDefault()
-                        ?? _dc.digitalmood.Where(a => a.id == item.id).First();
+                    var mood = _dc.digitalmood.Find(item.id);
                     _dc.digitalmood.Remove(mood);
                 }
             }

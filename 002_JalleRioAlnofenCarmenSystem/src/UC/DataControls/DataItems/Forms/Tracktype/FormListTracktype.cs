@@ -93,7 +93,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tracktyp
                 {
                     // First throws when no track type entity has this id. The list entry and the
                     // entity are tied only by their shared id.
-                    digitaltracktypes pn =  this._dc.digitaltracktypes.Local.FirstOrDefault(a => a.id == pl.id) ?? this._dc.digitaltracktypes.Where(a => a.id == pl.id).First();
+                    digitaltracktypes pn =  this._dc.digitaltracktypes.Find(pl.id);
                     // The dialog edits pl in place, so its new description is copied to the
                     // tracked entity here.
                     pn.description = pl.description;
@@ -116,7 +116,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tracktyp
 
                 // Same rule as in the edit handler: every listed row must have a matching entity,
                 // or First throws.
-                digitaltracktypes dt = this._dc.digitaltracktypes.Local.FirstOrDefault(a => a.id == pl.id) ?? this._dc.digitaltracktypes.Where(a => a.id == pl.id).First();
+                digitaltracktypes dt = this._dc.digitaltracktypes.Find(pl.id);
 
                 if (dt.IsSystemTrackType)
                 {
@@ -141,7 +141,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tracktyp
 
                     // The entity is only marked for removal in the context. Nothing here calls
                     // SaveChanges, so the form's owner decides when it is stored.
-                    digitaltracktypes pt= _dc.digitaltracktypes.Local.FirstOrDefault(a => a.id == pl.id) ?? _dc.digitaltracktypes.Where(a => a.id == pl.id).First();
+                    digitaltracktypes pt= _dc.digitaltracktypes.Find(pl.id);
                     _dc.digitaltracktypes.Remove(pt);
                 }
             }
