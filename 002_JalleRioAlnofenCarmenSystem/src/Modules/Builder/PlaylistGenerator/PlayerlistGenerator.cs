@@ -155,7 +155,6 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Builder.PlaylistGenerator
                                 if (!string.IsNullOrEmpty(_errorMessage))
                                 {
                                     _status = StatusBuilding.Error;
-                                    systemstatusBE.SetValue(systemstatusBE.NamesEnum.BusyBuildingPlaylist, "0");
                                     return;
                                 }
                             }
