@@ -123,6 +123,7 @@ public class ServerTests
                 try { return serverplaylistAdmin.ServerPlaylistBindingList.OrderBy(a => a.PositionServerPlaylist).ToArray(); }
                 catch (InvalidOperationException) { }
                 catch (ArgumentException) { }
+                catch (NullReferenceException) { }
             }
         }
     }
