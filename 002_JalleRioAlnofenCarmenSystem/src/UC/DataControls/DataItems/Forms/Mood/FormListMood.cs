@@ -91,7 +91,7 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Mood
                 f.StartPosition = FormStartPosition.CenterParent;
                 if (f.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
-                    // First throws if the context holds no mood with this id.
+                    // Find also sees moods added to the context but not yet saved.
                     var lc = _dc.digitalmood.Find(listCategory.id);
                     lc.description = listCategory.description;
                 }

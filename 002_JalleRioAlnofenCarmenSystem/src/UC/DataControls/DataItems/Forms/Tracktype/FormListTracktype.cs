@@ -91,8 +91,8 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tracktyp
                 form.StartPosition = FormStartPosition.CenterParent;
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
-                    // First throws when no track type entity has this id. The list entry and the
-                    // entity are tied only by their shared id.
+                    // Find also sees track types added to the context but not yet saved. The list entry
+                    // and the entity are tied only by their shared id.
                     digitaltracktypes pn =  this._dc.digitaltracktypes.Find(pl.id);
                     // The dialog edits pl in place, so its new description is copied to the
                     // tracked entity here.
@@ -114,8 +114,8 @@ namespace JalleRio.Alnofen.CarmenSystem.UC.DataControls.DataItems.Forms.Tracktyp
             {
                 ListEntity pl = (ListEntity)row.DataBoundItem;
 
-                // Same rule as in the edit handler: every listed row must have a matching entity,
-                // or First throws.
+                // Same rule as in the edit handler: every listed row is found by its id, saved or
+                // just added.
                 digitaltracktypes dt = this._dc.digitaltracktypes.Find(pl.id);
 
                 if (dt.IsSystemTrackType)
