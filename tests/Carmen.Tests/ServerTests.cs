@@ -183,6 +183,36 @@ public class ServerTests
 
     [Fact]
     [Trait("Category", "Database")]
+    public void The_items_beside_a_voice_track_duck_under_it()
+    {
+        using (var station = new TestStation())
+        {
+            // Song 1, Song 2, the voice track, Song 3: Song 2, right before the voice track, ducks under it.
+            MakeHour(station, 3, 3000);
+            using (var dc = new AlnofenEntities())
+            {
+                var playlist = dc.playlists.Single();
+                foreach (var item in dc.playlistitems.Where(p => p.position >= 2)) item.position++;
+                var voice = new voicetracks { id = Guid.NewGuid(), isrecorded = true, duration = 3000, soundfile = "voice.mp3" };
+                TestAudio.MakeMp3(JalleRio.Alnofen.CarmenSystem.BusinessEntities.voicetrackBE.GetFullAudioFile(voice), 3000);
+                dc.playlistitems.Add(new playlistitems { id = Guid.NewGuid(), playlists = playlist, position = 2, type_item = (byte)PlaylistItemTypeEnum.Voicetrack, voicetracks = voice, panic_status = 0 });
+                dc.SaveChanges();
+            }
+            RunServer(ModulesEnum.Server, () =>
+            {
+                Assert.True(Loaded(4), "loaded");
+                ServerControl.Default.Automaat();
+                Assert.True(SpinWait.SpinUntil(() => Ordered.All(a => a.IsLoaded), 5000), "loaded in the automaat");
+                int[] Volumes(int pIndex) => Ordered[pIndex].GetCarmenAudioFile.Volumes.Select(v => v.id).ToArray();
+                Assert.True(Ordered[2].IsVoicetrack);
+                Assert.Empty(Volumes(0));
+                Assert.Equal(new[] { 2, 3 }, Volumes(1));
+            });
+        }
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
     public void A_second_start_within_the_hour_keeps_the_played_entries_and_goes_on_with_the_next()
     {
         using (var station = new TestStation())

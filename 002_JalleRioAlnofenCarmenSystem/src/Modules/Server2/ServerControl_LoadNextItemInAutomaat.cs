@@ -94,10 +94,9 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                         throw new Exception("During commercialblock", ex);
                     }
 
-                    // The block has no item left and the status is no longer exactly Automaat, so
-                    // the method ends without loading anything. This test needs an exact match,
-                    // while the later test only checks the flag.
-                    if (nextplitem == Guid.Empty && ServerData.Default.ServerStatus != ServerData.ServerStatusEnum.Automaat)
+                    // The block has no item left and the automaat is no longer on, so the method
+                    // ends without loading anything.
+                    if (nextplitem == Guid.Empty && (ServerData.Default.ServerStatus & ServerData.ServerStatusEnum.Automaat) != ServerData.ServerStatusEnum.Automaat)
                     {
                         return true;
                     }
@@ -541,8 +540,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                         }
                         var carmenAudioFile = new CarmenAudioFile(nextplitemobj, cap);
 
-                        // This finds the earliest available item that starts before this one. If
-                        // it is a voice track, this item fades toward the background level. The
+                        // This finds the available item directly before this one. If it is a
+                        // voice track, this item fades toward the background level. The
                         // start of the fade is set from the end of the file, at Mix minus the
                         // intro compensation. For example, with Mix at 8000 and a compensation of
                         // 500, the fade starts at 7500.
@@ -550,7 +549,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                                                 .Where(p => p.IsAvailable && p.ID != nextplitemobj.ID)
                                                 .OrderBy(p => p.PlayTime)
                                                 .Where(p => p.PlayTime < nextplitemobj.FromTime)
-                                                .FirstOrDefault();
+                                                .LastOrDefault();
                         if (jw != null && jw.IsAvailable && jw.IsVoicetrack)
                         {
                             int seekFrom = (int)carmenAudioFile.Mix + (0 - ServerConfiguration.Default.AutomaatSection.VTRecIntroCompensation);
@@ -563,8 +562,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                             });
                         }
 
-                        // This finds the latest available item that starts after this one. If it
-                        // is a voice track, the volume drops straight to the background level from
+                        // This finds the available item directly after this one. If it is a
+                        // voice track, the volume drops straight to the background level from
                         // the beginning (volume 2, with no slide). It then slides back from that
                         // level at the time of the voice track's absolute Mix plus the outro
                         // compensation. For example, with a Mix of -3000 ms and a compensation of
@@ -573,7 +572,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Modules.Server2
                             .Where(p => p.IsAvailable && p.ID != nextplitemobj.ID)
                                 .OrderBy(p => p.PlayTime)
                                 .Where(p => p.PlayTime > nextplitemobj.FromTime)
-                                .LastOrDefault();
+                                .FirstOrDefault();
                         if (jwnext != null && jwnext.IsAvailable && jwnext.IsVoicetrack)
                         {
                             carmenAudioFile.Volumes.Add(new CarmenAudioFile.Volume()
