@@ -107,10 +107,26 @@ public class ImportAndMaintenanceTests
                 File.Delete(JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetFullAudioFile(tracks.Single(t => t.title == "Gone")));
             }
 
-            Assert.Equal(0, TestProgram.Run(Program.RunMaintenance, out string output, "Tracks", "CheckFileExists,CheckDuration,RebuildWaveData"));
+            // A cancelled check still writes and releases its log.
+            var cancelled = new JalleRio.Alnofen.CarmenSystem.Maintenance.DigitalTracksMaintenance(new JalleRio.Alnofen.CarmenSystem.UC.Players.UCPlayerWithoutUI().GetCarmenAudioPlayer)
+            {
+                ActionsToDo = JalleRio.Alnofen.CarmenSystem.Maintenance.DigitalTracksMaintenance.ActionsToDoEnum.CheckFileExists,
+                TypeAudioToDo = new System.Collections.Generic.List<TypeAudioItemsEnum> { TypeAudioItemsEnum.DigitalTrack }
+            };
+            cancelled.StatusExportEvent += (s, track, total) => cancelled.Cancel = true;
+            Assert.True(cancelled.Start());
+            Assert.Contains("Start onderhoud", File.ReadAllText(cancelled.Logfile));
+
+            // The default check, CheckFileExists, finds the missing file by itself.
+            Assert.Equal(0, TestProgram.Run(Program.RunMaintenance, out string output, "Tracks"));
+            string logFile = output.Split(new[] { "Log: " }, StringSplitOptions.None)[1].Trim();
+            string checkedLog = File.ReadAllText(logFile);
+            Assert.Contains("b.mp3) Audiobestand niet gevonden.", checkedLog);
+
+            Assert.Equal(0, TestProgram.Run(Program.RunMaintenance, out output, "Tracks", "CheckFileExists,CheckDuration,RebuildWaveData"));
 
             Assert.Contains("Wave 1/2: 100%", output);
-            string log = File.ReadAllText(output.Split(new[] { "Log: " }, StringSplitOptions.None)[1].Trim());
+            string log = File.ReadAllText(logFile).Substring(checkedLog.Length);
             Assert.Contains("b.mp3) Audiobestand niet gevonden.", log);
             Assert.DoesNotContain("a.mp3) Audiobestand niet gevonden.", log);
             using (var dc = new AlnofenEntities())

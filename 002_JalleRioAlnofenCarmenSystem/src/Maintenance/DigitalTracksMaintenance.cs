@@ -95,214 +95,220 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
             bool returnCode = true;
             Cancel = false;
             Busy = true;
-            using (AlnofenEntities db = new AlnofenEntities())
+            try
             {
-                // The counter is shared by every section and never reset, while the total passed
-                // with it is the count of the current section only. With 10 tracks followed by 5
-                // jingles, the first jingle reports 11 of 5.
-                int n = 0;
-                bool removeFromDatabase = false;
-
-                _callAsyncGetMD5 = MD5Checksum.GetMD5OfFile;
-
-                if (TypeAudioToDo.Contains(TypeAudioItemsEnum.DigitalTrack))
+                using (AlnofenEntities db = new AlnofenEntities())
                 {
-                    List<digitaltracks> itemsToRemove = new List<digitaltracks>();
-                    // When AudioDurationOnlyUnknown is set, only rows with a stored duration below
-                    // 1 are checked; rows at 1 or more are skipped.
-                    List<digitaltracks> itemsToCheck = AudioDurationOnlyUnknown ? db.digitaltracks.Where(a => a.duration < 1).ToList() : db.digitaltracks.ToList();
-                    foreach (digitaltracks audioItem in itemsToCheck)
+                    // The counter is shared by every section and never reset, while the total passed
+                    // with it is the count of the current section only. With 10 tracks followed by 5
+                    // jingles, the first jingle reports 11 of 5.
+                    int n = 0;
+                    bool removeFromDatabase = false;
+
+                    _callAsyncGetMD5 = MD5Checksum.GetMD5OfFile;
+
+                    if (TypeAudioToDo.Contains(TypeAudioItemsEnum.DigitalTrack))
                     {
-                        n++;
-
-                        if (StatusExportEvent != null)
+                        List<digitaltracks> itemsToRemove = new List<digitaltracks>();
+                        // When AudioDurationOnlyUnknown is set, only rows with a stored duration below
+                        // 1 are checked; rows at 1 or more are skipped.
+                        List<digitaltracks> itemsToCheck = AudioDurationOnlyUnknown ? db.digitaltracks.Where(a => a.duration < 1).ToList() : db.digitaltracks.ToList();
+                        foreach (digitaltracks audioItem in itemsToCheck)
                         {
-                            StatusExportEvent(this, n, itemsToCheck.Count());
+                            n++;
+
+                            if (StatusExportEvent != null)
+                            {
+                                StatusExportEvent(this, n, itemsToCheck.Count());
+                            }
+
+                            if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
+                            {
+                                WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
+                            }
+                            else if (removeFromDatabase)
+                            {
+                                itemsToRemove.Add(audioItem);
+                            }
+
+                            // A cancel returns at once without the final SaveChanges for this section,
+                            // so queued removals and changed durations for the current section are not
+                            // written.
+                            if (Cancel)
+                            {
+                                Busy = false;
+                                return true;
+                            }
                         }
 
-                        if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
+                        // Removals are deferred until the loop ends, so the list being walked is not
+                        // changed while it is enumerated. Related rows go first, then the item itself.
+                        foreach (digitaltracks item in itemsToRemove)
                         {
-                            WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
+                            digitaltrackBE.RemoveRelations(db, item.id);
+                            db.digitaltracks.Remove(item);
                         }
-                        else if (removeFromDatabase)
-                        {
-                            itemsToRemove.Add(audioItem);
-                        }
-
-                        // A cancel returns at once without the final SaveChanges for this section,
-                        // so queued removals and changed durations for the current section are not
-                        // written. The log writer is not closed and the sound editor is not
-                        // disposed on this path.
-                        if (Cancel)
-                        {
-                            Busy = false;
-                            return true;
-                        }
-                    }
-
-                    // Removals are deferred until the loop ends, so the list being walked is not
-                    // changed while it is enumerated. Related rows go first, then the item itself.
-                    foreach (digitaltracks item in itemsToRemove)
-                    {
-                        digitaltrackBE.RemoveRelations(db, item.id);
-                        db.digitaltracks.Remove(item);
-                    }
-                    db.SaveChanges();
-                }
-
-                if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Jingle))
-                {
-                    List<jingles> itemsToRemove = new List<jingles>();
-                    List<jingles> itemsToCheck = AudioDurationOnlyUnknown ? db.jingles.Where(a => a.duration < 1).ToList() : db.jingles.ToList();
-                    foreach (jingles audioItem in itemsToCheck)
-                    {
-                        n++;
-
-                        if (StatusExportEvent != null)
-                        {
-                            StatusExportEvent(this, n, itemsToCheck.Count());
-                        }
-
-                        if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
-                        {
-                            WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
-                        }
-                        else if (removeFromDatabase)
-                        {
-                            itemsToRemove.Add(audioItem);
-                        }
-
-                        // Unlike the other sections, jingles are saved after every item, so
-                        // duration changes made before a cancel are kept for jingles only.
                         db.SaveChanges();
+                    }
 
-                        if (Cancel)
-                        {
-                            Busy = false;
-                            return true;
-                        }
-                    }
-                    foreach (jingles item in itemsToRemove)
+                    if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Jingle))
                     {
-                        jinglesBE.RemoveRelations(db, item);
-                        db.jingles.Remove(item);
+                        List<jingles> itemsToRemove = new List<jingles>();
+                        List<jingles> itemsToCheck = AudioDurationOnlyUnknown ? db.jingles.Where(a => a.duration < 1).ToList() : db.jingles.ToList();
+                        foreach (jingles audioItem in itemsToCheck)
+                        {
+                            n++;
+
+                            if (StatusExportEvent != null)
+                            {
+                                StatusExportEvent(this, n, itemsToCheck.Count());
+                            }
+
+                            if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
+                            {
+                                WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
+                            }
+                            else if (removeFromDatabase)
+                            {
+                                itemsToRemove.Add(audioItem);
+                            }
+
+                            // Unlike the other sections, jingles are saved after every item, so
+                            // duration changes made before a cancel are kept for jingles only.
+                            db.SaveChanges();
+
+                            if (Cancel)
+                            {
+                                Busy = false;
+                                return true;
+                            }
+                        }
+                        foreach (jingles item in itemsToRemove)
+                        {
+                            jinglesBE.RemoveRelations(db, item);
+                            db.jingles.Remove(item);
+                        }
+                        db.SaveChanges();
                     }
-                    db.SaveChanges();
+
+                    if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Audiofile))
+                    {
+                        List<audiofiles> itemsToRemove = new List<audiofiles>();
+                        List<audiofiles> itemsToCheck = AudioDurationOnlyUnknown ? db.audiofiles.Where(a => a.duration < 1).ToList() : db.audiofiles.ToList();
+                        foreach (audiofiles audioItem in itemsToCheck)
+                        {
+                            n++;
+
+                            if (StatusExportEvent != null)
+                            {
+                                StatusExportEvent(this, n, itemsToCheck.Count());
+                            }
+
+                            if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
+                            {
+                                WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
+                            }
+                            else if (removeFromDatabase)
+                            {
+                                itemsToRemove.Add(audioItem);
+                            }
+
+                            if (Cancel)
+                            {
+                                Busy = false;
+                                return true;
+                            }
+                        }
+                        foreach (audiofiles item in itemsToRemove)
+                        {
+                            audiofilesBE.RemoveRelations(db, item);
+                            db.audiofiles.Remove(item);
+                        }
+                        db.SaveChanges();
+                    }
+
+                    if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Newsitem))
+                    {
+                        List<newsitems> itemsToRemove = new List<newsitems>();
+                        List<newsitems> itemsToCheck = AudioDurationOnlyUnknown ? db.newsitems.Where(a => a.duration < 1).ToList() : db.newsitems.ToList();
+                        foreach (newsitems audioItem in itemsToCheck)
+                        {
+                            n++;
+
+                            if (StatusExportEvent != null)
+                            {
+                                StatusExportEvent(this, n, itemsToCheck.Count());
+                            }
+
+                            if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
+                            {
+                                WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
+                            }
+                            else if (removeFromDatabase)
+                            {
+                                itemsToRemove.Add(audioItem);
+                            }
+
+                            if (Cancel)
+                            {
+                                Busy = false;
+                                return true;
+                            }
+                        }
+                        foreach (newsitems item in itemsToRemove)
+                        {
+                            newsitemBE.RemoveRelations(db, item);
+                            db.newsitems.Remove(item);
+                        }
+                        db.SaveChanges();
+                    }
+
+                    if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Flitser))
+                    {
+                        List<tijdsein_audioitem> itemsToRemove = new List<tijdsein_audioitem>();
+                        List<tijdsein_audioitem> itemsToCheck = AudioDurationOnlyUnknown ? db.tijdsein_audioitem.Where(a => a.duration < 1).ToList() : db.tijdsein_audioitem.ToList();
+                        foreach (tijdsein_audioitem audioItem in itemsToCheck)
+                        {
+                            n++;
+
+                            if (StatusExportEvent != null)
+                            {
+                                StatusExportEvent(this, n, itemsToCheck.Count());
+                            }
+
+                            if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
+                            {
+                                WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
+                            }
+                            else if (removeFromDatabase)
+                            {
+                                itemsToRemove.Add(audioItem);
+                            }
+
+                            if (Cancel)
+                            {
+                                Busy = false;
+                                return true;
+                            }
+                        }
+                        foreach (tijdsein_audioitem item in itemsToRemove)
+                        {
+                            TijdseinAudioItemBE.RemoveRelations(db, item);
+                            db.tijdsein_audioitem.Remove(item);
+                        }
+                        db.SaveChanges();
+                    }
                 }
-
-                if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Audiofile))
-                {
-                    List<audiofiles> itemsToRemove = new List<audiofiles>();
-                    List<audiofiles> itemsToCheck = AudioDurationOnlyUnknown ? db.audiofiles.Where(a => a.duration < 1).ToList() : db.audiofiles.ToList();
-                    foreach (audiofiles audioItem in itemsToCheck)
-                    {
-                        n++;
-
-                        if (StatusExportEvent != null)
-                        {
-                            StatusExportEvent(this, n, itemsToCheck.Count());
-                        }
-
-                        if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
-                        {
-                            WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
-                        }
-                        else if (removeFromDatabase)
-                        {
-                            itemsToRemove.Add(audioItem);
-                        }
-
-                        if (Cancel)
-                        {
-                            Busy = false;
-                            return true;
-                        }
-                    }
-                    foreach (audiofiles item in itemsToRemove)
-                    {
-                        audiofilesBE.RemoveRelations(db, item);
-                        db.audiofiles.Remove(item);
-                    }
-                    db.SaveChanges();
-                }
-
-                if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Newsitem))
-                {
-                    List<newsitems> itemsToRemove = new List<newsitems>();
-                    List<newsitems> itemsToCheck = AudioDurationOnlyUnknown ? db.newsitems.Where(a => a.duration < 1).ToList() : db.newsitems.ToList();
-                    foreach (newsitems audioItem in itemsToCheck)
-                    {
-                        n++;
-
-                        if (StatusExportEvent != null)
-                        {
-                            StatusExportEvent(this, n, itemsToCheck.Count());
-                        }
-
-                        if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
-                        {
-                            WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
-                        }
-                        else if (removeFromDatabase)
-                        {
-                            itemsToRemove.Add(audioItem);
-                        }
-
-                        if (Cancel)
-                        {
-                            Busy = false;
-                            return true;
-                        }
-                    }
-                    foreach (newsitems item in itemsToRemove)
-                    {
-                        newsitemBE.RemoveRelations(db, item);
-                        db.newsitems.Remove(item);
-                    }
-                    db.SaveChanges();
-                }
-
-                if (TypeAudioToDo.Contains(TypeAudioItemsEnum.Flitser))
-                {
-                    List<tijdsein_audioitem> itemsToRemove = new List<tijdsein_audioitem>();
-                    List<tijdsein_audioitem> itemsToCheck = AudioDurationOnlyUnknown ? db.tijdsein_audioitem.Where(a => a.duration < 1).ToList() : db.tijdsein_audioitem.ToList();
-                    foreach (tijdsein_audioitem audioItem in itemsToCheck)
-                    {
-                        n++;
-
-                        if (StatusExportEvent != null)
-                        {
-                            StatusExportEvent(this, n, itemsToCheck.Count());
-                        }
-
-                        if (CheckAudioItem(audioItem, logFileProperties, out removeFromDatabase))
-                        {
-                            WriteLineLog(logFileProperties, string.Format("({0}) Bestand is in orde.", AudioItemBE.GetFullAudioFile(audioItem)), false);
-                        }
-                        else if (removeFromDatabase)
-                        {
-                            itemsToRemove.Add(audioItem);
-                        }
-
-                        if (Cancel)
-                        {
-                            Busy = false;
-                            return true;
-                        }
-                    }
-                    foreach (tijdsein_audioitem item in itemsToRemove)
-                    {
-                        TijdseinAudioItemBE.RemoveRelations(db, item);
-                        db.tijdsein_audioitem.Remove(item);
-                    }
-                    db.SaveChanges();
-                }
+                WriteLineLog(logFileProperties, "Einde onderhoud", false);
             }
-            _audioSoundEditorApi.Dispose();
-            _audioSoundEditorApi = null;
-
-            WriteLineLog(logFileProperties, "Einde onderhoud", false);
-            logFileProperties.Close();
+            finally
+            {
+                // Runs on a cancel and on an error as well, so the editor and the log file are
+                // always released.
+                _audioSoundEditorApi.Dispose();
+                _audioSoundEditorApi = null;
+                logFileProperties.Close();
+            }
             Busy = false;
 
             return returnCode;
@@ -317,9 +323,8 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
 
         /// <summary>
         /// Returns true when the item is usable. pRemoveFromDatabase is set only when the file is
-        /// missing and RemoveWhenAudiofileIsNotFound is on. The file exists check runs only under
-        /// CheckDuration; without that flag a missing file is found only when loading into the
-        /// player fails.
+        /// missing and RemoveWhenAudiofileIsNotFound is on. The file exists check runs under
+        /// CheckFileExists and under CheckDuration.
         /// </summary>
         private bool CheckAudioItem(IAudioItem pAi, StreamWriter sw, out bool pRemoveFromDatabase)
         {
@@ -330,7 +335,7 @@ namespace JalleRio.Alnofen.CarmenSystem.Maintenance
             bool resetFile = false;
 
             AudioInfo ai = null;
-            if ((ActionsToDo & ActionsToDoEnum.CheckDuration) == ActionsToDoEnum.CheckDuration)
+            if ((ActionsToDo & (ActionsToDoEnum.CheckFileExists | ActionsToDoEnum.CheckDuration)) != 0)
             {
                 if (!File.Exists(AudioItemBE.GetFullAudioFile(pAi)))
                 {
