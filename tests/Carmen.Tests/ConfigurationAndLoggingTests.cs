@@ -34,6 +34,20 @@ public class ConfigurationAndLoggingTests
     }
 
     [Fact]
+    public void A_log_file_named_in_the_configuration_is_the_one_written()
+    {
+        string file = Path.Combine(Path.GetTempPath(), $"carmen-{Guid.NewGuid():N}.log");
+        var config = new System.Xml.XmlDocument();
+        config.LoadXml($"<log4net><appender name=\"file\" type=\"{typeof(CarmenRollingFileAppender).AssemblyQualifiedName}\"><file value=\"{file}\" /><layout type=\"log4net.Layout.PatternLayout\"><conversionPattern value=\"%message%newline\" /></layout></appender><root><level value=\"INFO\" /><appender-ref ref=\"file\" /></root></log4net>");
+        var repository = log4net.LogManager.CreateRepository(Guid.NewGuid().ToString());
+        log4net.Config.XmlConfigurator.Configure(repository, config.DocumentElement);
+        log4net.LogManager.GetLogger(repository.Name, "test").Info("written");
+        repository.Shutdown();
+        try { Assert.Equal("written", File.ReadAllText(file).Trim()); }
+        finally { File.Delete(file); }
+    }
+
+    [Fact]
     public void The_log_cleanup_removes_dated_log_files_older_than_the_days_to_keep()
     {
         string folder = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);

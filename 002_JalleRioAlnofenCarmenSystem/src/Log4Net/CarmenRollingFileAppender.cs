@@ -22,9 +22,12 @@ namespace JalleRio.Alnofen.CarmenSystem.Log4Net
                 //  --> otherwise, this appender can not used by multiple loggers
                 if (value.Length == 0)
                 {
-                    // Any non-empty value is ignored and leaves the base file name unchanged; an
-                    // empty value points logging at the program folder with the fixed prefix.
+                    // An empty value points logging at the program folder with the fixed prefix.
                     base.File = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), PREFIX_LOGFILE);
+                }
+                else
+                {
+                    base.File = value;
                 }
             }
         }
