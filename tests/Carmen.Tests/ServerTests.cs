@@ -458,28 +458,35 @@ public class ServerTests
         }
     }
 
+    /// <summary>
+    /// Makes an hour of four songs with a commercial block second, holding one spot of pMilliseconds.
+    /// </summary>
+    private static void MakeHourWithSpot(TestStation pStation, int pMilliseconds)
+    {
+        MakeHour(pStation, 4);
+        string file = TestAudio.MakeMp3(Path.Combine(pStation.Folder, "bakker.mp3"), pMilliseconds);
+        using (var dc = new AlnofenEntities())
+        {
+            Assert.True(JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetEntitiesOfAudioFile(file, out string disk, out string path, out string name));
+            var spot = new cplanaudiofiles { id = Guid.NewGuid(), name = "Bakkerij spot", record_status = 1, sounddisk = disk, soundpath = path, soundfile = name, duration = pMilliseconds, mix = 500 };
+            var campaign = new cplancampagnes { id = Guid.NewGuid(), name = "Bakkerij voorjaar", record_status = 1, type = (byte)cplancampagnes.TYPE.COMMERCIAL, startdate = DateTime.Today.AddDays(-7), enddate = DateTime.Today.AddDays(2) };
+            var playlist = dc.playlists.Single();
+            var commercialBlock = dc.cplancommercialblock.OrderBy(a => a.number).First();
+            var block = new playlistcommercialblock { id = Guid.NewGuid(), playlists = playlist, cplancommercialblock = commercialBlock };
+            dc.playlistcommercialblockitems.Add(new playlistcommercialblockitems { id = Guid.NewGuid(), playlistcommercialblock = block, cplanaudiofiles = spot, cplancampagnes = campaign, position = 1 });
+            foreach (var item in dc.playlistitems.Where(p => p.position >= 1)) item.position++;
+            dc.playlistitems.Add(new playlistitems { id = Guid.NewGuid(), playlists = playlist, position = 1, type_item = (byte)PlaylistItemTypeEnum.CommercialBlock, cplancommercialblock = commercialBlock, panic_status = 0 });
+            dc.SaveChanges();
+        }
+    }
+
     [Fact]
     [Trait("Category", "Database")]
     public void A_commercial_block_plays_its_spot_and_the_broadcast_is_reported()
     {
         using (var station = new TestStation())
         {
-            MakeHour(station, 4);
-            string file = TestAudio.MakeMp3(Path.Combine(station.Folder, "bakker.mp3"), 1500);
-            using (var dc = new AlnofenEntities())
-            {
-                Assert.True(JalleRio.Alnofen.CarmenSystem.BusinessEntities.AudioItemBE.GetEntitiesOfAudioFile(file, out string disk, out string path, out string name));
-                var spot = new cplanaudiofiles { id = Guid.NewGuid(), name = "Bakkerij spot", record_status = 1, sounddisk = disk, soundpath = path, soundfile = name, duration = 1500, mix = 500 };
-                var campaign = new cplancampagnes { id = Guid.NewGuid(), name = "Bakkerij voorjaar", record_status = 1, type = (byte)cplancampagnes.TYPE.COMMERCIAL, startdate = DateTime.Today.AddDays(-7), enddate = DateTime.Today.AddDays(2) };
-                var playlist = dc.playlists.Single();
-                var commercialBlock = dc.cplancommercialblock.OrderBy(a => a.number).First();
-                var block = new playlistcommercialblock { id = Guid.NewGuid(), playlists = playlist, cplancommercialblock = commercialBlock };
-                dc.playlistcommercialblockitems.Add(new playlistcommercialblockitems { id = Guid.NewGuid(), playlistcommercialblock = block, cplanaudiofiles = spot, cplancampagnes = campaign, position = 1 });
-                // The block comes second in the hour.
-                foreach (var item in dc.playlistitems.Where(p => p.position >= 1)) item.position++;
-                dc.playlistitems.Add(new playlistitems { id = Guid.NewGuid(), playlists = playlist, position = 1, type_item = (byte)PlaylistItemTypeEnum.CommercialBlock, cplancommercialblock = commercialBlock, panic_status = 0 });
-                dc.SaveChanges();
-            }
+            MakeHourWithSpot(station, 1500);
 
             RunServer(ModulesEnum.Server, () =>
             {
@@ -495,6 +502,29 @@ public class ServerTests
                 Assert.Equal((byte)ServerPlaylistStatusEnum.Played, dc.serverplaylist.Single(r => r.playlistcommercialblockitem_id != null).status);
             Assert.Equal(0, TestProgram.Run(Program.WriteCommercialReport, out string output, "Broadcasted", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"), DateTime.Today.AddDays(1).ToString("yyyy-MM-dd")));
             Assert.Contains("Bakkerijvoorjaar", ReportsTests.PdfText(output.Trim()));
+        }
+    }
+
+    [Fact]
+    [Trait("Category", "Database")]
+    public void Going_live_during_a_commercial_block_keeps_the_automaat_loaded()
+    {
+        using (var station = new TestStation())
+        {
+            MakeHourWithSpot(station, 8000);
+            RunServer(ModulesEnum.Live, () =>
+            {
+                Assert.True(Loaded(5), "loaded");
+                serverplaylistData spot = Ordered.Single(a => a.IsCommercialBlockAudioItem);
+                ServerControl.Default.Automaat();
+                Assert.True(SpinWait.SpinUntil(() => spot.IsPlaying && Ordered[2].IsLoaded, 10000), "spot playing");
+                // Live with the automaat's items queued keeps the automaat on beside it; the queued
+                // items are closed and loaded again while the spot plays.
+                ServerControl.Default.Live();
+                Assert.True(SpinWait.SpinUntil(() => ServerData.Default.ServerStatus == (ServerData.ServerStatusEnum.Automaat | ServerData.ServerStatusEnum.Live), 5000), "semi-live");
+                Assert.True(SpinWait.SpinUntil(() => Ordered.Skip(2).All(a => a.IsLoaded), 3000), "loaded again");
+                Assert.True(spot.IsPlaying);
+            });
         }
     }
 }
